@@ -1,0 +1,4 @@
+public class AchiveTips : Achivedata
+{
+	public string FromTips;
+}

@@ -1,0 +1,37 @@
+using MessageDispatch;
+using Cross;
+
+namespace NetSocket.Request
+{
+///<summary>
+///邀请加入队伍
+///</summary>
+	[MessagePortal(50125)]
+    public class s2c_invite_join_team : Protocol_base
+    {
+		public const ushort t_msg_type  = 50125;
+		public uint cid;
+		public string name;
+		public s2c_invite_join_team()
+        {
+            this.msg_type_ = 50125;
+        
+        }
+    
+        
+        public override byte[] writebyte()
+        {
+ 			base.writebyte();
+			return ms.OutByte();      
+        }
+        
+        public override Iclient_requst readbyte(BitsArray buff)
+        {
+ 			base.readbyte(buff);
+			this.cid = buff.read_uint(24);
+			this.name = buff.read_str();
+			
+            return this;
+        }
+    }
+}

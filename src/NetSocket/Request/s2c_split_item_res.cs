@@ -1,0 +1,60 @@
+using System;
+
+
+namespace NetSocket.Request
+{
+	[MessagePortal(s2c_split_item_res.t_msg_type)]
+	public class s2c_split_item_res : Protocol_base
+	{
+		
+		public const ushort t_msg_type = 50066;
+		public Int32 res;
+		public frmC frm;
+		public toC to;
+
+		public s2c_split_item_res()
+		{
+			 msg_type_ = s2c_split_item_res.t_msg_type;
+			
+
+		}
+
+		public override byte[] writebyte()
+		{
+			
+			base.writebyte();
+			return ms.OutByte();
+					
+		}
+
+		public override Iclient_requst readbyte(BitsArray buff)
+		{
+			base.readbyte(buff);
+
+			if(buff.read_bits_available()>=16)
+			{res=buff.read_int(16);
+				if(res==(Int32)1)
+				{frm = new frmC();
+				frm.id=buff.read_uint(32);
+				frm.cnt=buff.read_uint(10);
+				to = new toC();
+				to.id=buff.read_uint(32);
+				to.cnt=buff.read_uint(10);
+				}
+
+			}
+			return this;
+		}
+		public class frmC
+		{
+			public UInt32 id;
+			public UInt32 cnt;
+		}
+
+		public class toC
+		{
+			public UInt32 id;
+			public UInt32 cnt;
+		}
+	}
+}

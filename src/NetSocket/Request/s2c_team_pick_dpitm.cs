@@ -1,0 +1,41 @@
+using MessageDispatch;
+using Cross;
+
+namespace NetSocket.Request
+{
+///<summary>
+///队伍拾取
+///</summary>
+	[MessagePortal(50139)]
+    public class s2c_team_pick_dpitm : Protocol_base
+    {
+		public const ushort t_msg_type  = 50139;
+		public uint tpid;
+		public uint cid;
+		public uint rollv;
+		public string name;
+		public s2c_team_pick_dpitm()
+        {
+            this.msg_type_ = 50139;
+        
+        }
+    
+        
+        public override byte[] writebyte()
+        {
+ 			base.writebyte();
+			return ms.OutByte();      
+        }
+        
+        public override Iclient_requst readbyte(BitsArray buff)
+        {
+ 			base.readbyte(buff);
+			this.tpid = buff.read_uint(16);
+			this.cid = buff.read_uint(24);
+			this.rollv = buff.read_uint(7);
+			this.name = buff.read_str();
+			
+            return this;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+[Serializable]
+public class skillConfigData
+{
+    public skillConfigData()
+    {
+    }
+}
