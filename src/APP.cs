@@ -3,7 +3,6 @@ using System.Collections;
 using System.Linq;
 using Cross;
 using System.Collections.Generic;
-using DataKeys;
 using SimpleJSON;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -351,6 +351,34 @@ public class BaseAttrInfo
 		attrs = new int[Const.MaxAttributeTypeNum];
 	}
 
+	static BaseAttrInfo()
+	{
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_ply_msg>(83, OnEduModMsg);
+	}
+
+	/// <summary>
+	/// 养成外观变了（s2c_ply_msg tp=83）：交给 cid 对应的角色（自己或视野里的其他玩家）
+	/// </summary>
+	public static void OnEduModMsg(s2c_ply_msg data)
+	{
+		if (PlayerManager.characterInfo != null && (data.cid == 0 || data.cid == PlayerManager.characterInfo.cid))
+		{
+			PlayerManager.characterInfo.SetEduMod(data);
+			return;
+		}
+		if (RemotePlayerManager.Instance != null)
+		{
+			foreach (RemotePlayerInfo info in RemotePlayerManager.Instance.RemotePlayerInfos.Values)
+			{
+				if (info.cid == data.cid)
+				{
+					info.SetEduMod(data);
+					return;
+				}
+			}
+		}
+	}
+
 	public BaseAttrInfo()
 	{
 		ResetBase();

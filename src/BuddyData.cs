@@ -2,6 +2,14 @@ using NetSocket.Request;
 using System.Collections.Generic;
 
 public class BuddyData {
+	public BuddyData()
+	{
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_add_buddy_res>(addBuddy);
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_get_buddy_res>(setBuddyList);
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_become_buddy>(becomeBuddy);
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_get_buddy_ol_res>(getOLBuddy);
+	}
+
 	protected List<msg_buddy> becomeBuddy_list = new List<msg_buddy>();
 	protected List<msg_buddy> addFriend_list = new List<msg_buddy>();
 

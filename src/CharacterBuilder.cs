@@ -5,19 +5,14 @@ using System.Linq;
 
 using AssetBundles;
 using Mogo.Util;
-using MogoEngine.RPC;
 using NetSocket;
 using NetSocket.Request;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Common.Events;
 using UnityEngine.Events;
-using Mogo.GameData;
-using MogoEngine.Events;
 using UnityEngine.UI;
 using LitJson;
 using Ionic.Zlib;
-using dostring;
 
 public class CharacterBuilder : MonoBehaviour
 {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Cross;
+using System.Linq;
 
 public class CloakItemScript : MonoBehaviour
 {

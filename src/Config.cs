@@ -1703,24 +1703,6 @@ public class OpenSystemData
     }
 }
 
-/// <summary>
-/// 主界面按钮以开启时播放亮光id
-/// </summary>
-[Serializable]
-public class ActiveIconData
-{
-    /// <summary>
-    /// 任务ID
-    /// </summary>
-    [ColumnMapping("任务ID")]
-    public int TaskID;
-
-    /// <summary>
-    /// ICON类型
-    /// </summary>
-    [ColumnMapping("Icon类型")]
-    public int IconType;
-}
 #endregion
 
 /// <summary>

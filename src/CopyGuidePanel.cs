@@ -3,7 +3,6 @@ using NetSocket.Request;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Baidu;
 using UnityEngine.UI;
 using System.Linq;
 

@@ -6,7 +6,6 @@ using UnityEngine;
 using NetSocket;
 using NetSocket.Request;
 using LitJson;
-using dostring;
 using Cross;
 
 /// <summary>

@@ -3,14 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using CinemaDirector;
-using Common.Data;
-using Game.UI.UIComponent;
-using Mogo.GameData;
 using Mogo.Util;
-using TabTask = Mogo.GameData.XTaskDataMgr;
 using UnityEngine;
 using UnityEngine.UI;
-using LMapDataMgr = Common.Data.MapDataMgr;
 
 public class CutSceneManager : MonoBehaviour
 {

@@ -8,61 +8,7 @@ using Ionic.Zlib;
 
 #region 活动配置部分
 
-public class NewServerActiveData
-{
-    public int id;
-    public int dataType;
-    public long startTime;
-    public long endTime;
-    public string PageClassname;
-    public int ItemMoney;
-    public int maxnum;
-    public string title;
-    public string content;
-    public long openTime;
-    public int type;
-    public int totalsign;
-    public string okmsg;
-    public string cancelmsg;
-    public string taskIDlist;
-    public string nextactive;
-    public string jumpModename;
-    public string giftlist;
-    public string giftiiconlist;
-    public string sortlist;
-}
 
-public class FestivalAcitveData
-{
-    public int id;
-    public int activeType;
-    public long startTime;
-    public long openTime;
-    public long endTime;
-    public string pageClassname;
-    public int dropMin;
-    public int dropMax;
-    public int costUpdate;
-    public int normalCost;
-    public int minLevel;
-    public int senceType;
-    public string desc;
-    public int taskID;
-    public string taskIDlist;
-    public string title;
-    public int button1Max;
-    public int button1Cost;
-    public int button2Max;
-    public int button2Cost;
-    public int button3Max;
-    public int button3Cost;
-    public string desc1;
-    public string desc2;
-    public string desc3;
-    public int delay;
-    public int activeIconID;
-    public string logo;
-}
 
 public class ActiveIconData
 {
@@ -88,110 +34,11 @@ public class ActiveIconData
 
 #region 帮派经验部分
 
-public class GuildData
-{
-    /// <summary>
-    /// 任务id
-    /// </summary>
-    public int id;
-    public int GuildID;
-
-    public int GuildIndex;
-
-    /// <summary>
-    /// 挂接图标的价Logo
-    /// </summary>
-    public string GuideJump;
-
-    /// <summary>
-    /// 价类型
-    /// </summary>
-    public string Name;
-
-    /// <summary>
-    /// 跳转方式
-    /// </summary>
-    public string JumpModeName;
-
-    /// <summary>
-    /// 跳转面板名称
-    /// </summary>
-    public string PageClassname;
-
-    /// <summary>
-    /// 所需的绑定金币消耗
-    /// </summary>
-    public int ItemMoney;
-
-    /// <summary>
-    /// 花费类型
-    /// </summary>
-    public int needcost;
-
-    /// <summary>
-    /// 最高做几次
-    /// </summary>
-    public int maximum;
-
-    /// <summary>
-    /// 临界值最小
-    /// </summary>
-    public int dropMin;
-
-    /// <summary>
-    /// 临界值最大
-    /// </summary>
-    public int dropMax;
-
-    /// <summary>
-    /// 跳转次数
-    /// </summary>
-    public int joinmaxnum;
-
-    /// <summary>
-    /// 总次数
-    /// </summary>
-    public int totalsign;
-
-    /// <summary>
-    /// 开启等級
-    /// </summary>
-    public int OpenLevel;
-
-    /// <summary>
-    /// 开启价ID
-    /// </summary>
-    public int OpenTaskID;
-
-}
 
 #endregion
 
 
-public class OpenSystemData
-{
-    public int SystemID;
-    public string IconID;
-    public string Desc;
-}
 
-public class OpenSystemPageData
-{
-
-    public int SystemType;
-
-    public int SystemPage;
-
-    public string Pagename;
-
-    public string Desc;
-
-    public string Desc2;
-
-    public string Goto;
-
-    public string IconPath;
-}
 
 /// <summary>
 /// 加载模型和动画配置文件并保存成数组

@@ -1,9 +1,5 @@
 using UnityEngine;
-using XNetwork;
 using System;
-using Protocol.Message;
-using Protocol.Data;
-using Attribute;
 
 /// <summary>
 /// ui全局管理类，持有各个界面的引用，并按界面类型或界面名打开、关闭和获取界面

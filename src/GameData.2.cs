@@ -30,6 +30,10 @@ public class OlAwardData
 
 	public OlAwardData()
 	{
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_ply_msg>(40, set_undo_data);
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_ply_msg>(41, mode_undo_data);
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_get_olawd_res>(setOlAwardInfo);
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_get_ol_tm_res>(on_get_ol_tm_res);
 	}
 
 	/// <summary>

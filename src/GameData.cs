@@ -8,12 +8,12 @@ public class GameData
     public static int ServerPort;		// 服务器端口
     public static string AccountName;	// 账号(UID)
     public static string Password;	// 密码
-    public static string CheckServerIP = "checkservice.example";
+    public static string CheckServerIP = ServerSettings.Host;
     public static string CheckServerPort = "8334";
 
     public static string Key = "YOUR_KEY_HERE";
     public static string[] CheckUserName = new string[] { };
-    public static string SnAddress = "http://snservice.example/service/snv3.ashx";
+    public static string SnAddress = ServerSettings.Url("/service/snv3.ashx");
     public static string SdkPayBackUrl = string.Empty;
     public static int CheckType = 1;//白名单登录方式
 

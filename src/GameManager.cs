@@ -2,13 +2,10 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using Common.ClientConfig;
 using UnityEngine;
 using System.Runtime;
-using Common.Base;
 
 using Mogo.Util;
-using Mogo.GameData;
 
 
 public class GameManager : MonoBehaviour

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Welrovo.Util;
+using Mogo.Util;
 using UnityEngine;
 using System.Text;
 

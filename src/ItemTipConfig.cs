@@ -1,5 +1,4 @@
 using System;
-using RenneFen;
 using LitJson;
 
 /// <summary>

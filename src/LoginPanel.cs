@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using Mogo.Util;
-using Telnefen.Core.Asset;
 using System.Collections.Generic;
 using LitJson;
 using SimpleJSON;
@@ -52,6 +51,7 @@ public class LoginPanel : MonoBehaviour {
 	void Awake()
 	{
 		_instance = this;
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_ret_login>(OnLoginResOk);
 
 		IsSdk = true;
 		if(IsSdk)

@@ -1,6 +1,4 @@
 using System;
-using RenneFen;
-using RenneFenSpace;
 using UnityEngine;
 using LitJson;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RenneFen;
 using UnityEngine;
 using LitJson;
 

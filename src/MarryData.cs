@@ -19,6 +19,8 @@ public class MarryData
 
 	public MarryData()
 	{		
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_marry_res>(MarryS2cBack);
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_enter_lvl_res>(LevelFin);
 	}
 
     public void ApplyMarry(uint cid, uint id, uint cnt = 1)

@@ -42,6 +42,12 @@ public class MonsterManager : MonoBehaviour
     void Awake()
     {
         _instance = this;
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_monster_spawn>(WhenMonsterRelive);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_monster_enter_zone>(AddMonster);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_single_skill_res>(HandleSkillUnderAttck);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_move>(HandleMonsterMove);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_stop>(HandleMonsterStopMove);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_attchange>(UpdateHpValues);
     }
 
     void OnDestroy()

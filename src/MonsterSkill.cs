@@ -1,4 +1,3 @@
-using RenneFen;
 using LitJson;
 
 /// <summary>

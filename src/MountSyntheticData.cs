@@ -1,5 +1,4 @@
 using System;
-using RenneFen;
 
 [System.Serializable]
 public class MountSyntheticData

@@ -3,7 +3,6 @@ using System.Collections;
 using Cross;
 using System.Collections.Generic;
 using UnityEngine;
-using APP = Cross.APP;
 
 public class MovCharacterController : BaseController
 {

@@ -39,7 +39,7 @@ public class MovieLoading : MonoBehaviour
 
     private void ShowHideSkip()
     {
-        Welrovo.Util.LoggerHelper.Info(" ----ShowHideSkip--- ");
+        Mogo.Util.LoggerHelper.Info(" ----ShowHideSkip--- ");
         if (skipbtn != null)
         {
             if (skipbtn.gameObject.activeSelf)
@@ -62,7 +62,7 @@ public class MovieLoading : MonoBehaviour
 
     private void PlayCgInternal(int sid)
     {
-        Welrovo.Util.LoggerHelper.Info("play cg internal " + sid);
+        Mogo.Util.LoggerHelper.Info("play cg internal " + sid);
         string key = sid.ToString();
         if (PlayerPrefs.HasKey(key))
         {

@@ -34,6 +34,8 @@ public partial class NewActivityData
 
     public NewActivityData()
     {
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_get_ract_res>(GetActivityRes);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_ply_msg>(84, GetNewKfActiveInfo);
     }
 
     public void GetActivityRes(NetSocket.Request.s2c_get_ract_res msgData)
@@ -931,7 +933,7 @@ public partial class NewActivityData
         GUIManager.MainGUIPanel.ShowUIRemind();
     }
 
-    protected int setRankActInfo(Request.s2c_get_ract_res data, Cross.Variant clidata)
+    protected int setRankActInfo(NetSocket.Request.s2c_get_ract_res data, Cross.Variant clidata)
     {
         if (data == null) return 0;
         int total = 0;

@@ -240,6 +240,15 @@ public class ObjectCacheManager : MonoBehaviour {
     }
 
     /// <summary>
+    /// 按名字把用完的对象放回动态缓存池（池子上限按类型：模型 MaxDynamicModelGoNum，特效 MaxDynamicParticleNum）
+    /// </summary>
+    public void CacheExsistGOToCachePool(string type, string name, GameObject obj)
+    {
+        int maxcount = type == CacheType.ResName_Model ? MaxDynamicModelGoNum : MaxDynamicParticleNum;
+        CacheExsistGOToCachePool(maxcount, 0, name, obj, false, true);
+    }
+
+    /// <summary>
     /// 怪物缓存
     /// </summary>
     /// <param name="monsterId"></param>

@@ -213,7 +213,7 @@ public class PadBase : MonoBehaviour
 		}
 		if (showTitleObjName.Contains(base.gameObject.name))
 		{
-			GUIManager.Instance.titleShow.ShowTitle(show: true);
+			GUIManager.Instance.titleShow.ShowTitle(isShow: true);
 		}
 	}
 
@@ -223,14 +223,14 @@ public class PadBase : MonoBehaviour
 		{
 			if (allAtlas[i] != null && ((allAtlas[i].spriteMaterial != null && allAtlas[i].spriteMaterial.mainTexture != null) || allAtlas[i].replacement != null))
 			{
-				LuaPanelManager.Instance.SetLoadedAtlasAndFontToCache(((UnityEngine.Object)allAtlas[i]).name.ToLower(), allAtlas[i], isInilialCache: true);
+				LuaPanelManager.Instance.SetLoadedAtlasAndFontToCache(((UnityEngine.Object)allAtlas[i]).name.ToLower(), allAtlas[i], true);
 			}
 		}
 		for (int j = 0; j < allFonts.Length; j++)
 		{
 			if (allFonts[j] != null && (allFonts[j].dynamicFont != null || (allFonts[j].bmFont != null && allFonts[j].material != null && allFonts[j].material.mainTexture != null)))
 			{
-				LuaPanelManager.Instance.SetLoadedAtlasAndFontToCache(((UnityEngine.Object)allFonts[j]).name.ToLower(), allFonts[j], isInilialCache: true);
+				LuaPanelManager.Instance.SetLoadedAtlasAndFontToCache(((UnityEngine.Object)allFonts[j]).name.ToLower(), allFonts[j], true);
 			}
 		}
 	}
@@ -253,7 +253,7 @@ public class PadBase : MonoBehaviour
 						LuaPanelManager.AtlasDownloadInfo atlas = LuaPanelManager.Instance.GetAtlas(((UnityEngine.Object)allAtlas[i]).name.ToLower());
 						if (atlas != null && atlas.IsUnLoad)
 						{
-							atlas.Unload(isDelete: false);
+							atlas.Unload(false);
 							atlas.CanDestroySelf = true;
 						}
 					}
@@ -268,7 +268,7 @@ public class PadBase : MonoBehaviour
 								{
 									Debug.LogError(((UnityEngine.Object)allFonts[j]).name.ToLower() + "  ===ref is null");
 								}
-								atlas2.Unload(isDelete: false);
+								atlas2.Unload(false);
 								atlas2.CanDestroySelf = true;
 							}
 						}
@@ -286,7 +286,7 @@ public class PadBase : MonoBehaviour
 			}
 			if (showTitleObjName.Contains(base.gameObject.name))
 			{
-				GUIManager.Instance.titleShow.ShowTitle(show: false);
+				GUIManager.Instance.titleShow.ShowTitle(isShow: false);
 			}
 			if (!(cachePb != null))
 			{
@@ -711,6 +711,11 @@ public class PadBase : MonoBehaviour
 	public virtual void ShowPad(bool isShow, int type)
 	{
 		ShowPad(isShow);
+	}
+
+	public void ShowPad()
+	{
+		ShowPad(true);
 	}
 
 	public virtual void ShowPad(bool isShow)

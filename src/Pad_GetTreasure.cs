@@ -1,14 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Cross;
-using GameData;
-using Mogo.GameData;
-using Games.GlobalData;
-using Game.UI.UIComponent;
 using Mogo.Util;
 using UnityEngine;
 using UnityEngine.UI;
-using UIGraySprite = UIGraySprite;
 using CameraManager = Mogo.Game.CameraManager;
 using Mogo.Game;
 

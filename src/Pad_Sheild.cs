@@ -129,7 +129,7 @@ public class Pad_Sheild : PadBase
         {
             if (_curline != -1)
             {
-                GUIManager.effectManager.ShowEffect("进阶成功");
+                GUIManager.effectManager.ShowEffect("进阶成功", true);
             }
         }
         _curline = (int)info["line"];

@@ -45,7 +45,20 @@ public class PlayerFunData
 
 	public PlayerFunData ()
 	{
-		
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_ply_msg>(10, OnUpgradeNobRes);
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_ply_msg>(28, RefreshShopDataItemData);
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_ply_msg>(19, PkgsItemBack);
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_ply_msg>(80, SetCrossCollision);
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_ply_msg>(81, UpdateDailyData);
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_ply_msg>(32, SetPkgLockData);
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_ply_msg>(13, OnInvestBack);
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_ply_msg>(14, OfflineRobotSet);
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_ply_msg>(48, S2CchessGameMsgRetrun);
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_ply_msg>(57, AnswerGameReturn);
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_ply_msg>(43, S2CRichmanDataBack);
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_ply_msg>(72, S2CFeedBackInfo);
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_ply_msg>(82, UpdataMarryTrans);
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_ply_msg>(78, SaveAppActDate);
 	}
 	
 	public void askBossHurt(uint monid , bool bslvl){

@@ -90,6 +90,9 @@ public class PlayerManager : MonoBehaviour
     void Awake()
     {
         _instance = this;
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_sprite_leave_zone>(SpriteLeave);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_add_state>(AddCharStates);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_rmv_state>(RemoveCharStates);
         if (cameraCurrent == null)
         {
             Debug.LogWarning("cameraCurrent is null");

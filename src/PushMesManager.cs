@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
+using AssetBundles;
 
 public class PushMesManager : MonoBehaviour
 {
@@ -43,7 +44,7 @@ public class PushMesManager : MonoBehaviour
     {
         get
         {
-            return "reports.example";
+            return ServerSettings.HttpHost;
         }
     }
 

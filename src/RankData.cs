@@ -10,7 +10,13 @@ public class RankData
     protected Dictionary<uint, s2c_get_rank_info_res> _rankData = new Dictionary<uint, s2c_get_rank_info_res>();
     protected s2c_get_rank_info_res _curRankData = null;
 
-    public RankData() { }
+    public RankData()
+    {
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_get_rank_info_res>(setRankData);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_olarena_ladder>(2, refreshOleraneInfo);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_olarena_ladder>(4, refreshOleraneSelfInfo);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_award_res>(refreshCrossHallData);
+    }
     public s2c_get_rank_info_res curRankData
     {
         get { return _curRankData; }

@@ -92,6 +92,7 @@ public class RechargePanel : PadBase
         for (int i = 0; i < number; i++)
         {
             GameObject g = (GameObject)Instantiate(YBPrefab);
+            g.name = (i + 1).ToString();
             g.transform.parent = PrefabList;
             g.transform.localPosition = Vector3.zero;
             g.transform.localScale = Vector3.one;

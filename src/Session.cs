@@ -4,7 +4,6 @@ using Cross;
 using NetSocket;
 using NetSocket.Request;
 using LitJson;
-using dostring;
 public class Session
 {
     protected NetworkManager _netMgr;

@@ -15,7 +15,13 @@ public class SkillData
     private List<skillsInfo> cloakSkillList;
     private bool _isCanSendMsg = true;
     private string[] _manualSkills;
-    public SkillData() { }
+    public SkillData()
+    {
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_get_skill_info_res>(set_skill_list);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_skill_learn>(learn_skill);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_skexp_up_res>(decCost);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_skillup_res>(setUpSkill);
+    }
 
     public bool isCanSendMsg
     {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using Welrovo.Util;
+using Mogo.Util;
 using NetSocket.Request;
 using ThinksquirrelSoftware.Utilities;
 

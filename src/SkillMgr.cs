@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using Cross;
 using NetSocket.Request;
-using VELRIVEX_LuaEnv;
 
 
 public class SkillMgr {
@@ -55,6 +54,9 @@ public class SkillMgr {
     public SkillMgr(BaseController es) {
         inst = es;
         preSkillTemplate = new PreSkill();
+        if (es is PlayController) {
+            MessageDispatch.Dispatcher.Register<s2c_cast_skill_res>(HandleSkillRes);
+        }
     }
     ~SkillMgr() {
         preSkillTemplate = null;

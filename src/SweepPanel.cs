@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using LC.Protocol.Model;
 using UnityEngine;
 
 /// <summary>

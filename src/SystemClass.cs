@@ -4,7 +4,6 @@ using UnityEngine;
 
 using Object = UnityEngine.Object;
 
-using LuaInterface;
 
 public class SystemClass : MonoBehaviour
 {
@@ -23,7 +22,7 @@ public class SystemClass : MonoBehaviour
     /// </summary>
     public static void DebugLog()
     {
-        Welrovo.Util.LoggerHelper.Debug("LoggerHelper");
+        Mogo.Util.LoggerHelper.Debug("LoggerHelper");
         Debug.Log("debuglog");
     }
 
@@ -87,7 +86,7 @@ public class SystemClass : MonoBehaviour
     [UnityEngine.HideInInspector]
     public bool inCity = true;
 
-    public Welrovo.Util.LogLevel currLogLevel = Welrovo.Util.LogLevel.INFO;
+    public Mogo.Util.LogLevel currLogLevel = Mogo.Util.LogLevel.INFO;
 
     /// <summary>
     /// 资源编号
@@ -129,9 +128,9 @@ public class SystemClass : MonoBehaviour
 
         DontDestroyOnLoad(this);
 
-		Welrovo.Util.LoggerHelper.Info("Begin SystemClass:ListenMessage");
+		Mogo.Util.LoggerHelper.Info("Begin SystemClass:ListenMessage");
 		Application.runInBackground = true;
-		Welrovo.Util.LoggerHelper.Info("End SystemClass:ListenMessage");
+		Mogo.Util.LoggerHelper.Info("End SystemClass:ListenMessage");
     }
 
     void Start()

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using SDK.Lib;
 using Cross;
 
 public class SystemData

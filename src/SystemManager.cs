@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using UMOJA;
 using LitJson;
 using NetSocket.Request;
 using DG.Tweening;
@@ -11,13 +10,12 @@ using AssetBundles;
 using Mogo.Util;
 using Object = UnityEngine.Object;
 using UnityEngine.UI;
-using GPBasic;
 
 public class SystemManager : MonoBehaviour
 {
-    public string Login_url;
-    public string Reg_url;
-    public string Sdk_login_url;
+    public string Login_url = ServerSettings.Url("/login");
+    public string Reg_url = ServerSettings.Url("/reg");
+    public string Sdk_login_url = ServerSettings.Url("/sdklogin");
 
     public int ConfigType;
     public string Itunes_PayCallBack_url;
@@ -65,7 +63,7 @@ public class SystemManager : MonoBehaviour
     /// </summary>
     public static int ServerPort;
 
-    public static string AssetIp = "192.168.1.139/rxjh";
+    public static string AssetIp = ServerSettings.HttpHost + "/rxjh";
     public static int sid = 0;
     public static Dictionary<int, string> serverList = new Dictionary<int, string>();
     public static SimpleJSON.JSONClass serverData = new SimpleJSON.JSONClass();
@@ -93,7 +91,7 @@ public class SystemManager : MonoBehaviour
 
     public static bool IsChangingMap = false;
 
-    private string check_Url = "http://usercenter.example/ifacec/sdk/sdkusercheck.php";
+    private string check_Url = ServerSettings.Url("/ifacec/sdk/sdkusercheck.php");
 
 
 	[HideInInspector]
@@ -203,6 +201,7 @@ public class SystemManager : MonoBehaviour
     void Awake()
     {
         _instance = GetComponent<SystemManager>();
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_ret_map_change>(DoEnterGame);
 
 #if UNITY_EDITOR || UNITY_IPHONE || UNITY_ANDROID
         Application.targetFrameRate = 30;
@@ -250,7 +249,7 @@ public class SystemManager : MonoBehaviour
 
     void Update()
     {
-
+        NetworkManager.ClientHandle.Update();
     }
 
     public static string charCreateLevel

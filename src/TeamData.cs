@@ -1,5 +1,4 @@
 using NetSocket.Request;
-using NetworkModule;
 using Cross;
 using System;
 using System.Collections.Generic;
@@ -7,6 +6,27 @@ using UnityEngine;
 
 public class TeamData
 {
+    public TeamData()
+    {
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_join_team_req>(add_req);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_player_join_team>(add_teammate);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_leave_team>(remove_teammate);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_member_att_change>(refresh_teammate_RemotePlayerData);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_publish_team_res>(publish_team_res);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_get_pubed_team_res>(pulished_team_res);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_invite_join_team>(OnInviteAddTeam);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_team_change>(OnTeamChange);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_room_operate_res>(OnRoomOperateRes);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_create_team_res>(3, refreshAskTeamCondition);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_create_team_res>(4, refreshAskTeamBack);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_create_team_res>(5, SetSvreCentPly);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_create_team_res>(6, SetShowCentPly);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_create_team_res>(7, SetSendTp7);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_create_team_res>(8, SetSendTp8);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_create_team_res>(10, refreshChuansong);
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_create_team_res>(11, refreshChuansongSid);
+    }
+
     //队伍怪物id
     protected uint _ltpid;
     //队伍id

@@ -1,7 +1,6 @@
 using System;
 
 using UnityEngine;
-using capitialGains;
 
 [Serializable]
 public class TrapTemplate

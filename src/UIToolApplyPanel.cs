@@ -3,9 +3,6 @@ using System.Linq;
 using System;
 using UnityEngine;
 
-using Welrovo.GameData;
-using Welrovo.Util;
-using Welrovo.Game;
 
 public  class  UIToolApplyPanel  :  MonoBehaviour
 {

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Welrovo.GameData;
 using NetSocket.Request;
-using Welrovo.Game;
-using Welrovo.Util;
+using Mogo.Util;
 
 public  class  UIToolBatchUseTip  :  MonoBehaviour
 {

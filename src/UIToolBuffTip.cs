@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System;
 using UnityEngine;
 
-using Welrovo.GameData;
 
 public class UIToolBuffTip : MonoBehaviour
 {

@@ -1,4 +1,3 @@
-using Welrovo.GameData;
 using System;
 using UnityEngine;
 

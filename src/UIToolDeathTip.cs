@@ -58,6 +58,11 @@ public class UIToolDeathTip : MonoBehaviour
         }
     }
 
+    void Awake()
+    {
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_get_vip_res>(ShowMsg);
+    }
+
     private void OnEnable()
     {
         c2s_get_vip reqes = new c2s_get_vip();

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Mogo.Util;
-using GameData;
 
 public class UIToolPvpBuyCountTip : MonoBehaviour
 {
@@ -27,6 +26,7 @@ public class UIToolPvpBuyCountTip : MonoBehaviour
 
 	void Awake() 
 	{
+		MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_olarena_ladder>(8, refreshMaxChallengeTimes);
 
 	}
 

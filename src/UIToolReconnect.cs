@@ -1,6 +1,5 @@
 using UnityEngine;
 using Mogo.Util;
-using GameData;
 
 public class UIToolReconnect : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Mogo.GameData;
 using System.Collections;
 using System.Collections.Generic;
 using System;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Mogo.GameData;
 using System.Collections.Generic;
 
 public class UIToolRollTip : MonoBehaviour

@@ -11,7 +11,7 @@ public class UpManager :MonoBehaviour
     public static string VersionNumberFileName = "version.txt";
     public static string LocalFileListName = "rr.dat";
     string RemoteFileListName = "rr.unity3d";
-    public string assetIp = "192.168.1.139";
+    public string assetIp = ServerSettings.HttpHost;
 
     public string ResPath
     {

@@ -9,7 +9,6 @@ using LitJson;
 using System.Text;
 using System.IO.Compression;
 using Mogo.Util;
-using dostring;
 
 /// <summary>
 ///登陆流程：
@@ -33,9 +32,9 @@ public class UpdateManager : MonoBehaviour
     [SerializeField]
     private string channelDir = "Channels/normal";
     private string pathDir = "Channels/patch";
-    public string assetIp = "192.168.1.139";
-    public string[] resAssetIp = new string[3] { "192.168.1.139/rxjh",
-        "192.168.1.139/rxjh_two", "192.168.1.139/rxjh_three" };
+    public string assetIp = ServerSettings.HttpHost;
+    public string[] resAssetIp = new string[3] { ServerSettings.HttpHost + "/rxjh",
+        ServerSettings.HttpHost + "/rxjh_two", ServerSettings.HttpHost + "/rxjh_three" };
     public static int assetIpCurrentIndex = 0;
     /// <summary>
     /// PlatformSdkMgr.Instance.GetAssetIP();特殊处理
@@ -486,7 +485,7 @@ public class UpdateManager : MonoBehaviour
 
 
     #region 展示本次版本更新公告
-    public static string anounceMentPath = @"http://notice.example/uploads/anouncement.txt";
+    public static string anounceMentPath = ServerSettings.Url("/uploads/anouncement.txt");
 
     /// <remarks>
     /// 根据渠道获取不同的url ,检查url 通用配置

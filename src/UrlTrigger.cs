@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Cross;
 using NetSocket.Request;
-using Main;
 
 /// <summary>
 /// Url事件触发器

@@ -1,5 +1,4 @@
 using System;
-using capitialGains;
 
 [Serializable]
 public class buffs

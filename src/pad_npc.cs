@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Cross;
 using System;
-using UiSystem.Util;
 
 public class pad_npc : PadBase
 {

@@ -24,6 +24,11 @@ public class template_main_team : MonoBehaviour
 		[NonSerialized]
 		public System.Action<template_main_team> ActionOnClick;
 
+		void Awake ()
+		{
+				MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_member_att_change>(_setRemotePlayerData);
+		}
+
 		void Start ()
 		{
 				UIEventListener.Get (bg.gameObject).onClick = OnClickTemp;

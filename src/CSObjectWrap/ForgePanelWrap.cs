@@ -5,7 +5,7 @@ namespace CSObjectWrap
 
     public partial class ForgePanelWrap
     {
-		public static void __Register(nint L)
+		public static void __Register(IntPtr L)
 		{
 			XLua.ObjectTranslator __translator = XLua.ObjectTranslatorPool.Instance.Find(L);
 			XLua.Utils.BeginObjectRegister(typeof(ForgePanel), L, __translator, 0, 92, 104, 104, -1);

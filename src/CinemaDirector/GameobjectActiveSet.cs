@@ -16,7 +16,7 @@ namespace CinemaDirector
 
         public override void Trigger()
         {
-            if (Type == goType.joystick)
+            if (Type == goType.joyStick)
             {
                 if (active == ActiveType.enable)
                 {

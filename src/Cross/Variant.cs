@@ -321,6 +321,7 @@ namespace Cross
 
             }
         }
+        public Variant at(string key) { return this[key]; }
         public Variant this[int idx]
         {
             get

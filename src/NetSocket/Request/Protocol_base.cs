@@ -3,7 +3,6 @@ using System.Net.Sockets;
 using LitJson;
 using System.Security.Cryptography;
 using Ionic.Zlib;
-using dostring;
 using Cross;
 namespace NetSocket.Request{
 	/*!

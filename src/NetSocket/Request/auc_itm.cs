@@ -1,7 +1,6 @@
 namespace NetSocket.Request
 {
 	using NetSocket;
-	using BaseCommon;
 		
 	public class auc_itm : Protocol_base
 	{

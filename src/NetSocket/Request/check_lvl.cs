@@ -1,3 +1,4 @@
+#define CLIENT
 #if CLIENT 
 
 using Cross;

@@ -1,7 +1,6 @@
 namespace NetSocket.Request
 {
 	using NetSocket;
-	using BaseCommon;
 		
 	[MessagePortal((ushort)50200)]
 	public class s2c_add_auc_itm_res : auc_itm

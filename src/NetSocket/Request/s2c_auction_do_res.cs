@@ -1,7 +1,6 @@
 namespace NetSocket.Request
 {
 	using NetSocket;
-	using BaseCommon;
 		
 	[MessagePortal((ushort)50205)]
 	public class s2c_auction_do_res : Protocol_base

@@ -1,7 +1,6 @@
 namespace NetSocket.Request
 {
 	using NetSocket;
-	using BaseCommon;
 		
 	[MessagePortal((ushort)50189)]
 	public class s2c_change_pet_raratt : Protocol_base

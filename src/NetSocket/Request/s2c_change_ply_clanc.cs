@@ -1,7 +1,6 @@
 namespace NetSocket.Request
 {
 	using NetSocket;
-	using BaseCommon;
 		
 	[MessagePortal((ushort)50217)]
 	public class s2c_change_ply_clanc : Protocol_base

@@ -1,7 +1,6 @@
 namespace NetSocket.Request
 {
 	using NetSocket;
-	using BaseCommon;
 		
 	[MessagePortal((ushort)50218)]
 	public class s2c_clan_dismiss : Protocol_base

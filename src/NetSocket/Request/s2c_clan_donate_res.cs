@@ -2,7 +2,6 @@ namespace NetSocket.Request
 {
 	using System.Collections.Generic;
 	using NetSocket;
-	using BaseCommon;
 		
 	[MessagePortal((ushort)50215)]
 	public class s2c_clan_donate_res : Protocol_base

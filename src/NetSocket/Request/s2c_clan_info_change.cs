@@ -2,7 +2,6 @@ namespace NetSocket.Request
 {
 	using System.Collections.Generic;
 	using NetSocket;
-	using BaseCommon;
 		
 	[MessagePortal((ushort)50216)]
 	public class s2c_clan_info_change : Protocol_base

@@ -2,7 +2,6 @@ namespace NetSocket.Request
 {
 	using System.Collections.Generic;
 	using NetSocket;
-	using BaseCommon;
 		
 	[MessagePortal((ushort)50203)]
 	public class s2c_get_ply_auc_list_res : Protocol_base

@@ -1,0 +1,6 @@
+/// <summary>
+/// 幻化界面
+/// </summary>
+public class CloakConvert : TabPad
+{
+}

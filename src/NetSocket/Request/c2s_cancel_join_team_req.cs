@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using Cross;
+
+namespace NetSocket.Request
+{
+    /// <summary>
+    /// 取消入队申请
+    /// 线格式（字段依次写入 BitsArray；[ ] 内为可选：先写 1 位存在标志）：
+    /// team_id uint(32)
+    /// </summary>
+    public class c2s_cancel_join_team_req : Protocol_base
+    {
+        public const ushort t_msg_type = 10007;
+        public uint team_id;
+
+        public c2s_cancel_join_team_req()
+        {
+            msg_type_ = t_msg_type;
+        }
+
+        public override byte[] writebyte()
+        {
+            base.writebyte();
+            BitsArray buff = new BitsArray();
+            buff.write_uint(this.team_id, 32);
+            ms.Write(buff);
+            return ms.OutByte();
+        }
+
+        public override Iclient_requst readbyte(BitsArray buff)
+        {
+            base.readbyte(buff);
+            this.team_id = buff.read_uint(32);
+            return this;
+        }
+    }
+}

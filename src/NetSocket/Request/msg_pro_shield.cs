@@ -1,0 +1,7 @@
+/// <summary>主角的护盾（结界）：当前的线、线内等级与积累的点数</summary>
+public class msg_pro_shield
+{
+    public uint line;
+    public uint line_lvl;
+    public uint pt;
+}

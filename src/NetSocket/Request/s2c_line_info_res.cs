@@ -1,0 +1,36 @@
+using System;
+using System.Collections.Generic;
+using Cross;
+
+namespace NetSocket.Request
+{
+    /// <summary>
+    /// 分线信息
+    /// 线格式（字段依次写入 BitsArray；[ ] 内为可选：先写 1 位存在标志）：
+    /// 
+    /// </summary>
+    [MessagePortal(s2c_line_info_res.t_msg_type)]
+    public class s2c_line_info_res : Protocol_base
+    {
+        public const ushort t_msg_type = 50081;
+
+        public s2c_line_info_res()
+        {
+            msg_type_ = t_msg_type;
+        }
+
+        public override byte[] writebyte()
+        {
+            base.writebyte();
+            BitsArray buff = new BitsArray();
+            ms.Write(buff);
+            return ms.OutByte();
+        }
+
+        public override Iclient_requst readbyte(BitsArray buff)
+        {
+            base.readbyte(buff);
+            return this;
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+using Cross;
+
+namespace NetSocket.Request
+{
+    /// <summary>
+    /// 对象停止
+    /// 线格式（字段依次写入 BitsArray；[ ] 内为可选：先写 1 位存在标志）：
+    /// iid uint(32) x uint(32) y uint(32)
+    /// </summary>
+    [MessagePortal(s2c_stop.t_msg_type)]
+    public class s2c_stop : Protocol_base
+    {
+        public const ushort t_msg_type = 50084;
+        public uint iid;
+        public uint x;
+        public uint y;
+
+        public s2c_stop()
+        {
+            msg_type_ = t_msg_type;
+        }
+
+        public override byte[] writebyte()
+        {
+            base.writebyte();
+            BitsArray buff = new BitsArray();
+            buff.write_uint(this.iid, 32);
+            buff.write_uint(this.x, 32);
+            buff.write_uint(this.y, 32);
+            ms.Write(buff);
+            return ms.OutByte();
+        }
+
+        public override Iclient_requst readbyte(BitsArray buff)
+        {
+            base.readbyte(buff);
+            this.iid = buff.read_uint(32);
+            this.x = buff.read_uint(32);
+            this.y = buff.read_uint(32);
+            return this;
+        }
+    }
+}

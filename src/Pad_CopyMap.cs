@@ -1,0 +1,74 @@
+using Cross;
+using UnityEngine;
+
+/// <summary>
+/// 副本（地图传送）界面：按大组、小组显示副本，进入选中的关卡，千层塔扫荡领奖，九层扫荡
+/// </summary>
+public class Pad_CopyMap : TabPad
+{
+    /// <summary>打开时的大组、小组（从链接打开时设置）</summary>
+    public int Group = 1;
+    public int SmallGroup = 1;
+    /// <summary>是否从传送链接打开</summary>
+    public bool Istrans;
+    /// <summary>九层内容里是否显示着模型</summary>
+    public bool flag;
+    public GameObject nineSweepPanel;
+    public NineContent _NineContent;
+    /// <summary>江湖奇遇（大富翁）的红点</summary>
+    public GameObject jhqyRedPoint;
+
+    /// <summary>选中的关卡与千层塔关卡</summary>
+    public uint curLtpid;
+    public uint towerLtpid;
+
+    public override void ShowPad(bool isShow)
+    {
+        base.ShowPad(isShow);
+        if (isShow)
+        {
+            SelectTab(Group - 1);
+        }
+        else
+        {
+            Istrans = false;
+        }
+    }
+
+    /// <summary>千层塔的客户端数据：上一层与本层的关卡任务</summary>
+    public Variant GetTowerClientData(Variant prelvlmis, Variant levelmis)
+    {
+        return APP.createGroup("pre", prelvlmis, "cur", levelmis);
+    }
+
+    /// <summary>进入选中的关卡</summary>
+    public void EnterLVL()
+    {
+        if (curLtpid != 0)
+        {
+            GUIManager.ScriptEnter.ToEnterScript(curLtpid, 0, 1, false, false, -1, 0);
+        }
+    }
+
+    public void SetJHQYRedPoint(bool show)
+    {
+        NGUITools.SetActive(jhqyRedPoint, show);
+    }
+
+    /// <summary>领千层塔扫荡的奖励</summary>
+    public void getTowerSweepAwd()
+    {
+        if (towerLtpid != 0)
+        {
+            GameDataManager.playerFunData.GetSweepSingleLvlAwd(towerLtpid);
+        }
+    }
+}
+
+/// <summary>
+/// 九层内容：显示关卡模型
+/// </summary>
+public class NineContent : MonoBehaviour
+{
+    public Transform ModelTrans;
+}

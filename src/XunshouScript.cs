@@ -1,0 +1,6 @@
+/// <summary>
+/// 巡守界面
+/// </summary>
+public class XunshouScript : TabPad
+{
+}
