@@ -11,7 +11,7 @@ namespace NetSocket.Request
     /// </summary>
     public class c2s_begin_change_map : Protocol_base
     {
-        public const ushort t_msg_type = 10203;
+        public const ushort t_msg_type = 10903;
         public uint mapid;
         public uint x;
         public uint y;

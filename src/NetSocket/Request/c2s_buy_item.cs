@@ -11,7 +11,7 @@ namespace NetSocket.Request
     /// </summary>
     public class c2s_buy_item : Protocol_base
     {
-        public const ushort t_msg_type = 10206;
+        public const ushort t_msg_type = 10906;
         public uint npcid;
         public uint tpid;
         public uint cnt;

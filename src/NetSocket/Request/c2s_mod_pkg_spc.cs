@@ -11,7 +11,7 @@ namespace NetSocket.Request
     /// </summary>
     public class c2s_mod_pkg_spc : Protocol_base
     {
-        public const ushort t_msg_type = 10207;
+        public const ushort t_msg_type = 10907;
         public uint cnt;
         public uint tp;
 

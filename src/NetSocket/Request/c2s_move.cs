@@ -11,7 +11,7 @@ namespace NetSocket.Request
     /// </summary>
     public class c2s_move : Protocol_base
     {
-        public const ushort t_msg_type = 10201;
+        public const ushort t_msg_type = 10901;
         public uint x;
         public uint y;
         public uint start_tm;

@@ -11,7 +11,7 @@ namespace NetSocket.Request
     /// </summary>
     public class c2s_query_ply_info : Protocol_base
     {
-        public const ushort t_msg_type = 10205;
+        public const ushort t_msg_type = 10905;
         public uint cid;
         public int tp;
         public bool cross;

@@ -11,7 +11,7 @@ namespace NetSocket.Request
     /// </summary>
     public class c2s_respawn : Protocol_base
     {
-        public const ushort t_msg_type = 10204;
+        public const ushort t_msg_type = 10904;
         public uint tp;
         public uint cnt;
 

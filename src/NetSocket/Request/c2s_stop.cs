@@ -11,7 +11,7 @@ namespace NetSocket.Request
     /// </summary>
     public class c2s_stop : Protocol_base
     {
-        public const ushort t_msg_type = 10202;
+        public const ushort t_msg_type = 10902;
         public uint x;
         public uint y;
 

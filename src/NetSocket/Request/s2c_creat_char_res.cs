@@ -12,7 +12,7 @@ namespace NetSocket.Request
     [MessagePortal(s2c_creat_char_res.t_msg_type)]
     public class s2c_creat_char_res : Protocol_base
     {
-        public const ushort t_msg_type = 50302;
+        public const ushort t_msg_type = 50902;
         public int res;
         public CharInfo cha;
 

@@ -12,7 +12,7 @@ namespace NetSocket.Request
     [MessagePortal(s2c_delete_char_res.t_msg_type)]
     public class s2c_delete_char_res : Protocol_base
     {
-        public const ushort t_msg_type = 50303;
+        public const ushort t_msg_type = 50903;
         public int res;
         public uint cid;
 

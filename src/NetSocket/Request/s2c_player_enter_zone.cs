@@ -15,7 +15,7 @@ namespace NetSocket.Request
     [MessagePortal(s2c_player_enter_zone.t_msg_type)]
     public class s2c_player_enter_zone : Protocol_base
     {
-        public const ushort t_msg_type = 50301;
+        public const ushort t_msg_type = 50901;
         public List<RemotePlayerEnter> plys;
 
         public s2c_player_enter_zone()
