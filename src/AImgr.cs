@@ -283,8 +283,8 @@ public class AIActMoveTo : AIActBase
 }
 
 /// <summary>
-/// 跨地图走到某处：{mpid, x, y[, npc]} 或 {npcid}（走到该NPC身边）；
-/// 不在目标地图时请求传送，到了再走，有 npc 时到达后打开NPC对话
+/// 跨地图走到某处：{mpid, x, y[, npc]} 或 {npcid}（走到该NPC身边）；可带 misid（为这个任务去找NPC）。
+/// 不在目标地图时请求传送，到了再走，有 npc 时到达后打开NPC对话（带任务时打开这个任务）
 /// </summary>
 public class AIActCrossMapMove : AIActBase
 {
@@ -292,11 +292,13 @@ public class AIActCrossMapMove : AIActBase
     private float x;
     private float y;
     private uint npc;
+    private uint misid;
     private bool moving;
     private bool requested;
 
     public AIActCrossMapMove(Variant data) : base(data)
     {
+        misid = data != null && data.ContainsKey("misid") ? data["misid"]._uint : 0;
         if (data != null && data.ContainsKey("npcid"))
         {
             npc = data["npcid"]._uint;
@@ -358,7 +360,7 @@ public class AIActCrossMapMove : AIActBase
         }
         if (npc != 0 && GUIManager.NpcPanel != null)
         {
-            GUIManager.NpcPanel.OpenNpcFunOrMis(npc, 0);
+            GUIManager.NpcPanel.OpenNpcFunOrMis(npc, misid);
         }
         return true;
     }
@@ -576,7 +578,7 @@ public class AIActDoMission : AIActBase
         }
         if (npc != 0)
         {
-            mgr.doAct(new AIActCrossMapMove(APP.createGroup("npcid", npc)));
+            mgr.doAct(new AIActCrossMapMove(APP.createGroup("npcid", npc, "misid", misid)));
             return false;
         }
         Variant goal = PlayerManager.Instance != null ? PlayerManager.Instance.mission.get_mission_goal(conf) : null;
@@ -657,6 +659,17 @@ public class AIActDoMisLine : AIActBase
             if (conf != null && conf.ContainsKey("misline") && conf["misline"]._uint == line)
             {
                 mgr.doAct(new AIActDoMission(APP.createGroup("misid", (uint)kv.Key)));
+                return false;
+            }
+        }
+        // 没有已接的：去接这条线当前可接的任务
+        List<Variant> acceptable = GameDataManager.missionData.acceptable_mis;
+        for (int i = 0; i < acceptable.Count; i++)
+        {
+            Variant conf = acceptable[i];
+            if (conf.ContainsKey("misline") && conf["misline"]._uint == line && !conf.ContainsKey("rmis"))
+            {
+                mgr.doAct(new AIActDoMission(APP.createGroup("misid", conf["id"]._uint)));
                 return false;
             }
         }

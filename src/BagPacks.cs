@@ -40,6 +40,8 @@ public class BagPacks
     public uint bagOpenCount;
     /// <summary>打包购买已到手的物品（等背包刷新带出具体物品）</summary>
     public List<PackUpItemInfo> packUpItems = new List<PackUpItemInfo>();
+    /// <summary>背包内容每变一次加一（界面据此刷新）</summary>
+    public int version;
 
     /// <summary>背包里某物品（模板id）的总数</summary>
     public int GetItemCount(int tpid)
@@ -116,6 +118,7 @@ public class BagPacks
     /// <summary>背包内容整个换成服务器给的（可堆叠物品、不可堆叠物品、装备），maxi 为开启的格子数</summary>
     public void SetBagItems(itemInfo info)
     {
+        version++;
         BagItemPackIndexs.Clear();
         if (info == null)
         {
@@ -163,6 +166,7 @@ public class BagPacks
             item.Init(data);
         }
         BagItemPackIndexs[item.info.id] = item;
+        version++;
         return item;
     }
 
@@ -175,6 +179,7 @@ public class BagPacks
         BagItem item = BagItem.Create(BagItemType.Generic);
         item.Init(data);
         BagItemPackIndexs[item.info.id] = item;
+        version++;
         return item;
     }
 
@@ -185,6 +190,7 @@ public class BagPacks
         {
             item.posType = PositionType.None;
             BagItemPackIndexs[item.info.id] = item;
+            version++;
         }
     }
 
@@ -195,6 +201,7 @@ public class BagPacks
         if (BagItemPackIndexs.TryGetValue(id, out item))
         {
             BagItemPackIndexs.Remove(id);
+            version++;
         }
         return item;
     }
@@ -207,6 +214,7 @@ public class BagPacks
         {
             return;
         }
+        version++;
         if (cnt == 0)
         {
             BagItemPackIndexs.Remove(id);

@@ -685,9 +685,14 @@ public class ClanData
         return t.Year == now.Year && t.Month == now.Month && t.Day == now.Day;
     }
 
-    /// <summary>打开着的捐献页按新数据刷新（不在军团时捐献页不显示，不刷新）</summary>
+    /// <summary>打开着的帮会界面与捐献页按新数据刷新（不在军团时捐献页不显示，不刷新）</summary>
     protected void _refreshPanel()
     {
+        ClanPanel panel = GUIManager.ClanPanel;
+        if (panel != null && panel.gameObject.activeSelf)
+        {
+            panel.RefreshClan();
+        }
         if (_baseInfo == null)
         {
             return;

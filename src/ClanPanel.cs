@@ -1,7 +1,9 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 帮会界面：信息、成员、任务、商店等页（页签按对象名），创建帮会的子窗口
+/// 帮会界面：信息、成员、任务、商店等页（页签按对象名），创建帮会的子窗口。
+/// 未加入帮会时显示 noClanPage（创建帮会），加入后显示 memberPage：帮会名与成员列表（每人一项 clanMemberinfo）
 /// </summary>
 public class ClanPanel : TabPad
 {
@@ -12,6 +14,58 @@ public class ClanPanel : TabPad
     public GameObject SalaryRed;
     /// <summary>成员列表当前页</summary>
     public int pageIndex = 1;
+    /// <summary>未加入帮会时的页</summary>
+    public GameObject noClanPage;
+    /// <summary>成员页：帮会名、成员列表（模板 memberItem 按成员复制到 memberGrid 下）</summary>
+    public GameObject memberPage;
+    public UILabel clanNameLabel;
+    public UIGrid memberGrid;
+    public GameObject memberItem;
+
+    public override void ShowPad(bool isShow)
+    {
+        base.ShowPad(isShow);
+        if (isShow)
+        {
+            RefreshClan();
+        }
+    }
+
+    /// <summary>按帮会数据显示：没有帮会时的页，或帮会名与成员</summary>
+    public void RefreshClan()
+    {
+        ClanData clan = GameDataManager.clanData;
+        bool has = clan.HasClan;
+        NGUITools.SetActive(noClanPage, !has);
+        NGUITools.SetActive(memberPage, has);
+        if (!has)
+        {
+            return;
+        }
+        clan_base_info info = clan.getBaseInfo();
+        if (clanNameLabel != null)
+        {
+            clanNameLabel.text = info != null ? info.clname : string.Empty;
+        }
+        if (memberGrid == null || memberItem == null)
+        {
+            return;
+        }
+        List<clan_plysC> plys = clan.GetClanPlys();
+        int count = plys != null ? plys.Count : 0;
+        Transform list = memberGrid.transform;
+        for (int i = 0; i < count; i++)
+        {
+            GameObject item = i < list.childCount ? list.GetChild(i).gameObject : NGUITools.AddChild(memberGrid.gameObject, memberItem);
+            item.SetActive(true);
+            item.GetComponent<clanMemberinfo>().SetInfo(plys[i]);
+        }
+        for (int i = count; i < list.childCount; i++)
+        {
+            list.GetChild(i).gameObject.SetActive(false);
+        }
+        memberGrid.repositionNow = true;
+    }
 
     public void SetTog(string name)
     {

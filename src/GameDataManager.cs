@@ -10,6 +10,7 @@ public static class GameDataManager
     public static TeamData teamData;
     public static TeamMsgHandler teamMsgHandler;
     public static BuddyData buddyData;
+    public static BuddyMsgHandler buddyMsgHandler;
     public static ClanData clanData;
     public static MarryData marryData;
     public static RankData rankData;
@@ -49,6 +50,7 @@ public static class GameDataManager
         teamData = new TeamData();
         teamMsgHandler = new TeamMsgHandler();
         buddyData = new BuddyData();
+        buddyMsgHandler = new BuddyMsgHandler();
         clanData = new ClanData();
         marryData = new MarryData();
         rankData = new RankData();

@@ -116,10 +116,31 @@ public class HeadsDisplay : MonoBehaviour
         }
         if (!byOwner.TryGetValue(bc, out info))
         {
-            info = Create(bc.CacheTrans, bc.components != null && bc.components.attr != null ? bc.components.attr.mBaseAttrib.name : string.Empty);
+            info = ForModel(bc.CoreModel);
+            if (info == null)
+            {
+                info = Create(bc.CacheTrans, bc.components != null && bc.components.attr != null ? bc.components.attr.mBaseAttrib.name : string.Empty);
+            }
             byOwner[bc] = info;
         }
         return info;
+    }
+
+    /// <summary>AddHeadInfo 给这个模型加过、还没有主人的头顶信息（没有时为 null）</summary>
+    private HeadInfo ForModel(GameObject model)
+    {
+        if (model == null)
+        {
+            return null;
+        }
+        foreach (KeyValuePair<int, HeadInfo> kv in byIndex)
+        {
+            if (kv.Value.target == model.transform && !byOwner.ContainsValue(kv.Value))
+            {
+                return kv.Value;
+            }
+        }
+        return null;
     }
 
     /// <summary>给模型加头顶信息，返回编号</summary>

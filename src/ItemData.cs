@@ -565,11 +565,13 @@ public class ItemData
     /// <summary>自己上架：物品离开背包</summary>
     public void OnAddAucItm(s2c_add_auc_itm_res msg)
     {
-        if (msg.itm != null)
+        uint id = msg.itm != null ? msg.itm.id : msg.itmid;
+        BagItem item = _bag.RemoveItem(id);
+        if (msg.itm == null && item != null)
         {
-            _bag.RemoveItem(msg.itm.id);
+            msg.itm = item.data;    //消息只带物品id：记下离开背包的物品，下架时放回
         }
-        _removeAuc(msg.itm != null ? msg.itm.id : msg.itmid);
+        _removeAuc(id);
         selfAucItems.Add(msg);
     }
 

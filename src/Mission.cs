@@ -3591,15 +3591,15 @@ public class Mission
             string str_param2 = SystemManager.database.GetLanguagePark("scriptenter", "vipbuycnt");
             string cntStr = SystemManager.database.GetLanguagePark("LGUIMission", "cntStr");
             string str3 = string.Empty;
-            if ((int)desc["vip_cnt"] > 0)
+            if ((int)desc["buy_cnt"] > 0)
             {
-                str3 = (string)desc["free_cnt"] + "+" + (string)desc["vip_cnt"];
+                str3 = (string)desc["free_cnt"] + "+" + (string)desc["buy_cnt"];
             }
             else
             {
                 str3 = (string)desc["free_cnt"];
             }
-            if (desc["free_cnt"]._int + desc["vip_cnt"]._int > 0)
+            if (desc["free_cnt"]._int + desc["buy_cnt"]._int > 0)
             {
                 cntStr = DebugTrace.Printf(cntStr, str3);
                 str_param = str_param + cntStr;

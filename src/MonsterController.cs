@@ -40,7 +40,7 @@ public class MonsterController : BaseController
         Variant svrConf = LoadConfigManager.svrMonsterConfig.get_monster_data(info.mid);
         is_collect = svrConf != null && svrConf.ContainsKey("collect") && svrConf["collect"]._int > 0;
         SetAttr(info.level, info.hp, info.max_hp, info._speed);
-        CacheTrans.position = TerrainWorldManager.RaycastPos(new Vector3(info.x / 100f, 20f, info.y / 100f));
+        CacheTrans.position = TerrainWorldManager.RaycastPos(new Vector3(info.x / 100f, 0f, info.y / 100f));
         CacheTrans.localEulerAngles = new Vector3(0, info.face * 45, 0);
         GameManager.assetBundleNew.StartCoroutine(_Spawn(info));
     }

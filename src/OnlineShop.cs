@@ -11,6 +11,10 @@ public class OnlineShop : TabPad
     public UILabel rechargePriceLabel;
     /// <summary>折扣商店的物品</summary>
     public List<ShopItmsInfo> dbmktItems = new List<ShopItmsInfo>();
+    /// <summary>商品页上的格子（点击弹出购买框）</summary>
+    public shopItem[] shopItems = new shopItem[0];
+    /// <summary>在售的商品，按格子顺序</summary>
+    public List<ShopItmsInfo> goods = new List<ShopItmsInfo>();
 
     private Rechargeinfo currentRecharge;
 
@@ -33,6 +37,25 @@ public class OnlineShop : TabPad
         {
             SelectTab(CurrentToggle - 1);
             RefreshShopData();
+            RefreshGoods();
+        }
+    }
+
+    /// <summary>商品格子显示在售的商品，多出的格子隐藏</summary>
+    public void RefreshGoods()
+    {
+        for (int i = 0; i < shopItems.Length; i++)
+        {
+            if (shopItems[i] == null)
+            {
+                continue;
+            }
+            bool has = i < goods.Count && goods[i] != null;
+            shopItems[i].gameObject.SetActive(has);
+            if (has)
+            {
+                shopItems[i].SetInfo(goods[i]);
+            }
         }
     }
 

@@ -27,6 +27,8 @@ public class Pad_MainGUI : PadBase
     public GameObject taskPage;
     public GameObject teamPage;
     public UILabel teamLabel;
+    /// <summary>队伍页里没有队伍时显示的部分（创建队伍、附近队伍）</summary>
+    public GameObject noTeamRoot;
     public GameObject teamAutoSprite;
     public GameObject followSprite;
     public GameObject[] bottomTips = new GameObject[0];
@@ -172,13 +174,27 @@ public class Pad_MainGUI : PadBase
     {
         TransferIconRule();
         TransmigrationIconRule();
+        UpdateSheildValue();
         CheckSelfRedPoint();
     }
 
-    /// <summary>有可领取的活动时显示提醒图标</summary>
+    /// <summary>有可领取的活动（开服、合服、常规活动里可领的奖励数）时显示提醒图标</summary>
     public void ShowUIRemind()
     {
-        NGUITools.SetActive(remindIcon, true);
+        NewActivityData act = GameDataManager.newActivityData;
+        NGUITools.SetActive(remindIcon, AnyToGet(act.cntKfCanGets) || AnyToGet(act.cntHfCanGets) || AnyToGet(act.cntAct1CanGet));
+    }
+
+    private static bool AnyToGet(Dictionary<int, int> counts)
+    {
+        foreach (int n in counts.Values)
+        {
+            if (n > 0)
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     /// <summary>主界面的红点：有打开着的界面需要处理时显示</summary>
@@ -247,6 +263,107 @@ public class Pad_MainGUI : PadBase
         NGUITools.SetActive(sheildIcon, GUIManager.Instance.CheckSystemOpened("Sheild"));
     }
 
+    #region 功能图标：打开各界面
+
+    /// <summary>没有 GUIManager 引用的界面的预设（充值、驯兽）：第一次打开时在主界面旁（界面相机下）建出来</summary>
+    public GameObject rechargePrefab;
+    public GameObject tamingPrefab;
+    private PadBase rechargePad;
+    private PadBase tamingPad;
+
+    public void OnClickSheild()
+    {
+        GUIManager.padSheild.ShowSheild();
+    }
+
+    public void OnClickTransfer()
+    {
+        GUIManager.OpenWindow(open_window_type.TransferPanel, true);
+    }
+
+    public void OnClickQA()
+    {
+        GUIManager.QAPad.ShowPad();
+    }
+
+    public void OnClickVip()
+    {
+        GUIManager.VipPanel.ShowPad(true);
+    }
+
+    public void OnClickCamp()
+    {
+        GUIManager.ChoseCampPanel.ShowPad(true);
+    }
+
+    public void OnClickSkill()
+    {
+        GUIManager.SkillPanel.ShowPad(true);
+    }
+
+    public void OnClickClan()
+    {
+        GUIManager.OpenWindow(open_window_type.ClanPanel, true);
+    }
+
+    public void OnClickRank()
+    {
+        GUIManager.OpenWindow(open_window_type.RankPanel, true);
+    }
+
+    public void OnClickFriend()
+    {
+        GUIManager.OpenWindow(open_window_type.FriendPanel, true);
+    }
+
+    public void OnClickSevenDays()
+    {
+        GUIManager.SevenDays.ShowPad(true);
+    }
+
+    public void OnClickActivity()
+    {
+        GUIManager.OpenWindow(open_window_type.ActivityHallPanel, true);
+    }
+
+    public void OnClickTask()
+    {
+        GUIManager.OpenWindow(open_window_type.TaskPanel, true);
+    }
+
+    public void OnClickBag()
+    {
+        GUIManager.OpenWindow(open_window_type.BagPanel, true);
+    }
+
+    public void OnClickShop()
+    {
+        GUIManager.OpenWindow(open_window_type.ShopPanel, true);
+    }
+
+    public void OnClickRecharge()
+    {
+        OpenPrefabPad(rechargePrefab, ref rechargePad);
+    }
+
+    public void OnClickTaming()
+    {
+        OpenPrefabPad(tamingPrefab, ref tamingPad);
+    }
+
+    private void OpenPrefabPad(GameObject prefab, ref PadBase pad)
+    {
+        if (pad == null)
+        {
+            GameObject go = NGUITools.AddChild(transform.parent != null ? transform.parent.gameObject : null, prefab);
+            go.name = prefab.name;
+            pad = go.GetComponent<PadBase>();
+        }
+        pad.ShowPad(true);
+    }
+
+    #endregion
+
     #region 队伍
 
     public void set_Team_reqs(List<team_teammate> mates)
@@ -268,6 +385,7 @@ public class Pad_MainGUI : PadBase
             sb.Append(m.online ? "[ffffff]" : "[808080]").Append(m.name).Append("  Lv.").Append(m.level).Append("[-]\n");
         }
         teamLabel.text = sb.ToString().TrimEnd('\n');
+        NGUITools.SetActive(noTeamRoot, teammates.Count == 0);
     }
 
     /// <summary>左侧切到队伍页</summary>
@@ -290,6 +408,20 @@ public class Pad_MainGUI : PadBase
         {
             NGUITools.SetActive(bottomTips[index], show);
         }
+    }
+
+    /// <summary>点底部的组队邀请提示（第 3 个）：显示邀请，可同意或拒绝</summary>
+    public void OnClickInviteTip()
+    {
+        ShowBottomTip(3, false);
+        GameDataManager.teamData.ShowInviteTip();
+    }
+
+    /// <summary>点底部的入队申请提示（第 6 个）：队长看到申请列表</summary>
+    public void OnClickApplyTip()
+    {
+        ShowBottomTip(6, false);
+        GameDataManager.teamData.Add_join_req();
     }
 
     /// <summary>加入（或离开）队伍后切换左侧页</summary>

@@ -1,6 +1,7 @@
 /// <summary>
 /// 商城里出售的一项（商城配置 svr_market 与服务器下发的限购、折扣）
 /// </summary>
+[System.Serializable]
 public class ShopItmsInfo
 {
     public uint item_id;    //物品id（有时给的是 tpid）

@@ -714,10 +714,10 @@ public class SystemManager : MonoBehaviour
 
         Mogo.Util.LoggerHelper.Info("------end changemap ----10 10" + Time.realtimeSinceStartup, true);
 
-        if (isFirstInCity)
+        if (isNewChar)
         {
             GUIManager.TutorialPad.CheckTutorial(true);
-            isFirstInCity = false;
+            isNewChar = false;
         }
         GameManager.audioManager.LoadMapMusics((int)msg.mapid);
         MapManager.Instance._onPrepareMapConfFin(msg);

@@ -395,6 +395,7 @@ public class TeamData
             mate.name = roleInfo.name;
             mate.eqp = roleInfo.eqp;
             mate.camp = roleInfo.camp;
+            mate.online = true;
 
             _teammate.Add(mate);
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using NetSocket.Request;
 
 /// <summary>
-/// 队伍消息中由 TeamData 的普通方法处理的那些（建队结果、入队结果、换队长、队友上下线、申请/邀请被取消或拒绝），
+/// 队伍消息中由 TeamData 的普通方法处理的那些（建队结果、入队结果、换队长、队友上下线、申请/邀请被取消或拒绝、队伍设置），
 /// 以及队伍掉落的 roll 点（s2c_drop_team_dpitm 掉落待 roll 的物品，s2c_team_roll_dpitm 队员的点数，
 /// s2c_team_pick_dpitm 物品归属）。构造时向 MessageDispatch 注册，由 GameDataManager 与 TeamData 一同创建。
 /// </summary>
@@ -19,6 +19,7 @@ public class TeamMsgHandler
         MessageDispatch.Dispatcher.Register<s2c_create_team_res>(13, OnCreateTeamFail);
         MessageDispatch.Dispatcher.Register<s2c_join_team_res>(OnJoinTeamRes);
         MessageDispatch.Dispatcher.Register<s2c_change_team_leader>(OnChangeTeamLeader);
+        MessageDispatch.Dispatcher.Register<s2c_team_setting>(OnTeamSetting);
         MessageDispatch.Dispatcher.Register<s2c_member_online_change>(OnMemberOnlineChange);
         MessageDispatch.Dispatcher.Register<s2c_cancel_join_team_req>(OnCancelJoinTeamReq);
         MessageDispatch.Dispatcher.Register<s2c_refuse_join_team_req>(OnRefuseJoinTeamReq);
@@ -75,6 +76,24 @@ public class TeamMsgHandler
         TeamData team = GameDataManager.teamData;
         team.team_leader = msg.cid;
         team.ChangeleaderCallBack();
+    }
+
+    /// <summary>队伍设置变了（c2s_team_setting 的结果，或队长改了设置）：只带变了的项</summary>
+    public void OnTeamSetting(s2c_team_setting msg)
+    {
+        TeamData team = GameDataManager.teamData;
+        if (msg.dir_join != null)
+        {
+            team.dir_join = msg.dir_join._bool;
+        }
+        if (msg.memb_inv != null)
+        {
+            team.memb_inv = msg.memb_inv._bool;
+        }
+        if (msg.ltpid != 0)
+        {
+            team.team_ltpid = msg.ltpid;
+        }
     }
 
     public void OnMemberOnlineChange(s2c_member_online_change msg)

@@ -59,9 +59,18 @@ public class TeamScript : TabPad
         RefreshTeammates();
     }
 
+    /// <summary>队员离队；离队的是自己时队伍已散，回到未组队（显示建队按钮）</summary>
     public void remove_teammate(uint cid)
     {
-        teammates.RemoveAll(m => m.cid == cid);
+        if (cid == PlayerManager.characterInfo.cid)
+        {
+            teammates.Clear();
+            SetIsAddTeam(false);
+        }
+        else
+        {
+            teammates.RemoveAll(m => m.cid == cid);
+        }
         RefreshTeammates();
     }
 
@@ -92,9 +101,15 @@ public class TeamScript : TabPad
         for (int i = 0; i < teammates.Count; i++)
         {
             team_teammate m = teammates[i];
-            sb.Append(m.cid == teamLeader ? "[ffd700]" : "[ffffff]").Append(m.name).Append("  Lv.").Append(m.level).Append("[-]\n");
+            sb.Append(m.cid == _leader() ? "[ffd700]" : "[ffffff]").Append(m.name).Append("  Lv.").Append(m.level).Append("[-]\n");
         }
         teammatesLabel.text = sb.ToString().TrimEnd('\n');
+    }
+
+    /// <summary>队长：以队伍数据为准（建队时队伍数据直接记下自己为队长）</summary>
+    private uint _leader()
+    {
+        return GameDataManager.teamData != null && GameDataManager.teamData.team_leader != 0 ? GameDataManager.teamData.team_leader : teamLeader;
     }
 
     public void set_join_reqs(List<team_join_reqs> reqs)
@@ -127,7 +142,7 @@ public class TeamScript : TabPad
         string leader = string.Empty;
         for (int i = 0; i < teammates.Count; i++)
         {
-            if (teammates[i].cid == teamLeader)
+            if (teammates[i].cid == _leader())
             {
                 leader = teammates[i].name;
             }
@@ -165,6 +180,12 @@ public class TeamScript : TabPad
     public void creatTeam()
     {
         GameDataManager.teamData.create_teamToLtpid((uint)nowServCopyltpid, 0, 1, false);
+    }
+
+    /// <summary>离开队伍</summary>
+    public void leaveTeam()
+    {
+        GameDataManager.teamData.leave_team();
     }
 
     /// <summary>队伍背景图（按职业性别）</summary>

@@ -115,7 +115,7 @@ public class WorldManager : MonoBehaviour
         world.joyStick = stick != null ? stick.gameObject : null;
         GameObject headText = AddScreen(uiCamera, "UI/HeadText");
         HeadTextEffectManager hm = headText != null ? headText.GetComponent<HeadTextEffectManager>() : null;
-        if (hm != null && hm.hudTextGos == null)
+        if (hm != null && (hm.hudTextGos == null || hm.hudTextGos.Count == 0))
         {
             hm.InitialHudtext();
         }
@@ -176,6 +176,48 @@ public class WorldManager : MonoBehaviour
         MessageDispatch.Dispatcher.Register<s2c_move>(OnMove);
         MessageDispatch.Dispatcher.Register<s2c_stop>(OnStop);
         MessageDispatch.Dispatcher.Register<s2c_lvl_up>(OnLevelUp);
+        MessageDispatch.Dispatcher.Register<s2c_ply_msg>(RENAME_TP, OnRenameRes);
+    }
+
+    /// <summary>改名（c2s_ply_msg tp=17）的结果</summary>
+    public const uint RENAME_TP = 17;
+
+    /// <summary>
+    /// 改名结果：成功时角色、头顶和角色列表换成改名面板里填的新名字并关上面板，失败时提示错误
+    /// </summary>
+    public static void OnRenameRes(s2c_ply_msg msg)
+    {
+        Pad_changeName pad = GUIManager.ChangeNamePanel;
+        if (msg.res < 0)
+        {
+            if (UIToolTipManager.Instance != null)
+            {
+                UIToolTipManager.Instance.ShowPopTipMessage(SystemManager.database.GetSystemErrorMsg(msg.res), PopTipMsgType.SYSMSG_TYPE_RB1);
+            }
+            return;
+        }
+        if (pad == null || pad.LbNewName == null || string.IsNullOrEmpty(pad.LbNewName.value))
+        {
+            return;
+        }
+        string newName = pad.LbNewName.value;
+        RoleInfo info = PlayerManager.characterInfo;
+        info.name = newName;
+        if (SystemManager.instance != null)
+        {
+            for (int i = 0; i < SystemManager.instance.mCharList.Count; i++)
+            {
+                if ((uint)SystemManager.instance.mCharList[i].cid == info.cid)
+                {
+                    SystemManager.instance.mCharList[i].name = newName;
+                }
+            }
+        }
+        if (GUIManager.headsDisplay != null && PlayController.Instance != null && PlayController.Instance.IsCompInitialed_get)
+        {
+            GUIManager.headsDisplay.HeadInfoShowModeChange(PlayController.Instance, false, newName);
+        }
+        pad.ShowPad(false);
     }
 
     /// <summary>

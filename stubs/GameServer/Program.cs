@@ -406,7 +406,7 @@ namespace GameServer
                             loggedIn = true;
                             Answer(fr.Key, fr.Value, send);
                             send(Get("on_connect"));
-                            StartPushes(send, () => closed);
+                            StartPushes(send, () => closed, () => { Log("closing the connection (script)"); c.Client.Shutdown(SocketShutdown.Both); });
                             continue;
                         }
                         Answer(fr.Key, fr.Value, send);
@@ -442,7 +442,7 @@ namespace GameServer
             }
         }
 
-        private void StartPushes(Action<JsonElement> send, Func<bool> closed)
+        private void StartPushes(Action<JsonElement> send, Func<bool> closed, Action drop)
         {
             JsonElement pushes = Get("push");
             if (pushes.ValueKind != JsonValueKind.Array) return;
@@ -454,7 +454,13 @@ namespace GameServer
                 {
                     Thread.Sleep(TimeSpan.FromSeconds(after));
                     if (closed()) return;
-                    try { send(pp.GetProperty("send")); } catch (Exception e) { Log("push failed: " + e.Message); }
+                    JsonElement msgs, close;
+                    try
+                    {
+                        if (pp.TryGetProperty("send", out msgs)) send(msgs);
+                        if (pp.TryGetProperty("close", out close) && close.GetBoolean()) drop();
+                    }
+                    catch (Exception e) { Log("push failed: " + e.Message); }
                 });
                 th.IsBackground = true;
                 th.Start();

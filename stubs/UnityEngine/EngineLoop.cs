@@ -378,7 +378,16 @@ namespace UnityEngine
             return c;
         }
 
+        /// <summary>Runs the coroutine to its next yield. A coroutine that yields goes to the end of the queue: each
+        /// phase resumes the waiting ones in the order they yielded, as Unity does (a coroutine started from another
+        /// one and yielding first is resumed first).</summary>
         static void Step(Coroutine c)
+        {
+            Advance(c);
+            if (!c.m_Done && s_Coroutines.Remove(c)) s_Coroutines.Add(c);
+        }
+
+        static void Advance(Coroutine c)
         {
             while (!c.m_Done)
             {

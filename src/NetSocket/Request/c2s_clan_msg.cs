@@ -7,7 +7,7 @@ namespace NetSocket.Request
     /// <summary>
     /// 帮派操作（tp 为操作类型）
     /// 线格式（字段依次写入 BitsArray；[ ] 内为可选：先写 1 位存在标志）：
-    /// tp int(8) [clanname string]
+    /// tp int(8) clanname string
     /// </summary>
     public class c2s_clan_msg : Protocol_base
     {

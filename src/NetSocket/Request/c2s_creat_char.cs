@@ -7,7 +7,7 @@ namespace NetSocket.Request
     /// <summary>
     /// 创建角色
     /// 线格式（字段依次写入 BitsArray；[ ] 内为可选：先写 1 位存在标志）：
-    /// [name string] carr uint(4) sex uint(2) camp int(4)
+    /// name string carr uint(4) sex uint(2) camp int(4)
     /// </summary>
     public class c2s_creat_char : Protocol_base
     {

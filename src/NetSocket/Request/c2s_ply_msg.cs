@@ -7,7 +7,7 @@ namespace NetSocket.Request
     /// <summary>
     /// 玩家综合请求（tp 为功能，subtp 为子操作）：tp subtp 之后的字段均为可选
     /// 线格式（字段依次写入 BitsArray；[ ] 内为可选：先写 1 位存在标志）：
-    /// tp int(8) subtp uint(8) monid uint(32) bslvl bool nobshow bool tpid int(32) cnt uint(16) [pkgs List<Pkgs>] ltpid uint(32) fin_cnt uint(16) diff_lvl uint(8) cost_tp int(8) [retcnt string] [addret string] costyb uint(32) level uint(16) log_tp uint(8) is_offline_robot int(2) offline_robot_buyhp int(2) [offline_robot_pick_qual List<uint>] offline_robot_respawn int(2) offline_robot_sale int(2) id uint(32) flag uint(8) answertype uint(8) isbnd bool [ques List<msg_ques>] self_level_iid uint(32) exp_tp uint(8) type uint(8) [name string] [clanname string]
+    /// tp int(8) subtp uint(8) monid uint(32) bslvl bool nobshow bool tpid int(32) cnt uint(16) [pkgs List<Pkgs>] ltpid uint(32) fin_cnt uint(16) diff_lvl uint(8) cost_tp int(8) retcnt string addret string costyb uint(32) level uint(16) log_tp uint(8) is_offline_robot int(2) offline_robot_buyhp int(2) [offline_robot_pick_qual List<uint>] offline_robot_respawn int(2) offline_robot_sale int(2) id uint(32) flag uint(8) answertype uint(8) isbnd bool [ques List<msg_ques>] self_level_iid uint(32) exp_tp uint(8) type uint(8) name string clanname string
     /// </summary>
     public class c2s_ply_msg : Protocol_base
     {

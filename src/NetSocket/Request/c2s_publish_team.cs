@@ -7,7 +7,7 @@ namespace NetSocket.Request
     /// <summary>
     /// 发布队伍
     /// 线格式（字段依次写入 BitsArray；[ ] 内为可选：先写 1 位存在标志）：
-    /// pub uint(2) ltpid uint(32) ldiff uint(8) [teaminfo string]
+    /// pub uint(2) ltpid uint(32) ldiff uint(8) teaminfo string
     /// </summary>
     public class c2s_publish_team : Protocol_base
     {

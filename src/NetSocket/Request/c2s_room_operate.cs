@@ -7,7 +7,7 @@ namespace NetSocket.Request
     /// <summary>
     /// 房间操作（tp 为操作类型）
     /// 线格式（字段依次写入 BitsArray；[ ] 内为可选：先写 1 位存在标志）：
-    /// tp int(8) room uint(16) par uint(32) cid uint(32) rid uint(32) bpt uint(32) [passwdkey string] ready bool
+    /// tp int(8) room uint(16) par uint(32) cid uint(32) rid uint(32) bpt uint(32) passwdkey string ready bool
     /// </summary>
     public class c2s_room_operate : Protocol_base
     {

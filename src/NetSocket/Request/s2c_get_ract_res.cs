@@ -7,7 +7,7 @@ namespace NetSocket.Request
     /// <summary>
     /// 活动信息及领奖结果（tp 为操作类型）：tp 之后的字段均为可选
     /// 线格式（字段依次写入 BitsArray；[ ] 内为可选：先写 1 位存在标志）：
-    /// tp uint(8) ractid uint(32) tid uint(32) act_over bool expire_tm uint(32) fget int(8) leftcnt uint(16) selfgot bool self_idx uint(16) rnkv uint(32) recrnkv uint(32) rnkvdist uint(32) total_cnt uint(16) charge_yb uint(32) [type string] [awdacts List<awdacts>] [target_acts List<awdacts>] [ybract ybract] [csract csract] [festact festact] [gotawd List<uint>] [encAwdState List<first_mode>] [finAwdState List<first_mode>] [maxply List<maxply>] [shoppingact List<shoppingact>] [pls List<pls>] [rnk_pls List<pls>] [top List<top>]
+    /// tp uint(8) ractid uint(32) tid uint(32) act_over bool expire_tm uint(32) fget int(8) leftcnt uint(16) selfgot bool self_idx uint(16) rnkv uint(32) recrnkv uint(32) rnkvdist uint(32) total_cnt uint(16) charge_yb uint(32) type string [awdacts List<awdacts>] [target_acts List<awdacts>] [ybract ybract] [csract csract] [festact festact] [gotawd List<uint>] [encAwdState List<first_mode>] [finAwdState List<first_mode>] [maxply List<maxply>] [shoppingact List<shoppingact>] [pls List<pls>] [rnk_pls List<pls>] [top List<top>]
     /// </summary>
     [MessagePortal(s2c_get_ract_res.t_msg_type)]
     public class s2c_get_ract_res : Protocol_base

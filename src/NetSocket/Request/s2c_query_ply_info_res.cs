@@ -7,7 +7,7 @@ namespace NetSocket.Request
     /// <summary>
     /// 查询玩家信息
     /// 线格式（字段依次写入 BitsArray；[ ] 内为可选：先写 1 位存在标志）：
-    /// cid uint(32) [name string] level uint(16) camp uint(4) carr uint(4) carrlvl uint(8) sex uint(2) combpt uint(32) [equip List<EquipInfo>] [education List<education>] [edu_equip msg_edu_equip] [edu_weapon msg_edu_weapon]
+    /// cid uint(32) name string level uint(16) camp uint(4) carr uint(4) carrlvl uint(8) sex uint(2) combpt uint(32) [equip List<EquipInfo>] [education List<education>] [edu_equip msg_edu_equip] [edu_weapon msg_edu_weapon]
     /// </summary>
     [MessagePortal(s2c_query_ply_info_res.t_msg_type)]
     public class s2c_query_ply_info_res : Protocol_base

@@ -1,3 +1,4 @@
+// Stand-in for Unity's Standard Assets image effects: the components hold their settings (no rendering)
 using UnityEngine;
 
 namespace UnityStandardAssets.ImageEffects

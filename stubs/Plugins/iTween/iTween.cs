@@ -1,3 +1,4 @@
+// Stand-in for the iTween plug-in: the tween calls the game makes, run over time by Update
 using System.Collections;
 using UnityEngine;
 

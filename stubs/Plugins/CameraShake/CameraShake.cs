@@ -1,3 +1,4 @@
+// Stand-in for Thinksquirrel's CameraShake plug-in: shakes the main camera, then restores it
 using System.Collections;
 using UnityEngine;
 

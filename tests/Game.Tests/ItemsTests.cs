@@ -1,0 +1,759 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using MessageDispatch;
+using NetSocket;
+using NetSocket.Request;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Items: the bag, shop and market, warehouse, using, selling, splitting, equipping, auction and trade. The screens
+    /// (tips from assets/Resources/UI/Tips) do what a touch does; what they send is read back from a loopback socket as the
+    /// server gets it; the server's answers are decoded from their wire form and dispatched to the item module.
+    /// </summary>
+    public class ItemsTests : IDisposable
+    {
+        const int None = -9999999;
+        readonly InGame _client = new InGame();
+        readonly SentRequests _sent = new SentRequests();
+
+        public void Dispose()
+        {
+            _sent.Dispose();
+            _client.Dispose();
+        }
+
+        static BagPacks Bag { get { return PlayerManager.bagPacks; } }
+        static RoleInfo Me { get { return PlayerManager.characterInfo; } }
+
+        /// <summary>The bag as the server lists it (s2c_get_items_res, stackable items): (id, tpid, cnt).</summary>
+        static void BagHolds(params (uint id, uint tpid, uint cnt)[] items)
+        {
+            InGame.Push<s2c_get_items_res>(w =>
+            {
+                w.write_bool(false); w.write_uint(0, 2);          // prepo: no, sold 0: the bag
+                w.write_bool(true); w.write_uint(40, 10);         // 40 cells open
+                w.write_uint((uint)items.Length, 10);
+                foreach (var i in items) { w.write_uint(i.id, 32); w.write_uint(i.tpid, 16); w.write_uint(i.cnt, 10); w.write_bool(false); w.write_bool(false); }
+                w.write_uint(0, 10); w.write_uint(0, 10);           // no single items, no equipment
+            });
+        }
+
+        /// <summary>The bag screen (GUIManager.BagPanel) opened on the given page.</summary>
+        BagPad OpenBag(int tab = BagPad.TAB_BAG)
+        {
+            BagPad bag = _client.Screen<BagPad>("UI/Pad_Bag");
+            bag.name = "Pad_Bag";
+            InGame.Set(_client.Gui, "_BagPanel", bag);
+            bag.ShowPad(true, tab);
+            return bag;
+        }
+
+        static void Touch(BagPad bag, int cell)
+        {
+            EngineLoop.SendMessage(bag.itemList.GetChild(cell).gameObject, "OnClick", null);
+        }
+
+        static uint CountOf(uint id)
+        {
+            BagItem item;
+            return Bag.BagItemPackIndexs.TryGetValue(id, out item) ? item.info.cnt : 0;
+        }
+
+        // ===================== tips =====================
+
+        [Fact]
+        public void ItemTip_TheBagScreenShowsTheStacksAndTouchingOneShowsItsNameAndDescription()
+        {
+            BagHolds((501, 50002, 5), (502, 20001, 1));
+            BagPad bag = OpenBag();
+            Assert.Equal("2/40", bag.countLab.text);
+            GuiBagItem first = bag.itemList.GetChild(0).GetComponent<GuiBagItem>();
+            Assert.Equal(501u, first.bagItem.info.id);
+            Assert.Equal("5", first.numLabel.text);
+            Assert.Null(bag.itemList.GetChild(2).GetComponent<GuiBagItem>().bagItem);
+
+            Touch(bag, 0);
+            UIToolInfoTip tip = UIToolTipManager.Instance.ToolInfoTip;
+            Assert.True(tip.gameObject.activeSelf);
+            Assert.Contains("小还丹", tip.labTitle.text);
+            Assert.Equal(501u, bag.selected.info.id);
+            _client.NoErrors();
+        }
+
+        // ===================== shop =====================
+
+        static TempShop ShopEntry(uint tpid)
+        {
+            return new TempShop { buyType = "shop", mktp = 1, tpid = tpid, gift_cid = -1, cnt = 1 };
+        }
+
+        [Fact]
+        public void ShopBuy_TheTypedCountIsSentAndTheAnswerPutsTheItemsInTheBagAndTakesTheYuanbao()
+        {
+            Me.yb = 500;
+            OnlineShop pad = _client.Screen<OnlineShop>("UI/Pad_OnlineShop");
+            pad.name = "Pad_OnlineShop";
+            InGame.Set(_client.Gui, "_padShop", pad);
+            pad.ShowPad(true);
+            Assert.Equal("50", pad.shopItems[0].costmoney.text);                 // 强化石, 50 yb each
+            Assert.Contains("强化石", pad.shopItems[0].itemName.text);
+            Assert.False(pad.shopItems[3].gameObject.activeSelf);
+            EngineLoop.SendMessage(pad.shopItems[0].gameObject, "OnClick", null);
+            UIToolTipShop shop = UIToolTipManager.Instance.ToolTipShop;
+            Assert.True(shop.gameObject.activeSelf);
+            Assert.Equal("50", shop.Price.text);
+
+            shop.num.value = "0";                     // typed 0: the count stays at 1
+            Assert.Equal("1", shop.num.value);
+            shop.num.value = "2";
+            Assert.Equal("100", shop.Price.text);
+            List<DoWorkObject> sent = _sent.During(() => EngineLoop.SendMessage(shop.transform.Find("buy").gameObject, "OnClick", null));
+            c2s_buy_item buy = SentRequests.Single<c2s_buy_item>(sent);
+            Assert.Equal(60001u, buy.tpid);
+            Assert.Equal(2u, buy.cnt);
+            Assert.Equal(1u, buy.mktp);
+            Assert.False(shop.gameObject.activeSelf);
+
+            InGame.Push<s2c_buy_item_res>(w =>
+            {
+                w.write_int(1, 16);
+                w.write_bool(true); w.write_int(-100, 32);         // yb
+                for (int i = 0; i < 10; i++) w.write_bool(false);  // ybpt … mktp
+                w.write_uint(1, 10);
+                w.write_uint(601, 32); w.write_uint(60001, 16); w.write_bool(false); w.write_bool(true); w.write_uint(2, 10);
+                for (int i = 0; i < 6; i++) w.write_bool(false);
+            });
+            Assert.Equal(2u, CountOf(601));
+            Assert.Equal(400u, Me.yb);
+            _client.NoErrors();
+        }
+
+        [Fact]
+        public void ShopBuy_NotEnoughYuanbaoSendsNothingAndOffersToRecharge()
+        {
+            Me.yb = 60;
+            UIToolTipManager.Instance.ShowShopSecondPad(true, ShopEntry(60001));
+            UIToolTipShop shop = UIToolTipManager.Instance.ToolTipShop;
+            shop.num.value = "2";                     // the most 60 yb buys is one
+            Assert.Equal("1", shop.num.value);
+            shop.OnClickAdd();
+            Assert.Equal("50", shop.Price.text);
+
+            Me.yb = 40;                               // spent meanwhile
+            List<DoWorkObject> sent = _sent.During(shop.OnClickBuy);
+            Assert.Empty(sent);
+            UIToolDialogTip dialog = UIToolTipManager.Instance.ToolDialogTip;
+            Assert.True(dialog.gameObject.activeSelf);
+            Assert.Equal(_client.Text("firstcharge", "notenoughmoney"), dialog.labTitle.text);
+            Assert.Equal(40u, Me.yb);
+        }
+
+        // ===================== market =====================
+
+        [Fact]
+        public void MarketBuy_AStallsItemIsLookedUpShownAndBoughtOnlyWithEnoughYuanbao()
+        {
+            const uint Seller = 20009;
+            UIToolMarketBuy tip = null;
+            Action open = () =>
+            {
+                var query = new Cross.Variant();
+                query["cid"] = Seller;
+                query["itemid"] = 9001u;
+                c2s_get_ply_auc_list ask = SentRequests.Single<c2s_get_ply_auc_list>(_sent.During(() =>
+                    GameDataManager.itemData.GetPlyAucList(query, GameDataManager.itemData.showBuyItem)));
+                Assert.Equal(Seller, ask.cid);
+                // the seller's stall: item 9001, three 小还丹 for 30 yb
+                InGame.Push<s2c_get_ply_auc_list_res>(w =>
+                {
+                    w.write_bool(true); w.write_uint(Seller, 24);
+                    w.write_bool(false); w.write_bool(false);
+                    w.write_uint(1, 7);
+                    w.write_uint(0, 32); w.write_bool(false); w.write_bool(false);
+                    w.write_bool(true); w.write_uint(30, 32);                 // yb
+                    w.write_bool(false); w.write_bool(false);
+                    w.write_uint(9001, 32); w.write_uint(50002, 16); w.write_bool(false); w.write_bool(true); w.write_uint(3, 10);
+                    for (int i = 0; i < 7; i++) w.write_bool(false);
+                });
+                tip = UIToolTipManager.Instance.ToolMarketBuy;
+                Assert.True(tip.gameObject.activeSelf);
+            };
+
+            open();
+            Assert.Contains("小还丹", tip.labName.text);
+            Assert.Equal("3", tip.labCnt.text);
+            Assert.Equal("30", tip.labPrice.text);
+            Me.yb = 29;
+            Assert.Empty(_sent.During(tip.OnClickBuy));
+            Assert.False(tip.gameObject.activeSelf);
+
+            open();
+            Me.yb = 100;
+            c2s_buy_auc_itm buy = SentRequests.Single<c2s_buy_auc_itm>(_sent.During(tip.OnClickBuy));
+            Assert.Equal(Seller, buy.cid);
+            Assert.Equal(9001u, buy.itmid);
+            InGame.Push<s2c_buy_auc_itm_res>(w =>
+            {
+                w.write_uint(0, 4); w.write_uint(Seller, 24); w.write_uint(9001, 32);
+                w.write_bool(false); w.write_bool(true); w.write_uint(30, 32);   // yb_cost
+            });
+            Assert.Equal(70u, Me.yb);
+            _client.NoErrors();
+        }
+
+        // ===================== using =====================
+
+        [Fact]
+        public void BatchUse_TheChosenCountIsSentTheAnswerLowersTheStackAndItsCooldownHoldsTheNextUse()
+        {
+            BagHolds((501, 50002, 5));
+            UIToolBatchUseTip tip = _client.Screen<UIToolBatchUseTip>("UI/Tips/UIToolBatchUseTip");
+            tip.Show(Bag.BagItemPackIndexs[501], true);
+            Assert.Equal("5", tip.labNum.text);
+            tip.OnClickMinus();
+            tip.OnClickMinus();
+            tip.OnClickAdd();
+            c2s_use_uitem use = SentRequests.Single<c2s_use_uitem>(_sent.During(tip.OnClickBatchUse));
+            Assert.Equal(501u, use.id);
+            Assert.Equal(4, use.cnt);
+
+            // four used, one left, 5 s before the next
+            InGame.Push<s2c_use_uitem_res>(w => { w.write_int(1, 16); w.write_uint(501, 32); w.write_uint(1, 10); w.write_uint(5000, 24); });
+            Assert.Equal(1u, CountOf(501));
+            Assert.Empty(_sent.During(tip.OnClickBatchUse));
+            Assert.Equal(2u, GameDataManager.itemData._realUseItem(501, 50002, None, 1));
+
+            // one used from the bag screen; used up, the stack leaves the bag
+            BagHolds((502, 50001, 2));
+            BagPad bag = OpenBag();
+            Touch(bag, 0);
+            c2s_use_uitem one = SentRequests.Single<c2s_use_uitem>(_sent.During(bag.OnClickUse));
+            Assert.Equal(502u, one.id);
+            Assert.Equal(None, one.cnt);
+            InGame.Push<s2c_use_uitem_res>(w => { w.write_int(1, 16); w.write_uint(502, 32); w.write_uint(0, 10); w.write_uint(0, 24); });
+            Assert.False(Bag.BagItemPackIndexs.ContainsKey(502));
+            _client.NoErrors();
+        }
+
+        [Fact]
+        public void BatchUse_ACountPastTheStackIsCutToTheStackZeroSendsNothingAndAnItemNotInTheBagIsRefused()
+        {
+            BagHolds((501, 50001, 5));
+            c2s_use_uitem use = SentRequests.Single<c2s_use_uitem>(_sent.During(() => Bag.SetBatchData(Bag.BagItemPackIndexs[501], 99)));
+            Assert.Equal(5, use.cnt);
+            Assert.Empty(_sent.During(() => Bag.SetBatchData(Bag.BagItemPackIndexs[501], 0)));
+            Assert.Empty(_sent.During(() => Assert.Equal(3u, GameDataManager.itemData._realUseItem(501, 50001, None, 0))));
+
+            Assert.Empty(_sent.During(() => Assert.Equal(1u, GameDataManager.itemData._realUseItem(777, 50001, None, 1))));
+            Assert.Equal(_client.Text("newpanel", "bagpad44"), _client.PopTip());
+        }
+
+        [Fact]
+        public void RandomBox_ThePackagesAreShownAndTheChosenOneIsSentWithTheUse()
+        {
+            BagHolds((510, 30001, 1));
+            UIToolUseRndTitem box = _client.Screen<UIToolUseRndTitem>("UI/Tips/UIToolUseRndTitem");
+            BagItem item = Bag.BagItemPackIndexs[510];
+            box.InitPanel(item.baseItemTemp["conf"], item.itemName, (int)item.info.id);
+            Assert.True(box.gameObject.activeSelf);
+            Assert.Equal("节日礼盒", box.ItemName.text);
+            Assert.False(box.UseBtn.isEnabled);                   // nothing chosen yet
+            Assert.Equal(50002u, box.Items[1].bagItem.info.tpid);
+            Assert.Null(box.Items[2].bagItem);
+
+            EngineLoop.SendMessage(box.Items[1].gameObject, "OnClick", null);
+            Assert.True(box.UseBtn.isEnabled);
+            Assert.Equal("小还丹", box.ItemsName[1].text);
+            c2s_use_uitem use = SentRequests.Single<c2s_use_uitem>(_sent.During(box.UseItemBtn));
+            Assert.Equal(510u, use.id);
+            Assert.Equal(1, use.idx);
+            Assert.False(box.gameObject.activeSelf);
+            _client.NoErrors();
+        }
+
+        // ===================== selling, splitting, equipping =====================
+
+        [Fact]
+        public void Sell_TheItemLeavesTheBagForTheBuyBackListWithItsEarningsAndBuyingBackReturnsIt()
+        {
+            BagHolds((501, 60002, 3));
+            Me.gold = 100;
+            BagPad bag = OpenBag();
+            Touch(bag, 0);
+            Assert.Equal(501u, SentRequests.Single<c2s_sell_item>(_sent.During(() => bag.OnClickSell())).id);
+            InGame.Push<s2c_sell_item_res>(w => { w.write_int(1, 16); w.write_uint(501, 32); w.write_uint(60, 24); });
+            Assert.False(Bag.BagItemPackIndexs.ContainsKey(501));
+            Assert.Equal(160u, Me.gold);
+            Assert.Single(GameDataManager.itemData.soldItems, s => s.id == 501 && s.item.info.cnt == 3);
+
+            InGame.Push<s2c_buy_sold_item_res>(w => { w.write_int(1, 16); w.write_uint(501, 32); w.write_uint(60, 24); });
+            Assert.Equal(3u, CountOf(501));
+            Assert.Equal(100u, Me.gold);
+            Assert.Empty(GameDataManager.itemData.soldItems);
+
+            // refused: nothing moves, the server's reason is shown
+            InGame.Push<s2c_sell_item_res>(w => w.write_int(-1, 16));
+            Assert.Equal(3u, CountOf(501));
+            Assert.Equal(100u, Me.gold);
+            Assert.Equal("操作失败", _client.PopTip());
+        }
+
+        [Fact]
+        public void SplitAndCombine_AStackSplitsInTwoAndCombiningEmptiesTheOther()
+        {
+            BagHolds((501, 60002, 10));
+            InGame.Push<s2c_split_item_res>(w => { w.write_int(1, 16); w.write_uint(501, 32); w.write_uint(6, 10); w.write_uint(502, 32); w.write_uint(4, 10); });
+            Assert.Equal(6u, CountOf(501));
+            Assert.Equal(4u, CountOf(502));
+            Assert.Equal(60002u, Bag.BagItemPackIndexs[502].info.tpid);
+
+            InGame.Push<s2c_combine_item_res>(w => { w.write_int(1, 16); w.write_uint(501, 32); w.write_uint(10, 10); w.write_uint(502, 32); w.write_uint(0, 32); });
+            Assert.Equal(10u, CountOf(501));
+            Assert.False(Bag.BagItemPackIndexs.ContainsKey(502));
+        }
+
+        [Fact]
+        public void ChangeEquipment_TheNewPieceGoesOnAndTheOneItReplacesReturnsToTheBag()
+        {
+            BagHolds((801, 20001, 1), (802, 20002, 1));
+            InGame.Push<s2c_change_eqp_res>(w => { w.write_int(1, 16); w.write_bool(true); w.write_uint(801, 32); w.write_bool(false); });
+            Assert.Equal(801u, Bag.EquipmentPackIndexs[1].info.id);
+            Assert.False(Bag.BagItemPackIndexs.ContainsKey(801));
+
+            InGame.Push<s2c_change_eqp_res>(w => { w.write_int(1, 16); w.write_bool(true); w.write_uint(802, 32); w.write_bool(false); });
+            Assert.Equal(802u, Bag.EquipmentPackIndexs[1].info.id);
+            Assert.True(Bag.BagItemPackIndexs.ContainsKey(801));
+
+            InGame.Push<s2c_change_eqp_res>(w => { w.write_int(1, 16); w.write_bool(false); w.write_bool(true); w.write_uint(1, 2); w.write_uint(802, 32); });
+            Assert.False(Bag.EquipmentPackIndexs.ContainsKey(1));
+            Assert.True(Bag.BagItemPackIndexs.ContainsKey(802));
+            _client.NoErrors();
+        }
+
+        // ===================== warehouse =====================
+
+        [Fact]
+        public void Warehouse_OpeningAsksForItsItemsTheyFillTheCellsAndDoubleTouchingOneTakesItToTheBag()
+        {
+            BagPad bag = OpenBag();
+            UIToolWareHouse wh = bag.GetComponentInChildren<UIToolWareHouse>(true);
+            Assert.False(wh.gameObject.activeSelf);
+            c2s_get_items ask = SentRequests.Single<c2s_get_items>(_sent.During(() =>
+                EngineLoop.SendMessage(bag.transform.Find("tabs/warehouse").gameObject, "OnClick", null)));
+            Assert.Equal((uint)ItemData.PKG_TEMP_REPO, ask.tp);
+
+            // what did not fit in the bag: two stacks in a 10-cell temporary warehouse
+            InGame.Push<s2c_get_items_res>(w =>
+            {
+                w.write_bool(false); w.write_uint(ItemData.ITEMS_TEMP_REPO, 2);
+                w.write_uint(10, 10); w.write_bool(false);
+                w.write_uint(2, 10);
+                w.write_uint(701, 32); w.write_uint(50002, 16); w.write_bool(false); w.write_bool(true); w.write_uint(7, 10); for (int i = 0; i < 6; i++) w.write_bool(false);
+                w.write_uint(702, 32); w.write_uint(60001, 16); w.write_bool(false); w.write_bool(true); w.write_uint(1, 10); for (int i = 0; i < 6; i++) w.write_bool(false);
+            });
+            Assert.Equal("2/" + wh.Items.Length, wh.numLab.text);
+            Assert.Equal(701u, wh.Items[0].bagItem.info.id);
+            Assert.Equal("7", wh.Items[0].numLabel.text);
+            Assert.Equal(702u, wh.Items[1].bagItem.info.id);
+            Assert.Null(wh.Items[2].bagItem);
+
+            c2s_trans_repo_itm take = SentRequests.Single<c2s_trans_repo_itm>(_sent.During(() => EngineLoop.SendMessage(wh.Items[1].gameObject, "OnDoubleClick", null)));
+            Assert.Equal(702u, take.id);
+
+            // the warehouse proper: its open cells and what it holds
+            InGame.Push<s2c_get_items_res>(w =>
+            {
+                w.write_bool(true); w.write_uint(0, 2);
+                w.write_bool(true); w.write_uint(30, 10);
+                w.write_uint(1, 10); w.write_uint(705, 32); w.write_uint(60002, 16); w.write_uint(9, 10); w.write_bool(false); w.write_bool(false);
+                w.write_uint(0, 10); w.write_uint(0, 10);
+            });
+            Assert.Equal(30u, GameDataManager.itemData._repo_maxi);
+            Assert.Single(GameDataManager.itemData.repoItems, i => i.id == 705 && i.cnt == 9);
+            Assert.Empty(Bag.BagItemPackIndexs);
+            _client.NoErrors();
+        }
+
+        // ===================== auction stall, trade, gems =====================
+
+        [Fact]
+        public void Stall_AnItemPutUpLeavesTheBagTakingItDownBringsItBackAndASaleRemovesIt()
+        {
+            BagHolds((501, 60002, 3), (502, 50002, 1));
+            Action<uint> putUp = id => InGame.Push<s2c_add_auc_itm_res>(w =>
+            {
+                w.write_uint(0, 4); w.write_uint(id, 32); w.write_uint(0, 32);
+                w.write_bool(false); w.write_bool(true); w.write_uint(80, 32);
+                for (int i = 0; i < 4; i++) w.write_bool(false);
+                w.write_bool(false);
+            });
+            putUp(501);
+            putUp(502);
+            Assert.False(Bag.BagItemPackIndexs.ContainsKey(501));
+            Assert.Equal(2, GameDataManager.itemData.selfAucItems.Count);
+
+            InGame.Push<s2c_rmv_auc_itm_res>(w => { w.write_uint(0, 4); w.write_uint(501, 32); });
+            Assert.Equal(3u, CountOf(501));
+
+            // someone bought 502 off the stall; its money is fetched later
+            Me.gold = 10;
+            InGame.Push<s2c_buy_auc_itm_res>(w => { w.write_uint(0, 4); w.write_uint(Me.cid, 24); w.write_uint(502, 32); });
+            Assert.Empty(GameDataManager.itemData.selfAucItems);
+            Assert.False(Bag.BagItemPackIndexs.ContainsKey(502));
+            Assert.Equal(10u, Me.gold);
+        }
+
+        [Fact]
+        public void Trade_WhatEachSidePutsUpChangesHandsWhenItIsDone()
+        {
+            const uint Other = 20005;
+            BagHolds((501, 60002, 10), (502, 50001, 2));
+            Me.gold = 100;
+            InGame.Push<s2c_trade_add_itm>(w =>
+            {
+                w.write_uint(Me.cid, 24); w.write_bool(true); w.write_uint(30, 32);
+                w.write_bool(true); w.write_uint(2, 7);
+                w.write_uint(501, 32); w.write_uint(60002, 16); w.write_bool(false); w.write_bool(true); w.write_uint(4, 10); for (int i = 0; i < 8; i++) w.write_bool(false);
+                w.write_uint(502, 32); w.write_uint(50001, 16); w.write_bool(false); w.write_bool(true); w.write_uint(2, 10); for (int i = 0; i < 8; i++) w.write_bool(false);
+            });
+            InGame.Push<s2c_trade_rmv_itm>(w => { w.write_uint(Me.cid, 24); w.write_bool(true); w.write_uint(1, 7); w.write_uint(502, 32); w.write_uint(50001, 16); });
+            InGame.Push<s2c_trade_add_itm>(w =>
+            {
+                w.write_uint(Other, 24); w.write_bool(true); w.write_uint(5, 32);
+                w.write_bool(true); w.write_uint(1, 7);
+                w.write_uint(901, 32); w.write_uint(50003, 16); w.write_bool(false); w.write_bool(true); w.write_uint(3, 10); for (int i = 0; i < 8; i++) w.write_bool(false);
+            });
+            InGame.Push<s2c_trade_lock_state>(w => { w.write_uint(Me.cid, 24); w.write_bool(true); });
+            InGame.Push<s2c_trade_lock_state>(w => { w.write_uint(Other, 24); w.write_bool(true); });
+            Assert.True(GameDataManager.itemData.tradeSelf.locked && GameDataManager.itemData.tradeOther.locked);
+            Assert.Equal(10u, CountOf(501));                     // nothing moves before it is done
+
+            InGame.Push<s2c_trade_done>(w => w.write_uint(Other, 24));
+            Assert.Equal(6u, CountOf(501));
+            Assert.Equal(2u, CountOf(502));
+            Assert.Equal(3u, CountOf(901));
+            Assert.Equal(75u, Me.gold);
+            Assert.Null(GameDataManager.itemData.tradeSelf);
+        }
+
+        [Fact]
+        public void GemMerge_ASuccessSpendsTheStonesAndAddsTheNewGemAFailureOnlySpends()
+        {
+            BagHolds((701, 60101, 5));
+            InGame.Push<s2c_stn_merge_res>(w =>
+            {
+                w.write_int(1, 16); w.write_bool(false);
+                w.write_bool(true); w.write_uint(1, 3); w.write_uint(701, 32); w.write_uint(3, 3);
+                w.write_uint(702, 32); w.write_uint(60102, 16); w.write_bool(false); w.write_uint(1, 10);
+                w.write_bool(false);
+            });
+            Assert.Equal(2u, CountOf(701));
+            Assert.Equal(1u, CountOf(702));
+
+            InGame.Push<s2c_stn_merge_res>(w =>
+            {
+                w.write_int(1, 16); w.write_bool(false); w.write_bool(false);
+                w.write_bool(true); w.write_uint(1, 3); w.write_uint(701, 32); w.write_uint(2, 3);
+            });
+            Assert.False(Bag.BagItemPackIndexs.ContainsKey(701));
+            Assert.Equal(1u, CountOf(702));
+        }
+
+        // ===================== the run =====================
+
+        /// <summary>
+        /// The server stand-in for the run: one level-60 role; entering the map brings the bag (a gold brick, 小还丹 ×5,
+        /// 洗练石 ×3); using the brick gives 500 yuanbao; buying answers two 强化石 for 100 yuanbao; the temporary
+        /// warehouse holds 回气丹 ×4, and taking it out lists the bag again; selling the 洗练石 earns 30 copper.
+        /// </summary>
+        internal const string LoginAndRole = @"
+            { ""type"": 10001, ""send"": [ { ""type"": 50050, ""fields"": [ [""int"", 8, 0], [""present""], [""uint"", 4, 1],
+              [""uint"", 32, 20001], [""str"", ""英雄""], [""uint"", 2, 1], [""uint"", 4, 1], [""uint"", 8, 60], [""uint"", 16, 100],
+              [""uint"", 4, 1], [""uint"", 32, 0], [""uint"", 32, 0], [""uint"", 32, 0], [""uint"", 8, 0], [""uint"", 32, 0],
+              [""bool"", false], [""bool"", false], [""uint"", 5, 0], [""present""], [""now_s"", 32], [""now_ms"", 10] ] } ] },
+            { ""type"": 10044, ""send"": [ { ""type"": 50057, ""fields"": [ [""int"", 16, 0] ] } ] },";
+
+        internal const string MapChange = @"{ ""type"": 50058, ""name"": ""s2c_ret_map_change"", ""fields"": [ [""uint"", 12, 100], [""uint"", 12, 7],
+              [""uint"", 4, 0], [""uint"", 15, 5000], [""uint"", 15, 4000], [""uint"", 10, 500], [""uint"", 32, 1000], [""uint"", 24, 500], [""bool"", false], [""absent"", 2] ] }";
+
+        static string BagList(params (uint id, uint tpid, uint cnt)[] items)
+        {
+            var sb = new System.Text.StringBuilder(@"{ ""type"": 50065, ""name"": ""s2c_get_items_res"", ""fields"": [ [""bool"", false], [""uint"", 2, 0], [""present""], [""uint"", 10, 40], [""uint"", 10, " + items.Length + "]");
+            foreach (var i in items) sb.Append(@", [""uint"", 32, " + i.id + @"], [""uint"", 16, " + i.tpid + @"], [""uint"", 10, " + i.cnt + @"], [""bool"", false], [""absent"", 1]");
+            return sb.Append(@", [""uint"", 10, 0], [""uint"", 10, 0] ] }").ToString();
+        }
+
+        static string TempWarehouse(params (uint id, uint tpid, uint cnt)[] items)
+        {
+            var sb = new System.Text.StringBuilder(@"{ ""type"": 50065, ""name"": ""s2c_get_items_res"", ""fields"": [ [""bool"", false], [""uint"", 2, 2], [""uint"", 10, 10], [""absent"", 1], [""uint"", 10, " + items.Length + "]");
+            foreach (var i in items) sb.Append(@", [""uint"", 32, " + i.id + @"], [""uint"", 16, " + i.tpid + @"], [""bool"", false], [""present""], [""uint"", 10, " + i.cnt + @"], [""absent"", 6]");
+            return sb.Append(" ] }").ToString();
+        }
+
+        static readonly string RunScript = @"{
+          ""accounts"": [ { ""unm"": ""test"", ""pwd"": ""123"", ""uid"": 1001 } ],
+          ""servers"": [ { ""sid"": 1, ""srv_name"": ""本地服"" } ],
+          ""security"": { ""type"": 1, ""key"": ""abc123"" },
+          ""requests"": [ " + LoginAndRole + @"
+            { ""type"": 10022, ""send"": [ " + MapChange + ", " + BagList((501, 13038, 1), (502, 50002, 5), (503, 60002, 3)) + @" ] },
+            { ""type"": 10048, ""when"": [ [""uint"", 32, 501] ], ""send"": [ { ""type"": 50068, ""name"": ""s2c_use_uitem_res"", ""fields"": [
+              [""int"", 16, 1], [""uint"", 32, 501], [""uint"", 10, 0], [""uint"", 24, 0], [""present""], [""uint"", 3, 1], [""uint"", 32, 500], [""str"", ""yb""] ] } ] },
+            { ""type"": 10906, ""send"": [ { ""type"": 50062, ""name"": ""s2c_buy_item_res"", ""fields"": [ [""int"", 16, 1], [""present""], [""int"", 32, -100],
+              [""absent"", 10], [""uint"", 10, 1], [""uint"", 32, 601], [""uint"", 16, 60001], [""bool"", false], [""present""], [""uint"", 10, 2], [""absent"", 6] ] } ] },
+            { ""type"": 10302, ""send"": [ " + TempWarehouse((701, 50003, 4)) + @" ] },
+            { ""type"": 10301, ""send"": [ " + BagList((502, 50002, 5), (503, 60002, 3), (601, 60001, 2), (701, 50003, 4)) + ", " + TempWarehouse() + @" ] },
+            { ""type"": 10304, ""when"": [ [""uint"", 32, 503] ], ""send"": [ { ""type"": 50063, ""name"": ""s2c_sell_item_res"", ""fields"": [
+              [""int"", 16, 1], [""uint"", 32, 503], [""uint"", 24, 30] ] } ] }
+          ]
+        }";
+
+        internal static string[] EnterTheGame()
+        {
+            const string L = "UI Root/Camera/LoginPanel";
+            return new[]
+            {
+                "wait 2", "click " + L + "/sdklogin/btn_start", "wait 1",
+                "type " + L + "/login/username test", "type " + L + "/login/password 123", "click " + L + "/login/btn_login", "wait 2",
+                "click " + L + "/agreement_confirm/agree", "click " + L + "/notice/btn_close", "wait 1", "click " + L + "/waitPanel/btn_quick", "wait 3",
+                "click UI Root/Camera/CharacterBuilder/choose/btn_enter", "wait 6",
+            };
+        }
+
+        [Fact]
+        public void Run_UseABrickBuyTwoTakeFromTheWarehouseAndSellOneWithTheBagAndMoneyAfterEach()
+        {
+            const string C = "UI Root/Camera", B = "UI Root/Camera/Pad_Bag", M = "UI Root/Camera/Pad_MainGUI/bottom", T = "UIToolTipManager/UIToolTipShop";
+            var commands = new List<string>(EnterTheGame());
+            commands.AddRange(new[]
+            {
+                "click " + M + "/btn_bag", "dump " + B + "/bag", "dump " + C + "/TitleShow",
+                "click " + B + "/bag/items/item0", "click " + B + "/bag/btn_use", "wait 0.5", "dump " + B + "/bag", "dump " + C + "/TitleShow",
+                "click " + B + "/btn_close",
+                "click " + M + "/btn_shop", "click " + C + "/Pad_OnlineShop/goods/grid/good0",
+                "type " + T + "/num 0", "dump " + T + "/num", "type " + T + "/num 2", "dump " + T + "/Price", "click " + T + "/buy", "wait 0.5",
+                "click " + M + "/btn_bag", "dump " + B + "/bag", "dump " + C + "/TitleShow",
+                "click " + B + "/tabs/warehouse", "wait 0.5", "dump " + B + "/WareHouse", "click " + B + "/WareHouse/btn_all", "wait 0.5",
+                "dump " + B + "/bag",
+                "click " + B + "/bag/items/item1", "click " + B + "/bag/btn_sell", "wait 0.5", "dump " + B + "/bag", "dump " + C + "/TitleShow",
+            });
+            var run = ClientRun.Start(RunScript, commands.ToArray());
+            Assert.DoesNotContain("error:", run.Out);                              // every click reached an open screen
+            InOrder(run.Out,
+                "count  [UILabel \"3/40\"]", "num  [UILabel \"0\"]",                // entered: three stacks, no yuanbao
+                "count  [UILabel \"2/40\"]", "num  [UILabel \"500\"]",              // the brick used up: 500 yuanbao
+                "Label  [UILabel \"1\"]", "Price  [UILabel \"100\"]",               // shop: 0 typed stays 1; two cost 100
+                "Icon  [UISprite sprite=60001]", "Num  [UILabel \"2\"]", "num  [UILabel \"400\"]",
+                "numLab  [UILabel \"1/50\"]",                                        // the temporary warehouse: one stack
+                "Icon  [UISprite sprite=50003]", "Num  [UILabel \"4\"]", "count  [UILabel \"4/40\"]",
+                "count  [UILabel \"3/40\"]", "num  [UILabel \"30\"]");              // 洗练石 sold for 30 copper
+            Assert.DoesNotContain("sprite=60002", run.Out.Substring(run.Out.LastIndexOf("\nbag\n", StringComparison.Ordinal)));
+        }
+
+        /// <summary>Each text appears in out, after the one before it.</summary>
+        internal static void InOrder(string output, params string[] texts)
+        {
+            int at = 0;
+            foreach (string t in texts)
+            {
+                int i = output.IndexOf(t, at, StringComparison.Ordinal);
+                Assert.True(i >= 0, "not found after position " + at + ": " + t);
+                at = i + t.Length;
+            }
+        }
+    }
+    /// <summary>
+    /// The client as it is after entering the game, less the world: the managers of the main scene (system with the loaded
+    /// config tables, GUI, game with its audio), server configs, a fresh set of data modules and an empty bag.
+    /// Everything it creates is destroyed with it.
+    /// </summary>
+    sealed class InGame : IDisposable
+    {
+        public readonly List<string> Errors = new List<string>();
+        public readonly GUIManager Gui;
+        readonly List<GameObject> _objects = new List<GameObject>();
+        readonly DataBase _db;
+
+        public InGame()
+        {
+            Application.logMessageReceived += OnLog;
+            EnginePaths.DataFolder = System.IO.Path.Combine(AppContext.BaseDirectory, "assets", "persistent");
+            GameObject dbObject = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("DataBase"));
+            _objects.Add(dbObject);
+            _db = dbObject.GetComponent<DataBase>();
+            _db.Initial(true);
+
+            var managers = new GameObject("ManagerControl");
+            managers.SetActive(false);
+            _objects.Add(managers);
+            managers.AddComponent<Audio.AudioManager>();
+            managers.AddComponent<APP>();
+            SystemManager system = managers.AddComponent<SystemManager>();
+            system.m_database = _db;
+            Gui = managers.AddComponent<GUIManager>();
+            managers.AddComponent<GameManager>();
+            managers.SetActive(true);
+            Gui.titleShow = Screen<TitleShow>("UI/TitleShow");    // the money bar the bag, shop and skill screens show
+
+            LoadConfigManager.Instance.LoadFromLocal();
+            LoadConfigManager.LoadClientConfig();
+            GameDataManager.Dispos();            // a fresh set of data modules, as after choosing a role
+            PlayerManager.bagPacks = new BagPacks();
+            RoleInfo me = PlayerManager.characterInfo;
+            me.cid = 20001;
+            me.level = 30;
+            me.gold = me.yb = me.bndyb = 0;
+        }
+
+        public void Dispose()
+        {
+            Application.logMessageReceived -= OnLog;
+            UIToolTipManager tips = UnityEngine.Object.FindObjectOfType<UIToolTipManager>();
+            if (tips != null) _objects.Add(tips.gameObject);
+            foreach (GameObject go in _objects) UnityEngine.Object.DestroyImmediate(go);
+        }
+
+        void OnLog(string text, string stack, LogType type)
+        {
+            if (type == LogType.Error || type == LogType.Exception) Errors.Add(text + (type == LogType.Exception ? "\n" + stack : ""));
+        }
+
+        /// <summary>Nothing logged an error or an exception.</summary>
+        public void NoErrors()
+        {
+            Assert.True(Errors.Count == 0, string.Join("\n", Errors));
+        }
+
+        public string Text(string group, string key)
+        {
+            string text = _db.GetLanguagePark(group, key);
+            Assert.False(string.IsNullOrEmpty(text), "no language text " + group + "/" + key);
+            return text;
+        }
+
+        /// <summary>The floating message shown now (it is laid out on the next frame).</summary>
+        public string PopTip()
+        {
+            EngineLoop.Frame(1f / 30f);
+            return UIToolTipManager.Instance.ToolPopTip.labInfo.text;
+        }
+
+        /// <summary>A screen or tip from its layout (Resources path).</summary>
+        public T Screen<T>(string resource) where T : Component
+        {
+            GameObject go = UnityEngine.Object.Instantiate(Resources.Load<GameObject>(resource));
+            _objects.Add(go);
+            return go.GetComponent<T>();
+        }
+
+        public void Own(GameObject go)
+        {
+            _objects.Add(go);
+        }
+
+        public static void Set(object target, string field, object value)
+        {
+            FieldInfo f = null;
+            for (Type t = target.GetType(); t != null && f == null; t = t.BaseType)
+                f = t.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+            f.SetValue(target, value);
+        }
+
+        /// <summary>A message of type T decoded from the bits the writer puts and dispatched; the handlers it reached.</summary>
+        public static int Push<T>(Action<BitsArray> fields) where T : Protocol_base
+        {
+            var w = new BitsArray();
+            fields(w);
+            var bytes = new byte[w.get_byte_size()];
+            Buffer.BlockCopy(w.byte_ary, 0, bytes, 0, bytes.Length);
+            Protocol_base msg = Dispatcher.Decode(Dispatcher.GetMessageType(typeof(T)), bytes);
+            Assert.IsType<T>(msg);
+            return Dispatcher.Dispatch(msg);
+        }
+    }
+
+    /// <summary>
+    /// The client's connection to a loopback listener: the requests it sends, framed and read back as the server gets them.
+    /// </summary>
+    sealed class SentRequests : IDisposable
+    {
+        const uint MarkUid = 0xBEEF;
+        readonly TcpListener _listener;
+        readonly Socket _socket;
+        readonly Connection.Parser _parser = new Connection.Parser(null);
+        readonly List<DoWorkObject> _frames = new List<DoWorkObject>();
+
+        public SentRequests()
+        {
+            _listener = new TcpListener(IPAddress.Loopback, 0);
+            _listener.Start();
+            NetworkManager net = NetworkManager.ClientHandle;
+            net.encrypt = null;
+            net.decrypt = null;
+            net.Connect("127.0.0.1", ((IPEndPoint)_listener.LocalEndpoint).Port, "token", 1);
+            _listener.Server.ReceiveTimeout = 5000;
+            _socket = _listener.AcceptSocket();
+            _socket.ReceiveTimeout = 5000;
+            During(() => { });                       // up to the login request
+        }
+
+        public void Dispose()
+        {
+            NetworkManager.ClientHandle.Disconnect();
+            _socket.Close();
+            _listener.Stop();
+        }
+
+        /// <summary>
+        /// The requests sent while act runs: a marker request sent after it comes last on the socket, and everything
+        /// before it is what act sent.
+        /// </summary>
+        public List<DoWorkObject> During(Action act)
+        {
+            act();
+            NetworkManager.ClientHandle.Send(new c2s_login { uid = MarkUid, token = "mark" });
+            var got = new List<DoWorkObject>();
+            var buf = new byte[8192];
+            while (true)
+            {
+                while (_frames.Count > 0)
+                {
+                    DoWorkObject f = _frames[0];
+                    _frames.RemoveAt(0);
+                    if (f.mess_type == c2s_login.t_msg_type)
+                    {
+                        if (Decode<c2s_login>(f).uid == MarkUid) return got;
+                        continue;
+                    }
+                    got.Add(f);
+                }
+                int n = _socket.Receive(buf);
+                Assert.True(n > 0, "the client closed the connection");
+                _parser.Feed(buf, 0, n, _frames);
+            }
+        }
+
+        public static T Decode<T>(DoWorkObject frame) where T : Protocol_base, new()
+        {
+            var bits = new BitsArray();
+            bits.set_byte_ary(frame.structbuff);
+            var msg = new T();
+            msg.readbyte(bits);
+            return msg;
+        }
+
+        /// <summary>The one request of type T among those sent (and nothing else sent).</summary>
+        public static T Single<T>(List<DoWorkObject> sent) where T : Protocol_base, new()
+        {
+            uint type = new T().getType();
+            Assert.True(sent.Count == 1 && sent[0].mess_type == type,
+                "expected one " + typeof(T).Name + ", sent: " + string.Join(", ", sent.ConvertAll(f => f.mess_type.ToString())));
+            return Decode<T>(sent[0]);
+        }
+    }
+}
