@@ -427,37 +427,60 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Run_MissionsActivitiesAndGrowthInTheGame()
+        public void Run_TrackAutoGoAcceptHandInSevenDaysLevelUpAndCopyGuide()
         {
             const string L = "UI Root/Camera/LoginPanel", C = "UI Root/Camera", Main = C + "/Pad_MainGUI";
-            ClientRun run = ClientRun.Start(RunScript(27),
+            ClientRun run = ClientRun.Start(RunScript(23),
                 "wait 2", "click " + L + "/sdklogin/btn_start", "wait 1",
                 "type " + L + "/login/username test", "type " + L + "/login/password 123", "click " + L + "/login/btn_login", "wait 2",
                 "click " + L + "/agreement_confirm/agree", "click " + L + "/notice/btn_close", "wait 1",
                 "click " + L + "/waitPanel/btn_quick", "wait 3",
                 "click " + C + "/CharacterBuilder/choose/btn_enter", "wait 6",
                 "dump " + Main,
-                "click " + Main + "/left/task/track", "wait 3",                 // auto-go to 柳如烟, she offers 1004
+                "click " + Main + "/left/task/track", "wait 2",                 // auto-go to 柳如烟, who offers 1004
                 "dump " + C + "/Pad_Npc",
                 "click " + C + "/Pad_Npc/Type2/btn_ok", "wait 1",
                 "click " + C + "/Pad_Npc/Type2/btn_close",
                 "dump " + Main + "/left/task/track",
-                "click " + Main + "/left/task/track", "wait 8",                 // auto-go to 钱掌柜 to hand it in
+                "click " + Main + "/left/task/track", "wait 5",                 // auto-go to 钱掌柜 to hand it in
                 "dump " + C + "/Pad_Npc",
                 "click " + C + "/Pad_Npc/Type2/btn_ok", "wait 2",
                 "dump " + Main + "/left/task/track",
-                "dump " + C + "/EffectManager",
+                "dump " + C + "/EffectManager/LevelUp",
                 "click " + Main + "/top/btn_sevendays", "wait 1",
-                "dump " + C + "/Pad_SevenDays",
-                "click " + C + "/Pad_SevenDays/btn_close", "wait 8",
-                "dump " + C + "/Pad_CopyGuide",
+                "dump " + C + "/Pad_SevenDays/days/7",
+                "click " + C + "/Pad_SevenDays/btn_close", "wait 5",            // a team mate opens 山贼营寨
+                "dump " + C + "/Pad_CopyGuide/gettreasure",
                 "click " + C + "/Pad_CopyGuide/bottom/btn_exit",
-                "dump UIToolTipManager/UIToolDialogTip",
                 "click UIToolTipManager/UIToolDialogTip/queding", "wait 1",
-                "dump " + C + "/Pad_CopyGuide",
-                "dump");
-            System.IO.File.WriteAllText("/tmp/h8t/run.out", run.Out);
-            System.IO.File.WriteAllText("/tmp/h8t/run.log", run.Log);
+                "dump " + C);
+            string o = run.Out;
+            int at = 0;
+            Func<string, int> next = text =>
+            {
+                int i = o.IndexOf(text, at, StringComparison.Ordinal);
+                Assert.True(i >= 0, "missing after " + at + ": " + text + "\n" + o.Substring(at) + "\n" + run.Log);
+                return at = i + text.Length;
+            };
+            next("remind  [UISprite sprite=red]");                                       // the level rush has a reward to take
+            next("添置装备");
+            next("[url=AutoMis_1004]柳如烟[/url]");                                      // take it from 柳如烟
+            next("Npcname  [UILabel \"柳如烟\"]");
+            next("[UILabel \"接受任务\"]");
+            next("对话");
+            next("[url=AutoMis_1004]钱掌柜[/url]");                                      // hand it in to 钱掌柜
+            next("Npcname  [UILabel \"钱掌柜\"]");
+            next("[UILabel \"完成任务\"]");
+            int handedIn = next("track  [UILabel");
+            Assert.DoesNotContain("添置装备", o.Substring(handedIn, o.IndexOf('\n', handedIn) - handedIn));
+            next("level  [UILabel \"31\"]");                                          // level up: hp 100 -> 3200
+            next("hitpoint2  [UILabel \"3200\"]");
+            next("Icon  [UISprite sprite=20002]");                                      // day 7 gives a piece of gear
+            next("lvlName  [UILabel \"山贼营寨\"]");                                    // the copy guide, with the track
+            next("mission  [UILabel");
+            int left = next("\nCamera\n");                                             // left the level: the guide is gone
+            Assert.DoesNotContain("Pad_CopyGuide", o.Substring(left));
+            Assert.DoesNotContain("MessageDispatch:", run.Log);
         }
     }
 }
