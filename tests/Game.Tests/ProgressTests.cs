@@ -11,7 +11,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// Missions, activities, dungeons and the player's growth: server messages decoded from their wire form and handed
-    /// to the data modules by the dispatcher, as the network layer does; the modules' state afterwards.
+    /// to the data modules by the dispatcher, as the network layer does; the modules' state and the screens they drive
+    /// afterwards (the game's layouts, set on GUIManager as the scene does). Then one run of the client as a user plays it.
     /// </summary>
     public class ProgressTests : IDisposable
     {
@@ -127,37 +128,79 @@ namespace Game.Tests
         public void Mission_GoesFromAcceptableToAcceptedToCompleteToDone()
         {
             MissionData md = GameDataManager.missionData;
-            PlayerManager pm = Player();
+            Player();
             Assert.Equal(MissionData.MIS_STATE_ACCEPTABLE, md.get_mis_state(1001));
             Assert.Equal(MissionData.MIS_STATE_NONE, md.get_mis_state(1002));      // its premis 1001 is not done
 
             // the main line is at 1002: 1001 (before it on the line) is done, 1002 can be taken
-            Push<NetSocket.Request.s2c_get_mis_line_state_res>(w => { w.write_uint(1, 8); w.write_uint(1, 8); w.write_uint(1002, 15); });
+            Push<s2c_get_mis_line_state_res>(w => { w.write_uint(1, 8); w.write_uint(1, 8); w.write_uint(1002, 15); });
             Assert.Equal(MissionData.MIS_STATE_HAS_COMPLETE, md.get_mis_state(1001));
             Assert.Equal(MissionData.MIS_STATE_ACCEPTABLE, md.get_mis_state(1002));
 
             // accepted with 0 of 5 wolves killed
-            Push<NetSocket.Request.s2c_accept_mis_res>(w => { w.write_int(1, 16); w.write_uint(1002, 15); w.write_bool(false); w.write_bool(false); });
+            Push<s2c_accept_mis_res>(w => { w.write_int(1, 16); w.write_uint(1002, 15); w.write_bool(false); w.write_bool(false); });
             Assert.Equal(MissionData.MIS_STATE_ACCEPTED, md.get_mis_state(1002));
             Assert.DoesNotContain(md.acceptable_mis, c => c["id"]._uint == 1002);
 
             // progress 4 then 5 of 5
-            Push<NetSocket.Request.s2c_mis_data_modify>(w => { w.write_uint(1002, 15); w.write_bool(true); w.write_uint(3001, 16); w.write_uint(4, 9); });
+            Push<s2c_mis_data_modify>(w => { w.write_uint(1002, 15); w.write_bool(true); w.write_uint(3001, 16); w.write_uint(4, 9); });
             Assert.Equal(MissionData.MIS_STATE_ACCEPTED, md.get_mis_state(1002));
-            Push<NetSocket.Request.s2c_mis_data_modify>(w => { w.write_uint(1002, 15); w.write_bool(true); w.write_uint(3001, 16); w.write_uint(5, 9); });
+            Push<s2c_mis_data_modify>(w => { w.write_uint(1002, 15); w.write_bool(true); w.write_uint(3001, 16); w.write_uint(5, 9); });
             Assert.Equal(MissionData.MIS_STATE_COMPLETE, md.get_mis_state(1002));
             Assert.True(md.is_attchk_commit_mis(1002));
 
             // committed: done, the next one on the line opens
-            Push<NetSocket.Request.s2c_comit_mis_res>(w => { w.write_int(1, 16); w.write_uint(1002, 15); w.write_bool(false); });
+            Push<s2c_comit_mis_res>(w => { w.write_int(1, 16); w.write_uint(1002, 15); w.write_bool(false); });
             Assert.Equal(MissionData.MIS_STATE_HAS_COMPLETE, md.get_mis_state(1002));
             Assert.False(md.is_accepted_mis(1002));
             Assert.Equal(MissionData.MIS_STATE_NONE, md.get_mis_state(1003));      // until the line moves on
-            Push<NetSocket.Request.s2c_get_mis_line_state_res>(w => { w.write_uint(1, 8); w.write_uint(1, 8); w.write_uint(1003, 15); });
+            Push<s2c_get_mis_line_state_res>(w => { w.write_uint(1, 8); w.write_uint(1, 8); w.write_uint(1003, 15); });
             Assert.Equal(MissionData.MIS_STATE_ACCEPTABLE, md.get_mis_state(1003));
             Assert.Empty(_errors);
         }
-    
+
+        [Fact]
+        public void MissionTrack_ShowsWhereToAcceptTheProgressAndWhereToCommit()
+        {
+            Gui("_MainGUIPanel=UI/Pad_MainGUI", "_TaskPanel=UI/Pad_Task", "_CopyGuidePanel=UI/Pad_CopyGuide", "_ClanPanel=UI/Pad_Clan", "_festivalPanel=UI/Pad_FestivalActive");
+            PlayerManager.characterInfo.level = 10;
+            UILabel track = GUIManager.MainGUIPanel.taskTrackLabel;
+
+            Push<s2c_get_mis_line_state_res>(w => { w.write_uint(1, 8); w.write_uint(1, 8); w.write_uint(1002, 15); });
+            Assert.Contains("村外狼患", track.text);
+            Assert.Contains("[url=AutoMis_1002]王老汉[/url]", track.text);                // accept it from the village head
+
+            Push<s2c_accept_mis_res>(w => { w.write_int(1, 16); w.write_uint(1002, 15); w.write_bool(false); w.write_bool(false); });
+            Assert.Contains("灰狼(0/5)", track.text);
+            Push<s2c_mis_data_modify>(w => { w.write_uint(1002, 15); w.write_bool(true); w.write_uint(3001, 16); w.write_uint(3, 9); });
+            Assert.Contains("灰狼(3/5)", track.text);
+            Assert.Equal(track.text, GUIManager.TaskPanel.contentLabel.text);                 // the mission screen lists the same
+
+            Push<s2c_mis_data_modify>(w => { w.write_uint(1002, 15); w.write_bool(true); w.write_uint(3001, 16); w.write_uint(5, 9); });
+            Assert.DoesNotContain("灰狼(", track.text);
+            Assert.Contains("对话", track.text);
+            Assert.Contains("[url=AutoMis_1002]王老汉[/url]", track.text);                // hand it in to him
+
+            Push<s2c_comit_mis_res>(w => { w.write_int(1, 16); w.write_uint(1002, 15); w.write_bool(false); });
+            Assert.DoesNotContain("村外狼患", track.text);
+            Assert.Empty(_errors);
+        }
+
+        [Fact]
+        public void Mission_AbandonedGoesBackToTheTrackAsAcceptable()
+        {
+            Gui("_MainGUIPanel=UI/Pad_MainGUI", "_TaskPanel=UI/Pad_Task", "_CopyGuidePanel=UI/Pad_CopyGuide", "_ClanPanel=UI/Pad_Clan", "_festivalPanel=UI/Pad_FestivalActive");
+            MissionData md = GameDataManager.missionData;
+            UILabel track = GUIManager.MainGUIPanel.taskTrackLabel;
+            Push<s2c_accept_mis_res>(w => { w.write_int(1, 16); w.write_uint(1001, 15); w.write_bool(false); w.write_bool(false); });
+            Assert.True(md.is_accepted_mis(1001));
+
+            Push<s2c_abord_mis_res>(w => { w.write_uint(1001, 16); w.write_bool(false); w.write_bool(false); });
+            Assert.False(md.is_accepted_mis(1001));
+            Assert.Equal(MissionData.MIS_STATE_ACCEPTABLE, md.get_mis_state(1001));
+            Assert.Contains("[url=AutoMis_1001]柳如烟[/url]", track.text);
+            Assert.Empty(_errors);
+        }
 
         // ===================== activities =====================
 
@@ -183,7 +226,6 @@ namespace Game.Tests
             screen.RefreshActivityInfo();
             Assert.Contains(screen.openActs, a => a["type"]._str == "awdact" && a["id"]._int == 1);
             Push(Ract(6, levelRush));
-            Assert.True(_errors.Count == 0, string.Join("\n", _errors));
             Assert.Equal(1, act.cntKfCanGets[0]);
             Assert.True(remind.activeSelf);                                                   // a reward to take: the icon says so
             screen._curSelectActId = 1;
@@ -199,7 +241,6 @@ namespace Game.Tests
             Assert.False(remind.activeSelf);
             Assert.Empty(_errors);
         }
-    
 
         [Fact]
         public void SevenDayLogin_ScreenMarksTheDaysTakenAndIgnoresARefusedClaim()
@@ -293,50 +334,6 @@ namespace Game.Tests
             Push<s2c_mis_data_modify>(w => { w.write_uint(1002, 15); w.write_bool(true); w.write_uint(3001, 16); w.write_uint(5, 9); });
             Assert.Equal(MissionData.MIS_STATE_COMPLETE, md.get_mis_state(1002));
             Assert.Contains(_warnings, t => t.Contains("c2s_get_lvl_info"));
-            Assert.Empty(_errors);
-        }
-    
-
-        [Fact]
-        public void MissionTrack_ShowsWhereToAcceptTheProgressAndWhereToCommit()
-        {
-            Gui("_MainGUIPanel=UI/Pad_MainGUI", "_TaskPanel=UI/Pad_Task", "_CopyGuidePanel=UI/Pad_CopyGuide", "_ClanPanel=UI/Pad_Clan", "_festivalPanel=UI/Pad_FestivalActive");
-            PlayerManager.characterInfo.level = 10;
-            UILabel track = GUIManager.MainGUIPanel.taskTrackLabel;
-
-            Push<s2c_get_mis_line_state_res>(w => { w.write_uint(1, 8); w.write_uint(1, 8); w.write_uint(1002, 15); });
-            Assert.Contains("村外狼患", track.text);
-            Assert.Contains("[url=AutoMis_1002]王老汉[/url]", track.text);                // accept it from the village head
-
-            Push<s2c_accept_mis_res>(w => { w.write_int(1, 16); w.write_uint(1002, 15); w.write_bool(false); w.write_bool(false); });
-            Assert.Contains("灰狼(0/5)", track.text);
-            Push<s2c_mis_data_modify>(w => { w.write_uint(1002, 15); w.write_bool(true); w.write_uint(3001, 16); w.write_uint(3, 9); });
-            Assert.Contains("灰狼(3/5)", track.text);
-            Assert.Equal(track.text, GUIManager.TaskPanel.contentLabel.text);                 // the mission screen lists the same
-
-            Push<s2c_mis_data_modify>(w => { w.write_uint(1002, 15); w.write_bool(true); w.write_uint(3001, 16); w.write_uint(5, 9); });
-            Assert.DoesNotContain("灰狼(", track.text);
-            Assert.Contains("对话", track.text);
-            Assert.Contains("[url=AutoMis_1002]王老汉[/url]", track.text);                // hand it in to him
-
-            Push<s2c_comit_mis_res>(w => { w.write_int(1, 16); w.write_uint(1002, 15); w.write_bool(false); });
-            Assert.DoesNotContain("村外狼患", track.text);
-            Assert.Empty(_errors);
-        }
-
-        [Fact]
-        public void Mission_AbandonedGoesBackToTheTrackAsAcceptable()
-        {
-            Gui("_MainGUIPanel=UI/Pad_MainGUI", "_TaskPanel=UI/Pad_Task", "_CopyGuidePanel=UI/Pad_CopyGuide", "_ClanPanel=UI/Pad_Clan", "_festivalPanel=UI/Pad_FestivalActive");
-            MissionData md = GameDataManager.missionData;
-            UILabel track = GUIManager.MainGUIPanel.taskTrackLabel;
-            Push<s2c_accept_mis_res>(w => { w.write_int(1, 16); w.write_uint(1001, 15); w.write_bool(false); w.write_bool(false); });
-            Assert.True(md.is_accepted_mis(1001));
-
-            Push<s2c_abord_mis_res>(w => { w.write_uint(1001, 16); w.write_bool(false); w.write_bool(false); });
-            Assert.False(md.is_accepted_mis(1001));
-            Assert.Equal(MissionData.MIS_STATE_ACCEPTABLE, md.get_mis_state(1001));
-            Assert.Contains("[url=AutoMis_1001]柳如烟[/url]", track.text);
             Assert.Empty(_errors);
         }
 
