@@ -293,7 +293,7 @@ namespace Game.Tests
         [Fact]
         public void Pads_OpenOneAtATimeWithTheirTitleBarAndCloseThroughShowPadAndTogglePad()
         {
-            using (new Wire())
+            using (new SentRequests())
             {
                 PadBase qa = (PadBase)Pad("_qapad", "UI/Pad_QA");
                 PadBase shield = (PadBase)Pad("_padSheild", "UI/Pad_Sheild");
@@ -333,7 +333,7 @@ namespace Game.Tests
         [Fact]
         public void Camp_TheChosenCampIsSentOnSureAndItsEffectPlays()
         {
-            using (var wire = new Wire())
+            using (var wire = new SentRequests())
             {
                 var pad = Pad<Pad_ChoseCamp>("_ChoseCampPanel", "UI/Pad_ChoseCamp");
                 var effect = Pad<EffectManager>("_effectManager", "UI/EffectManager");
@@ -347,7 +347,7 @@ namespace Game.Tests
                 Assert.True(Shown(pad, "good/btn_sure"));
                 Assert.False(Shown(pad, "evil/btn_sure"));
 
-                c2s_camp_msg sent = Wire.Single<c2s_camp_msg>(wire.During(() => Click(pad, "good/btn_sure")));
+                c2s_camp_msg sent = SentRequests.Single<c2s_camp_msg>(wire.During(() => Click(pad, "good/btn_sure")));
                 Assert.Equal(2, sent.tp);
                 Assert.Equal(1u, sent.camp);
                 Assert.Equal(0u, sent.is_rand);
@@ -360,7 +360,7 @@ namespace Game.Tests
         [Fact]
         public void Camp_SureWithoutAChoiceWarnsAndTheCountdownChoosesAtRandom()
         {
-            using (var wire = new Wire())
+            using (var wire = new SentRequests())
             {
                 var pad = Pad<Pad_ChoseCamp>("_ChoseCampPanel", "UI/Pad_ChoseCamp");
                 Pad("_effectManager", "UI/EffectManager");
@@ -371,7 +371,7 @@ namespace Game.Tests
                 Frames(5.2f);
                 Assert.False(Shown(pad, "alert"));              // the warning goes after 5 seconds
 
-                c2s_camp_msg sent = Wire.Single<c2s_camp_msg>(wire.During(() => Frames(25f)));
+                c2s_camp_msg sent = SentRequests.Single<c2s_camp_msg>(wire.During(() => Frames(25f)));
                 Assert.True(sent.camp == 1 || sent.camp == 2, "camp " + sent.camp);
                 Assert.Equal(1u, sent.is_rand);
                 NoErrors();
@@ -388,25 +388,25 @@ namespace Game.Tests
         [Fact]
         public void Quiz_QuestionsComeFromTheTablesAndEachAnswerIsSentAndMarkedByTheServer()
         {
-            using (var wire = new Wire())
+            using (var wire = new SentRequests())
             {
                 var pad = Pad<Pad_QA>("_qapad", "UI/Pad_QA");
                 PlayerManager.Instance.mission._content = new List<Cross.Variant>();   // the mission track known, as in the game
-                c2s_ply_msg init = Wire.Single<c2s_ply_msg>(wire.During(() => pad.ShowPad(true)));
+                c2s_ply_msg init = SentRequests.Single<c2s_ply_msg>(wire.During(() => pad.ShowPad(true)));
                 Assert.Equal(57, init.tp);
                 Assert.Equal(1u, init.subtp);
                 Quiz(1, new msg_answer_list[0], new msg_answer_list[0], 0, 0, 0, 0, 0);
                 Assert.True(Shown(pad, "child1"));              // nothing answered today: the start page
                 Assert.False(Shown(pad, "child2"));
 
-                c2s_ply_msg start = Wire.Single<c2s_ply_msg>(wire.During(() => Click(pad, "child1/btn_join")));
+                c2s_ply_msg start = SentRequests.Single<c2s_ply_msg>(wire.During(() => Click(pad, "child1/btn_join")));
                 Assert.Equal(2u, start.subtp);
                 Assert.Equal(1u, start.answertype);
                 Assert.True(Shown(pad, "child2/child2_1"));
                 Questions q = QuestionShown(pad);
                 Assert.Equal(q.a1, Text(pad, "child2/child2_1/btn_answer1/Label"));
 
-                c2s_ply_msg a1 = Wire.Single<c2s_ply_msg>(wire.During(() => Click(pad, "child2/child2_1/btn_answer" + q.answer)));
+                c2s_ply_msg a1 = SentRequests.Single<c2s_ply_msg>(wire.During(() => Click(pad, "child2/child2_1/btn_answer" + q.answer)));
                 Assert.Equal(3u, a1.subtp);
                 Assert.Equal((uint)q.id, a1.id);
                 Assert.Equal(uint.Parse(q.answer), a1.flag);
@@ -416,7 +416,7 @@ namespace Game.Tests
                 Questions q2 = QuestionShown(pad);               // the next question, not the one answered
                 Assert.NotEqual(q.id, q2.id);
                 string wrong = q2.answer == "1" ? "2" : "1";
-                c2s_ply_msg a2 = Wire.Single<c2s_ply_msg>(wire.During(() => Click(pad, "child2/child2_1/btn_answer" + wrong)));
+                c2s_ply_msg a2 = SentRequests.Single<c2s_ply_msg>(wire.During(() => Click(pad, "child2/child2_1/btn_answer" + wrong)));
                 Assert.Equal(uint.Parse(wrong), a2.flag);
                 Quiz(3, null, null, 0, a2.id, 0, 100, 1);
                 UISprite[] marks = pad.resultList.GetComponentsInChildren<UISprite>(true);
@@ -444,7 +444,7 @@ namespace Game.Tests
         [Fact]
         public void Shield_ShowsTheLinesProgressAndLevelNeedAndItsButtonsSendTheUpgrade()
         {
-            using (var wire = new Wire())
+            using (var wire = new SentRequests())
             {
                 var pad = Pad<Pad_Sheild>("_padSheild", "UI/Pad_Sheild");
                 Pad("_effectManager", "UI/EffectManager");
@@ -456,7 +456,7 @@ namespace Game.Tests
                 Assert.True(pad.shield_upgrade.activeSelf);
                 Assert.False(pad.shield_up_upgrade.activeSelf);
 
-                c2s_ply_msg up = Wire.Single<c2s_ply_msg>(wire.During(() => Click(pad, pad.shield_upgrade.name)));
+                c2s_ply_msg up = SentRequests.Single<c2s_ply_msg>(wire.During(() => Click(pad, pad.shield_upgrade.name)));
                 Assert.Equal(45, up.tp);
                 Assert.Equal(1u, up.type);
 
@@ -466,7 +466,7 @@ namespace Game.Tests
                 pad.ShowSheild();
                 Assert.True(pad.shield_up_upgrade.activeSelf);
                 Assert.Equal("[e64c2e]30", pad.shieldlvl_text.text);        // line 2 needs level 30
-                c2s_ply_msg line = Wire.Single<c2s_ply_msg>(wire.During(() => Click(pad, pad.shield_up_upgrade.name)));
+                c2s_ply_msg line = SentRequests.Single<c2s_ply_msg>(wire.During(() => Click(pad, pad.shield_up_upgrade.name)));
                 Assert.Equal(46, line.tp);
                 NoErrors();
             }
@@ -477,7 +477,7 @@ namespace Game.Tests
         [Fact]
         public void Transfer_ShowsTheNextClassAndItsMissionAndTheButtonStartsIt()
         {
-            using (var wire = new Wire())
+            using (var wire = new SentRequests())
             {
                 var pad = Pad<Pad_Transfer>("_TranferPad", "UI/Pad_Transfer");
                 RoleInfo me = PlayerManager.characterInfo;
@@ -486,7 +486,7 @@ namespace Game.Tests
                 pad.ShowPad(true);
                 Assert.Equal("一转  狂战士", pad.TransferTitle.text);               // transfer 1 of class 1 (LanguagePack)
                 Assert.Equal("等级达到30级可进行一转", pad.FirstTaskArray[0].text);     // no transfer mission taken yet
-                c2s_ply_msg sent = Wire.Single<c2s_ply_msg>(wire.During(() => pad.TransferButton()));
+                c2s_ply_msg sent = SentRequests.Single<c2s_ply_msg>(wire.During(() => pad.TransferButton()));
                 Assert.Equal(2, sent.tp);
                 NoErrors();
             }
@@ -621,10 +621,10 @@ namespace Game.Tests
         [Fact]
         public void Vip_TheScreenShowsTheServersVipInfoAndAVipTakesItsGift()
         {
-            using (var wire = new Wire())
+            using (var wire = new SentRequests())
             {
                 var pad = Pad<Pad_Vip>("_VipPanel", "UI/Pad_Vip");
-                c2s_get_vip ask = Wire.Single<c2s_get_vip>(wire.During(() => pad.ShowPad(true)));
+                c2s_get_vip ask = SentRequests.Single<c2s_get_vip>(wire.During(() => pad.ShowPad(true)));
                 Assert.Equal(0, ask.awdtp);
                 Vip(0, 0, 0);                                               // not a VIP: the offer to become one
                 Assert.True(Shown(pad, "state"));
@@ -640,7 +640,7 @@ namespace Game.Tests
                 Assert.False(Shown(pad, "state"));
                 Assert.Equal(_db.GetLanguagePark("lan_panel", "vip1"), Text(pad, "bottom/btn_get/Label"));
                 Assert.Contains("3", Text(pad, "day"));
-                c2s_get_vip take = Wire.Single<c2s_get_vip>(wire.During(() => Click(pad, "bottom/btn_get")));
+                c2s_get_vip take = SentRequests.Single<c2s_get_vip>(wire.During(() => Click(pad, "bottom/btn_get")));
                 Assert.Equal(3, take.awdtp);
                 Assert.Equal(2, take.lvl);
                 NoErrors();
@@ -650,7 +650,7 @@ namespace Game.Tests
         [Fact]
         public void Recharge_ListsTheAreasPacksAndABuyIsAnsweredUnpaidWithNothingGranted()
         {
-            using (var wire = new Wire())
+            using (var wire = new SentRequests())
             {
                 var shop = Pad<OnlineShop>("_padShop", "UI/Pad_OnlineShop");
                 var pad = Screen<RechargePanel>("UI/RechargePanel");
@@ -668,83 +668,6 @@ namespace Game.Tests
                 Assert.Equal(packs[0].Price, shop.rechargePriceLabel.text);         // the shop shows the chosen pack's price
                 Assert.Equal(100u, PlayerManager.characterInfo.yb);
                 NoErrors();
-            }
-        }
-
-        /// <summary>
-        /// The client's connection to a loopback listener: the requests it sends, framed and read back as the server gets them.
-        /// </summary>
-        sealed class Wire : IDisposable
-        {
-            const uint MarkUid = 0xFACE;
-            readonly TcpListener _listener;
-            readonly Socket _socket;
-            readonly Connection.Parser _parser = new Connection.Parser(null);
-            readonly List<DoWorkObject> _frames = new List<DoWorkObject>();
-
-            public Wire()
-            {
-                _listener = new TcpListener(IPAddress.Loopback, 0);
-                _listener.Start();
-                NetworkManager net = NetworkManager.ClientHandle;
-                net.encrypt = null;
-                net.decrypt = null;
-                net.Connect("127.0.0.1", ((IPEndPoint)_listener.LocalEndpoint).Port, "token", 1);
-                _listener.Server.ReceiveTimeout = 5000;
-                _socket = _listener.AcceptSocket();
-                _socket.ReceiveTimeout = 5000;
-                During(() => { });
-            }
-
-            public void Dispose()
-            {
-                NetworkManager.ClientHandle.Disconnect();
-                _socket.Close();
-                _listener.Stop();
-            }
-
-            /// <summary>The requests sent while act runs (a marker request sent after it closes the list).</summary>
-            public List<DoWorkObject> During(Action act)
-            {
-                act();
-                NetworkManager.ClientHandle.Send(new c2s_login { uid = MarkUid, token = "mark" });
-                var got = new List<DoWorkObject>();
-                var buf = new byte[8192];
-                while (true)
-                {
-                    while (_frames.Count > 0)
-                    {
-                        DoWorkObject f = _frames[0];
-                        _frames.RemoveAt(0);
-                        if (f.mess_type == c2s_login.t_msg_type)
-                        {
-                            if (Decode<c2s_login>(f).uid == MarkUid) return got;
-                            continue;
-                        }
-                        got.Add(f);
-                    }
-                    int n = _socket.Receive(buf);
-                    Assert.True(n > 0, "the client closed the connection");
-                    _parser.Feed(buf, 0, n, _frames);
-                }
-            }
-
-            public static T Decode<T>(DoWorkObject frame) where T : Protocol_base, new()
-            {
-                var bits = new BitsArray();
-                bits.set_byte_ary(frame.structbuff);
-                var msg = new T();
-                msg.readbyte(bits);
-                return msg;
-            }
-
-            /// <summary>The one request of type T among those sent (and nothing else sent).</summary>
-            public static T Single<T>(List<DoWorkObject> sent) where T : Protocol_base, new()
-            {
-                uint type = new T().getType();
-                Assert.True(sent.Count == 1 && sent[0].mess_type == type,
-                    "expected one " + typeof(T).Name + ", sent: " + string.Join(", ", sent.ConvertAll(f => f.mess_type.ToString())));
-                return Decode<T>(sent[0]);
             }
         }
     }

@@ -572,6 +572,13 @@ namespace NetSocket.Request
         public static ItemInfo read_ItemInfo(BitsArray buff)
         {
             ItemInfo v = new ItemInfo();
+            read_ItemInfo(buff, v);
+            return v;
+        }
+
+        /// <summary>ItemInfo 的字段（EquipInfo 在其后接自己的字段）</summary>
+        private static void read_ItemInfo(BitsArray buff, ItemInfo v)
+        {
             v.id = buff.read_uint(32);
             v.tpid = buff.read_uint(16);
             v.bnd = buff.read_bool();
@@ -611,42 +618,11 @@ namespace NetSocket.Request
             v.kcnt = buff.read_uint(24);
             v.brk = buff.read_bool();
             v.t_lvl = buff.read_uint(5);
-            return v;
         }
 
         public static void write_EquipInfo(BitsArray buff, EquipInfo v)
         {
-            buff.write_uint(v.id, 32);
-            buff.write_uint(v.tpid, 16);
-            buff.write_bool(v.bnd);
-            buff.write_uint(v.cnt, 10);
-            buff.write_uint(v.flvl, 5);
-            buff.write_uint(v.fpt, 30);
-            buff.write_uint(v.fp, 22);
-            buff.write_int(v.exatt, 22);
-            buff.write_uint(v.flag, 24);
-            buff.write_bool(v.stn != null);
-            if (v.stn != null)
-            {
-                buff.write_uint((uint)v.stn.Count, 16);
-                foreach (StoneInfo e12 in v.stn)
-                {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_StoneInfo(buff, e12);
-                }
-            }
-            buff.write_uint(v.veriex_cnt, 3);
-            buff.write_bool(v.addition_att != null);
-            if (v.addition_att != null) ProtoCodec.write_AdditionAttInfo(buff, v.addition_att);
-            buff.write_uint(v.fh, 5);
-            buff.write_uint(v.dura, 16);
-            buff.write_uint(v.expire, 32);
-            buff.write_bool(v.wh != null);
-            if (v.wh != null) ProtoCodec.write_Wh(buff, v.wh);
-            buff.write_uint(v.bcnt, 24);
-            buff.write_uint(v.kcnt, 24);
-            buff.write_bool(v.brk);
-            buff.write_uint(v.t_lvl, 5);
+            write_ItemInfo(buff, v);
             buff.write_bool(v.exatt_show);
             buff.write_uint(v.avatar_id, 32);
             buff.write_uint(v.avatar_expire, 32);
@@ -655,45 +631,7 @@ namespace NetSocket.Request
         public static EquipInfo read_EquipInfo(BitsArray buff)
         {
             EquipInfo v = new EquipInfo();
-            v.id = buff.read_uint(32);
-            v.tpid = buff.read_uint(16);
-            v.bnd = buff.read_bool();
-            v.cnt = buff.read_uint(10);
-            v.flvl = buff.read_uint(5);
-            v.fpt = buff.read_uint(30);
-            v.fp = buff.read_uint(22);
-            v.exatt = buff.read_int(22);
-            v.flag = buff.read_uint(24);
-            if (buff.read_bits_available() > 1 && buff.read_bool())
-            {
-                uint n12 = buff.read_uint(16);
-                v.stn = new List<StoneInfo>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
-                {
-                    StoneInfo e12 = null;
-                    if (buff.read_bits_available() > 1 && buff.read_bool())
-                    {
-                        e12 = ProtoCodec.read_StoneInfo(buff);
-                    }
-                    v.stn.Add(e12);
-                }
-            }
-            v.veriex_cnt = buff.read_uint(3);
-            if (buff.read_bits_available() > 1 && buff.read_bool())
-            {
-                v.addition_att = ProtoCodec.read_AdditionAttInfo(buff);
-            }
-            v.fh = buff.read_uint(5);
-            v.dura = buff.read_uint(16);
-            v.expire = buff.read_uint(32);
-            if (buff.read_bits_available() > 1 && buff.read_bool())
-            {
-                v.wh = ProtoCodec.read_Wh(buff);
-            }
-            v.bcnt = buff.read_uint(24);
-            v.kcnt = buff.read_uint(24);
-            v.brk = buff.read_bool();
-            v.t_lvl = buff.read_uint(5);
+            read_ItemInfo(buff, v);
             v.exatt_show = buff.read_bool();
             v.avatar_id = buff.read_uint(32);
             v.avatar_expire = buff.read_uint(32);
