@@ -87,6 +87,8 @@ public class HotfixManager
                 if (luaEnv == null)
                 {
                     luaEnv = new XLua.LuaEnv();
+                    // 生成的 XLua_Gen_Initer_Register__ 不在构建内：补丁会调用的 ForgePanel 的 wrap 在此登记
+                    luaEnv.translator.DelayWrapLoader(typeof(ForgePanel), CSObjectWrap.ForgePanelWrap.__Register);
                 }
                 luaEnv.DoString(script, files[i]);
                 Mogo.Util.LoggerHelper.Info("hotfix applied " + files[i]);

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>xLua: the hotfix bridges (C# calling Lua), a generated wrap (Lua calling C#), and screens loaded by name
+    /// <summary>xLua: the hotfix bridges (C# calling Lua), a served hotfix reaching a generated wrap (Lua calling C#), and screens loaded by name
     /// (LuaPanelManager) with their atlases.</summary>
     public class XLuaTests
     {
@@ -69,38 +69,35 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LuaChunkReachesForgePanelMembersThroughItsWrap()
+        public void ServedHotfixReachesForgePanelThroughTheWrapTheClientRegisters()
         {
-            var go = new GameObject("Pad_Forge");
-            go.SetActive(false);
-            var eff = new GameObject("eff");
-            try
+            string server = Path.Combine(Path.GetTempPath(), "hotfix-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(server, "patch", "7"));
+            File.WriteAllText(Path.Combine(server, "patch", "7", HotfixManager.PatchListName), "forge.lua\n");
+            // hasStn() without its argument: the generated wrap reads the missing int as 0; xLua's reflection finds no
+            // overload and fails the patch, so effGo is closed only when the call went through ForgePanelWrap
+            File.WriteAllText(Path.Combine(server, "patch", "7", "forge.lua"), @"
+                local panel = CS.UnityEngine.GameObject.Find('eff').transform:Find('Pad_Forge'):GetComponent(typeof(CS.ForgePanel))
+                panel.effGo = CS.UnityEngine.GameObject.Find('eff')
+                if not panel:hasStn() then panel:CloseEffPanle() end");
+            using (var game = new GameHarness())
             {
-                var panel = go.AddComponent<ForgePanel>();
-                using (var env = new LuaEnv())
-                {
-                    // XLua_Gen_Initer_Register__ is left out of the build: the wrap is registered by hand
-                    bool registered = false;
-                    env.translator.DelayWrapLoader(typeof(ForgePanel), L => { registered = true; CSObjectWrap.ForgePanelWrap.__Register(L); });
-                    env.Global.Set("panel", panel);
-                    env.Global.Set("eff", eff);
+                var eff = new GameObject("eff");
+                var forge = new GameObject("Pad_Forge");
+                forge.SetActive(false);
+                forge.transform.SetParent(eff.transform, false);
+                var panel = forge.AddComponent<ForgePanel>();
+                bool done = false;
+                HotfixManager.Instance.SetConfig(new Uri(server + "/").AbsoluteUri, "patch", 7);
+                LuaPanelManager.Instance.StartCoroutine(HotfixManager.Instance.DownLoadHotfixFile(() => done = true));
+                for (int i = 0; i < 100 && !done; i++) game.Frames(1);
 
-                    object[] r = env.DoString(@"
-                        panel.effGo = eff
-                        panel:CloseEffPanle()
-                        return panel.effGo == eff, panel:hasStn(0)");
-
-                    Assert.True(registered);
-                    Assert.Same(eff, panel.effGo);
-                    Assert.False(eff.activeSelf);
-                    Assert.Equal(new object[] { true, false }, r);
-                }
+                Assert.True(done);
+                Assert.True(game.Errors.Count == 0, string.Join("\n", game.Errors));
+                Assert.Same(eff, panel.effGo);
+                Assert.False(eff.activeSelf);
             }
-            finally
-            {
-                UnityEngine.Object.DestroyImmediate(go);
-                UnityEngine.Object.DestroyImmediate(eff);
-            }
+            Directory.Delete(server, true);
         }
 
         [Fact]
