@@ -77,6 +77,7 @@ public static class GameDataManager
         vipInfoData = new VipInfoData();
         generalData = new GeneralData();
         educationData = new EducationData();
+        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_chat_msg>(ChatRoom.OnChatMsg);
     }
 
     /// <summary>

@@ -336,6 +336,11 @@ public class Pad_MainGUI : PadBase
         GUIManager.OpenWindow(open_window_type.BagPanel, true);
     }
 
+    public void OnClickChat()
+    {
+        GUIManager.OpenWindow(open_window_type.chattingroomPanel, true);
+    }
+
     public void OnClickShop()
     {
         GUIManager.OpenWindow(open_window_type.ShopPanel, true);
