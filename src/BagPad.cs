@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// 背包界面：按页签（背包、仓库…）打开；从仓库 NPC 打开时记下 NPC。
 /// 背包页按开启的格子数排出物品格子（背包内容变了就刷新），单击格子选中并弹出物品说明，
-/// 选中的物品可以使用、卖出；仓库页打开临时仓库。打开时上方显示货币。
+/// 选中的物品可以使用（随机礼包先选一项，一堆多个时选个数）、卖出；仓库页打开临时仓库。打开时上方显示货币。
 /// </summary>
 public class BagPad : PadBase
 {
@@ -71,7 +71,7 @@ public class BagPad : PadBase
         }
     }
 
-    /// <summary>按背包内容重排格子，刷新货币</summary>
+    /// <summary>按背包内容重排格子</summary>
     public void RefreshBag()
     {
         BagPacks bag = PlayerManager.bagPacks;
@@ -80,10 +80,6 @@ public class BagPad : PadBase
             return;
         }
         _shownVersion = bag.version;
-        if (GUIManager.Instance != null && GUIManager.Instance.titleShow != null)
-        {
-            GUIManager.Instance.titleShow.UpdateMoney();
-        }
         if (itemList == null)
         {
             return;
@@ -124,10 +120,23 @@ public class BagPad : PadBase
         }
     }
 
-    /// <summary>使用选中的物品</summary>
+    /// <summary>使用选中的物品：随机礼包（配置有 itempkg）先选一项，一堆多个时选使用个数，否则直接使用</summary>
     public void OnClickUse()
     {
-        if (selected != null)
+        if (selected == null || selected.info == null)
+        {
+            return;
+        }
+        Cross.Variant conf = selected.baseItemTemp != null && selected.baseItemTemp.ContainsKey("conf") ? selected.baseItemTemp["conf"] : null;
+        if (conf != null && conf.ContainsKey("itempkg"))
+        {
+            UIToolTipManager.Instance.ToolUseRndTitem.InitPanel(conf, selected.itemName, (int)selected.info.id);
+        }
+        else if (selected.info.cnt > 1)
+        {
+            UIToolTipManager.Instance.ToolBatchUseTip.Show(selected, true);
+        }
+        else
         {
             PlayerManager.bagPacks.user_Item(selected);
         }

@@ -14,9 +14,13 @@ public class RoleInfo : BaseAttrInfo
     public uint line;
     public uint vip;
 
-    public uint gold;
-    public uint yb;
-    public uint bndyb;
+    private uint _gold;
+    private uint _yb;
+    private uint _bndyb;
+    /// <summary>铜钱、元宝、绑定元宝：主角的变了，上方的货币栏跟着刷新</summary>
+    public uint gold { get { return _gold; } set { _gold = value; _moneyChanged(); } }
+    public uint yb { get { return _yb; } set { _yb = value; _moneyChanged(); } }
+    public uint bndyb { get { return _bndyb; } set { _bndyb = value; _moneyChanged(); } }
     public int hexp;
     public int lotexpt;
     public int shoppt;
@@ -114,6 +118,14 @@ public class RoleInfo : BaseAttrInfo
         if (PlayController.Instance != null && PlayController.Instance.IsCompInitialed_get)
         {
             PlayController.Instance.UpdateEduShow();
+        }
+    }
+
+    private void _moneyChanged()
+    {
+        if (this == PlayerManager.characterInfo && GUIManager.Instance != null && GUIManager.Instance.titleShow != null)
+        {
+            GUIManager.Instance.titleShow.UpdateMoney();
         }
     }
 

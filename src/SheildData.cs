@@ -19,6 +19,21 @@ public class SheildData
 
     public SheildData()
     {
+        MessageDispatch.Dispatcher.Register<s2c_ply_msg>(45, OnProShieldMsg);
+        MessageDispatch.Dispatcher.Register<s2c_ply_msg>(46, OnProShieldMsg);
+    }
+
+    /// <summary>护盾消息（用物品加点、升线的答复，进游戏时推送）：记下主角的护盾，护盾界面按它刷新</summary>
+    private void OnProShieldMsg(s2c_ply_msg msg)
+    {
+        if (msg.pro_shield != null)
+        {
+            PlayerManager.characterInfo.pro_shield = msg.pro_shield;
+        }
+        if (GUIManager.padSheild != null)
+        {
+            this.OnShieldRes(true);
+        }
     }
 
     public void OnShieldRes(bool flag)

@@ -176,6 +176,10 @@ public class UIToolTipManager : MonoBehaviour
     public UIToolInvitePanel ToolInvitePanelTip { get { return GetTip<UIToolInvitePanel>(); } }
     public UIToolTeamPanel ToolTeamPanelTip { get { return GetTip<UIToolTeamPanel>(); } }
     public UIToolMarketBuy ToolMarketBuy { get { return GetTip<UIToolMarketBuy>(); } }
+    /// <summary>随机礼包（配置有 itempkg 的物品）：选一项再使用</summary>
+    public UIToolUseRndTitem ToolUseRndTitem { get { return GetTip<UIToolUseRndTitem>(); } }
+    /// <summary>批量使用一堆物品</summary>
+    public UIToolBatchUseTip ToolBatchUseTip { get { return GetTip<UIToolBatchUseTip>(); } }
     #endregion
 
     #region 显示

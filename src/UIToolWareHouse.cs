@@ -17,7 +17,6 @@ public class UIToolWareHouse : MonoBehaviour
 
     void Awake()
     {
-        MessageDispatch.Dispatcher.Register<NetSocket.Request.s2c_item_change>(SortItem);
         Items = GuiBagItemTools.instance.CreateGuiBagItems(ItemList, 5, 75f, 50, 75f);
     }
 

@@ -131,6 +131,7 @@ namespace Game.Tests
             });
             Assert.Equal(2u, CountOf(601));
             Assert.Equal(400u, Me.yb);
+            Assert.Equal("400", _client.Gui.titleShow.YbLabel.text);      // the money bar at once
             _client.NoErrors();
         }
 
@@ -198,12 +199,16 @@ namespace Game.Tests
             c2s_buy_auc_itm buy = SentRequests.Single<c2s_buy_auc_itm>(_sent.During(tip.OnClickBuy));
             Assert.Equal(Seller, buy.cid);
             Assert.Equal(9001u, buy.itmid);
+            Me.gold = 50;
             InGame.Push<s2c_buy_auc_itm_res>(w =>
             {
                 w.write_uint(0, 4); w.write_uint(Seller, 24); w.write_uint(9001, 32);
-                w.write_bool(false); w.write_bool(true); w.write_uint(30, 32);   // yb_cost
+                w.write_bool(true); w.write_uint(20, 32); w.write_bool(true); w.write_uint(30, 32);   // gld_cost, yb_cost
+                w.write_bool(true); ProtoCodec.write_ItemInfo(w, new ItemInfo { id = 9001, tpid = 50002, cnt = 3 });
             });
             Assert.Equal(70u, Me.yb);
+            Assert.Equal(30u, Me.gold);
+            Assert.Equal(3u, CountOf(9001));
             _client.NoErrors();
         }
 
@@ -212,9 +217,12 @@ namespace Game.Tests
         [Fact]
         public void BatchUse_TheChosenCountIsSentTheAnswerLowersTheStackAndItsCooldownHoldsTheNextUse()
         {
-            BagHolds((501, 50002, 5));
-            UIToolBatchUseTip tip = _client.Screen<UIToolBatchUseTip>("UI/Tips/UIToolBatchUseTip");
-            tip.Show(Bag.BagItemPackIndexs[501], true);
+            BagHolds((501, 50002, 5), (502, 50001, 1));
+            BagPad bag = OpenBag();
+            Touch(bag, 0);
+            Assert.Empty(_sent.During(bag.OnClickUse));               // a stack: the count is chosen first
+            UIToolBatchUseTip tip = UIToolTipManager.Instance.ToolBatchUseTip;
+            Assert.True(tip.gameObject.activeSelf);
             Assert.Equal("5", tip.labNum.text);
             tip.OnClickMinus();
             tip.OnClickMinus();
@@ -222,6 +230,7 @@ namespace Game.Tests
             c2s_use_uitem use = SentRequests.Single<c2s_use_uitem>(_sent.During(tip.OnClickBatchUse));
             Assert.Equal(501u, use.id);
             Assert.Equal(4, use.cnt);
+            Assert.False(tip.gameObject.activeSelf);
 
             // four used, one left, 5 s before the next
             InGame.Push<s2c_use_uitem_res>(w => { w.write_int(1, 16); w.write_uint(501, 32); w.write_uint(1, 10); w.write_uint(5000, 24); });
@@ -229,10 +238,8 @@ namespace Game.Tests
             Assert.Empty(_sent.During(tip.OnClickBatchUse));
             Assert.Equal(2u, GameDataManager.itemData._realUseItem(501, 50002, None, 1));
 
-            // one used from the bag screen; used up, the stack leaves the bag
-            BagHolds((502, 50001, 2));
-            BagPad bag = OpenBag();
-            Touch(bag, 0);
+            // a single one is used at once; used up, it leaves the bag
+            Touch(bag, 1);
             c2s_use_uitem one = SentRequests.Single<c2s_use_uitem>(_sent.During(bag.OnClickUse));
             Assert.Equal(502u, one.id);
             Assert.Equal(None, one.cnt);
@@ -258,9 +265,10 @@ namespace Game.Tests
         public void RandomBox_ThePackagesAreShownAndTheChosenOneIsSentWithTheUse()
         {
             BagHolds((510, 30001, 1));
-            UIToolUseRndTitem box = _client.Screen<UIToolUseRndTitem>("UI/Tips/UIToolUseRndTitem");
-            BagItem item = Bag.BagItemPackIndexs[510];
-            box.InitPanel(item.baseItemTemp["conf"], item.itemName, (int)item.info.id);
+            BagPad bag = OpenBag();
+            Touch(bag, 0);
+            Assert.Empty(_sent.During(bag.OnClickUse));               // a random box: a package is chosen first
+            UIToolUseRndTitem box = UIToolTipManager.Instance.ToolUseRndTitem;
             Assert.True(box.gameObject.activeSelf);
             Assert.Equal("节日礼盒", box.ItemName.text);
             Assert.False(box.UseBtn.isEnabled);                   // nothing chosen yet
@@ -363,7 +371,16 @@ namespace Game.Tests
             Assert.Equal(702u, wh.Items[1].bagItem.info.id);
             Assert.Null(wh.Items[2].bagItem);
 
-            c2s_trans_repo_itm take = SentRequests.Single<c2s_trans_repo_itm>(_sent.During(() => EngineLoop.SendMessage(wh.Items[1].gameObject, "OnDoubleClick", null)));
+            // sorted by the server (by template): one handler reorders the cells
+            Assert.Equal(1, InGame.Push<s2c_item_change>(w =>
+            {
+                w.write_bool(true); w.write_uint(2, 16);
+                w.write_bool(true); w.write_uint(60001, 32); w.write_uint(0, 16);
+                w.write_bool(true); w.write_uint(50002, 32); w.write_uint(1, 16);
+            }));
+            Assert.Equal(702u, wh.Items[0].bagItem.info.id);
+
+            c2s_trans_repo_itm take = SentRequests.Single<c2s_trans_repo_itm>(_sent.During(() => EngineLoop.SendMessage(wh.Items[0].gameObject, "OnDoubleClick", null)));
             Assert.Equal(702u, take.id);
 
             // the warehouse proper: its open cells and what it holds

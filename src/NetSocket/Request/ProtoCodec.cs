@@ -1746,6 +1746,22 @@ namespace NetSocket.Request
             return v;
         }
 
+        public static void write_msg_pro_shield(BitsArray buff, msg_pro_shield v)
+        {
+            buff.write_uint(v.line, 8);
+            buff.write_uint(v.line_lvl, 16);
+            buff.write_uint(v.pt, 32);
+        }
+
+        public static msg_pro_shield read_msg_pro_shield(BitsArray buff)
+        {
+            msg_pro_shield v = new msg_pro_shield();
+            v.line = buff.read_uint(8);
+            v.line_lvl = buff.read_uint(16);
+            v.pt = buff.read_uint(32);
+            return v;
+        }
+
         public static void write_msg_quickbar(BitsArray buff, msg_quickbar v)
         {
             buff.write_uint(v.pos, 8);

@@ -33,7 +33,7 @@ namespace NetSocket.Request
 			
 			if((buff.read_bits_available() > 1) && (buff.read_bool()))
 			{
-			this.gld_bid = (int)buff.read_uint(32);
+			this.gld_cost = (int)buff.read_uint(32);
 			
 			}
 			
@@ -41,6 +41,11 @@ namespace NetSocket.Request
 			{
 			this.yb_cost = (int)buff.read_uint(32);
 			
+			}
+			
+			if((buff.read_bits_available() > 1) && (buff.read_bool()))
+			{
+			this.itm = ProtoCodec.read_ItemInfo(buff);
 			}
 			
 			

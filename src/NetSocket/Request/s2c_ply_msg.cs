@@ -7,7 +7,7 @@ namespace NetSocket.Request
     /// <summary>
     /// 玩家综合消息（tp 为功能，subtp 为子操作）：tp subtp 之后的字段均为可选
     /// 线格式（字段依次写入 BitsArray；[ ] 内为可选：先写 1 位存在标志）：
-    /// tp uint(8) subtp uint(8) cid uint(32) res int(16) noblv uint(8) nobpt uint(32) nobshow bool [sell Dictionary<uint,sell>] [bndsell Dictionary<uint,sell>] [clan Dictionary<uint,sell>] [hsell Dictionary<uint,sell>] [market_data market_data] [itm PackUpItemInfo] [cross cross] frm_iid uint(32) [misacept List<misacept>] is_reset_signday bool is_reset_dmis bool [lvlshare List<msg_lvlshare>] is_reset_level bool is_reset_rmis bool month_yb uint(32) yb uint(32) bndyb uint(32) retcnt uint(16) addret_isget uint(16) uplvl_invest_yb uint(32) [logs List<msg_invest_logs>] start_time uint(32) [retget List<uint>] retday uint(16) [noretbndyb List<msg_noretbndyb>] offline_time int(32) lvl int(16) [chessawd List<uint>] [chess_awds List<uint>] step uint(8) tcnt uint(16) add_chess_cnt uint(16) pos uint(8) [answer_list List<msg_answer_list>] [sec_answer_list List<msg_answer_list>] start_tm uint(32) awd_flag uint(8) id uint(32) flag uint(8) exp int(32) answertype uint(8) cur_gate uint(8) cur_step uint(8) mov_to_step uint(8) next_throw_tm uint(32) bndyb_buy_cnt uint(16) richman_leftcnt uint(16) [richmanlog List<msg_richmanlog>] isgot bool [ques List<msg_ques>] [ques_itm List<msg_itm>] need_marry_trans bool [app_act_data List<msg_app_act>] [hf_act_data List<msg_app_act>] [doubleexp List<msg_app_act>] [dropitm List<msg_app_act>] [add_probability List<msg_app_act>] line uint(8) line_lvl uint(16) is_active bool [data_lst List<msg_data_lst>] exp_tp uint(8) cost_tp uint(8) [offline_robot_start_data offline_robot_start_data] [boss_spawn List<boss_spawn>] [k_boss List<msg_k_boss>]
+    /// tp uint(8) subtp uint(8) cid uint(32) res int(16) noblv uint(8) nobpt uint(32) nobshow bool [sell Dictionary<uint,sell>] [bndsell Dictionary<uint,sell>] [clan Dictionary<uint,sell>] [hsell Dictionary<uint,sell>] [market_data market_data] [itm PackUpItemInfo] [cross cross] frm_iid uint(32) [misacept List<misacept>] is_reset_signday bool is_reset_dmis bool [lvlshare List<msg_lvlshare>] is_reset_level bool is_reset_rmis bool month_yb uint(32) yb uint(32) bndyb uint(32) retcnt uint(16) addret_isget uint(16) uplvl_invest_yb uint(32) [logs List<msg_invest_logs>] start_time uint(32) [retget List<uint>] retday uint(16) [noretbndyb List<msg_noretbndyb>] offline_time int(32) lvl int(16) [chessawd List<uint>] [chess_awds List<uint>] step uint(8) tcnt uint(16) add_chess_cnt uint(16) pos uint(8) [answer_list List<msg_answer_list>] [sec_answer_list List<msg_answer_list>] start_tm uint(32) awd_flag uint(8) id uint(32) flag uint(8) exp int(32) answertype uint(8) cur_gate uint(8) cur_step uint(8) mov_to_step uint(8) next_throw_tm uint(32) bndyb_buy_cnt uint(16) richman_leftcnt uint(16) [richmanlog List<msg_richmanlog>] isgot bool [ques List<msg_ques>] [ques_itm List<msg_itm>] need_marry_trans bool [app_act_data List<msg_app_act>] [hf_act_data List<msg_app_act>] [doubleexp List<msg_app_act>] [dropitm List<msg_app_act>] [add_probability List<msg_app_act>] line uint(8) line_lvl uint(16) is_active bool [data_lst List<msg_data_lst>] exp_tp uint(8) cost_tp uint(8) [offline_robot_start_data offline_robot_start_data] [boss_spawn List<boss_spawn>] [k_boss List<msg_k_boss>] [pro_shield msg_pro_shield]
     /// </summary>
     [MessagePortal(s2c_ply_msg.t_msg_type)]
     public class s2c_ply_msg : Protocol_base
@@ -86,6 +86,8 @@ namespace NetSocket.Request
         public offline_robot_start_data offline_robot_start_data;
         public List<boss_spawn> boss_spawn;
         public List<msg_k_boss> k_boss;
+        /// <summary>主角的护盾（tp 45/46）</summary>
+        public msg_pro_shield pro_shield;
 
         public s2c_ply_msg()
         {
@@ -390,6 +392,8 @@ namespace NetSocket.Request
                     if (e12 != null) ProtoCodec.write_msg_k_boss(buff, e12);
                 }
             }
+            buff.write_bool(this.pro_shield != null);
+            if (this.pro_shield != null) ProtoCodec.write_msg_pro_shield(buff, this.pro_shield);
             ms.Write(buff);
             return ms.OutByte();
         }
@@ -785,6 +789,10 @@ namespace NetSocket.Request
                     }
                     this.k_boss.Add(e12);
                 }
+            }
+            if (buff.read_bits_available() > 1 && buff.read_bool())
+            {
+                this.pro_shield = ProtoCodec.read_msg_pro_shield(buff);
             }
             return this;
         }
