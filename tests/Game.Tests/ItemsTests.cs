@@ -164,11 +164,8 @@ namespace Game.Tests
             UIToolMarketBuy tip = null;
             Action open = () =>
             {
-                var query = new Cross.Variant();
-                query["cid"] = Seller;
-                query["itemid"] = 9001u;
                 c2s_get_ply_auc_list ask = SentRequests.Single<c2s_get_ply_auc_list>(_sent.During(() =>
-                    GameDataManager.itemData.GetPlyAucList(query, GameDataManager.itemData.showBuyItem)));
+                    UrlTrigger.Linkfun("buymarket_" + Seller + "_9001")));               // the link of a stall's item
                 Assert.Equal(Seller, ask.cid);
                 // the seller's stall: item 9001, three 小还丹 for 30 yb
                 InGame.Push<s2c_get_ply_auc_list_res>(w =>
@@ -485,8 +482,9 @@ namespace Game.Tests
         // ===================== the run =====================
 
         /// <summary>
-        /// The server stand-in for the run: one level-60 role; entering the map brings the bag (a gold brick, 小还丹 ×5,
-        /// 洗练石 ×3); using the brick gives 500 yuanbao; buying answers two 强化石 for 100 yuanbao; the temporary
+        /// The server stand-in for the run: one level-60 role; entering the map brings the bag (a gold brick, 小还丹 ×7,
+        /// 洗练石 ×3, a 节日礼盒); using the brick gives 500 yuanbao; the box used with its second package and three 小还丹
+        /// used at once leave the bag; buying answers two 强化石 for 100 yuanbao; the temporary
         /// warehouse holds 回气丹 ×4, and taking it out lists the bag again; selling the 洗练石 earns 30 copper.
         /// </summary>
         internal const string LoginAndRole = @"
@@ -518,13 +516,17 @@ namespace Game.Tests
           ""servers"": [ { ""sid"": 1, ""srv_name"": ""本地服"" } ],
           ""security"": { ""type"": 1, ""key"": ""abc123"" },
           ""requests"": [ " + LoginAndRole + @"
-            { ""type"": 10022, ""send"": [ " + MapChange + ", " + BagList((501, 13038, 1), (502, 50002, 5), (503, 60002, 3)) + @" ] },
+            { ""type"": 10022, ""send"": [ " + MapChange + ", " + BagList((501, 13038, 1), (502, 50002, 7), (503, 60002, 3), (504, 30001, 1)) + @" ] },
             { ""type"": 10048, ""when"": [ [""uint"", 32, 501] ], ""send"": [ { ""type"": 50068, ""name"": ""s2c_use_uitem_res"", ""fields"": [
               [""int"", 16, 1], [""uint"", 32, 501], [""uint"", 10, 0], [""uint"", 24, 0], [""present""], [""uint"", 3, 1], [""uint"", 32, 500], [""str"", ""yb""] ] } ] },
+            { ""type"": 10048, ""when"": [ [""uint"", 32, 504], [""bool"", false], [""bool"", true], [""uint"", 8, 1] ], ""send"": [ { ""type"": 50068, ""fields"": [
+              [""int"", 16, 1], [""uint"", 32, 504], [""uint"", 10, 0], [""uint"", 24, 0], [""absent""] ] } ] },
+            { ""type"": 10048, ""when"": [ [""uint"", 32, 502], [""bool"", true], [""uint"", 16, 3] ], ""send"": [ { ""type"": 50068, ""fields"": [
+              [""int"", 16, 1], [""uint"", 32, 502], [""uint"", 10, 4], [""uint"", 24, 0], [""absent""] ] } ] },
             { ""type"": 10906, ""send"": [ { ""type"": 50062, ""name"": ""s2c_buy_item_res"", ""fields"": [ [""int"", 16, 1], [""present""], [""int"", 32, -100],
               [""absent"", 10], [""uint"", 10, 1], [""uint"", 32, 601], [""uint"", 16, 60001], [""bool"", false], [""present""], [""uint"", 10, 2], [""absent"", 6] ] } ] },
             { ""type"": 10302, ""send"": [ " + TempWarehouse((701, 50003, 4)) + @" ] },
-            { ""type"": 10301, ""send"": [ " + BagList((502, 50002, 5), (503, 60002, 3), (601, 60001, 2), (701, 50003, 4)) + ", " + TempWarehouse() + @" ] },
+            { ""type"": 10301, ""send"": [ " + BagList((502, 50002, 4), (503, 60002, 3), (601, 60001, 2), (701, 50003, 4)) + ", " + TempWarehouse() + @" ] },
             { ""type"": 10304, ""when"": [ [""uint"", 32, 503] ], ""send"": [ { ""type"": 50063, ""name"": ""s2c_sell_item_res"", ""fields"": [
               [""int"", 16, 1], [""uint"", 32, 503], [""uint"", 24, 30] ] } ] }
           ]
@@ -543,18 +545,22 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Run_UseABrickBuyTwoTakeFromTheWarehouseAndSellOneWithTheBagAndMoneyAfterEach()
+        public void Run_UseABrickABoxAndThreeOfAStackBuyTwoTakeFromTheWarehouseAndSellOneWithTheBagAndMoneyAfterEach()
         {
-            const string C = "UI Root/Camera", B = "UI Root/Camera/Pad_Bag", M = "UI Root/Camera/Pad_MainGUI/bottom", T = "UIToolTipManager/UIToolTipShop";
+            const string C = "UI Root/Camera", B = "UI Root/Camera/Pad_Bag", M = "UI Root/Camera/Pad_MainGUI/bottom", T = "UIToolTipManager/UIToolTipShop",
+                R = "UIToolTipManager/UIToolUseRndTitem", U = "UIToolTipManager/UIToolBatchUseTip";
             var commands = new List<string>(EnterTheGame());
             commands.AddRange(new[]
             {
                 "click " + M + "/btn_bag", "dump " + B + "/bag", "dump " + C + "/TitleShow",
                 "click " + B + "/bag/items/item0", "click " + B + "/bag/btn_use", "wait 0.5", "dump " + B + "/bag", "dump " + C + "/TitleShow",
+                "click " + B + "/bag/items/item2", "click " + B + "/bag/btn_use", "click " + R + "/items/item1", "dump " + R, "click " + R + "/use", "wait 0.5",
+                "click " + B + "/bag/items/item0", "click " + B + "/bag/btn_use", "click " + U + "/num/minus", "click " + U + "/num/minus",
+                "click " + U + "/num/minus", "click " + U + "/num/minus", "dump " + U + "/num", "click " + U + "/use", "wait 0.5", "dump " + B + "/bag",
                 "click " + B + "/btn_close",
                 "click " + M + "/btn_shop", "click " + C + "/Pad_OnlineShop/goods/grid/good0",
                 "type " + T + "/num 0", "dump " + T + "/num", "type " + T + "/num 2", "dump " + T + "/Price", "click " + T + "/buy", "wait 0.5",
-                "click " + M + "/btn_bag", "dump " + B + "/bag", "dump " + C + "/TitleShow",
+                "dump " + C + "/TitleShow", "click " + M + "/btn_bag", "dump " + B + "/bag",
                 "click " + B + "/tabs/warehouse", "wait 0.5", "dump " + B + "/WareHouse", "click " + B + "/WareHouse/btn_all", "wait 0.5",
                 "dump " + B + "/bag",
                 "click " + B + "/bag/items/item1", "click " + B + "/bag/btn_sell", "wait 0.5", "dump " + B + "/bag", "dump " + C + "/TitleShow",
@@ -562,10 +568,12 @@ namespace Game.Tests
             var run = ClientRun.Start(RunScript, commands.ToArray());
             Assert.DoesNotContain("error:", run.Out);                              // every click reached an open screen
             InOrder(run.Out,
-                "count  [UILabel \"3/40\"]", "num  [UILabel \"0\"]",                // entered: three stacks, no yuanbao
-                "count  [UILabel \"2/40\"]", "num  [UILabel \"500\"]",              // the brick used up: 500 yuanbao
+                "count  [UILabel \"4/40\"]", "num  [UILabel \"0\"]",                // entered: four stacks, no yuanbao
+                "count  [UILabel \"3/40\"]", "num  [UILabel \"500\"]",              // the brick used up: 500 yuanbao
+                "ItemName  [UILabel \"节日礼盒\"]", "name  [UILabel \"小还丹\"]",    // the box's chooser, the second package chosen
+                "labNum  [UILabel \"3\"]", "Num  [UILabel \"4\"]", "count  [UILabel \"2/40\"]",   // 3 of 7 used; the box gone
                 "Label  [UILabel \"1\"]", "Price  [UILabel \"100\"]",               // shop: 0 typed stays 1; two cost 100
-                "Icon  [UISprite sprite=60001]", "Num  [UILabel \"2\"]", "num  [UILabel \"400\"]",
+                "num  [UILabel \"400\"]", "Icon  [UISprite sprite=60001]", "Num  [UILabel \"2\"]",   // the money bar at once
                 "numLab  [UILabel \"1/50\"]",                                        // the temporary warehouse: one stack
                 "Icon  [UISprite sprite=50003]", "Num  [UILabel \"4\"]", "count  [UILabel \"4/40\"]",
                 "count  [UILabel \"3/40\"]", "num  [UILabel \"30\"]");              // 洗练石 sold for 30 copper
