@@ -222,6 +222,7 @@ namespace Game.Tests
 
         /// <summary>
         /// The server stand-in for the run: no roles (the role screen creates one: level 1, map 100), entering the map;
+        /// with the shield pushed (s2c_ply_msg tp 45, every other field zero or absent: line 1, level 1, 5 points);
         /// the quiz (the day's record empty; answer 1 right, with a level-up to 45, the others wrong); VIP info (not a VIP).
         /// </summary>
         static readonly string RunScript = @"{
@@ -235,7 +236,9 @@ namespace Game.Tests
                 [""uint"", 8, 1], [""uint"", 16, 100], [""uint"", 4, 0], [""uint"", 32, 0], [""uint"", 32, 0], [""uint"", 32, 0], [""uint"", 8, 0], [""uint"", 32, 0] ] },
               { ""type"": 50057, ""fields"": [ [""int"", 16, 0] ] } ] },
             { ""type"": 10022, ""send"": [ { ""type"": 50058, ""fields"": [ [""uint"", 12, 100], [""uint"", 12, 7], [""uint"", 4, 0], [""uint"", 15, 5000],
-              [""uint"", 15, 4000], [""uint"", 10, 500], [""uint"", 32, 1000], [""uint"", 24, 500], [""bool"", false], [""absent"", 2] ] } ] },
+              [""uint"", 15, 4000], [""uint"", 10, 500], [""uint"", 32, 1000], [""uint"", 24, 500], [""bool"", false], [""absent"", 2] ] },
+              { ""type"": 50070, ""name"": ""s2c_ply_msg"", ""fields"": [ [""uint"", 8, 45], [""absent"", 716], [""present""],
+                [""uint"", 8, 1], [""uint"", 16, 1], [""uint"", 32, 5] ] } ] },
             { ""type"": 10040, ""when"": [ [""int"", 8, 57], [""uint"", 8, 1] ], ""send"": [ " + QuizMsg(1, true, 0, 0, 0) + @" ] },
             { ""type"": 10040, ""when"": " + AnswerIs(1) + @", ""send"": [ " + QuizMsg(3, false, 1, 1, 500) + @",
               { ""type"": 50060, ""name"": ""s2c_lvl_up"", ""fields"": [ [""uint"", 12, 7], [""uint"", 10, 45], [""absent"", 2] ] } ] },
@@ -250,7 +253,7 @@ namespace Game.Tests
         [Fact]
         public void Run_ThePadsOpenFromTheMainScreenTheQuizTheTutorialAndAnUnpaidRecharge()
         {
-            const string L = "UI Root/Camera/LoginPanel", C = "UI Root/Camera", M = "UI Root/Camera/Pad_MainGUI/top";
+            const string L = "UI Root/Camera/LoginPanel", C = "UI Root/Camera", M = "UI Root/Camera/Pad_MainGUI/top", T = "UIToolTipManager";
             var run = ClientRun.Start(RunScript,
                 "wait 2", "click " + L + "/sdklogin/btn_start", "wait 1",
                 "type " + L + "/login/username test", "type " + L + "/login/password 123", "click " + L + "/login/btn_login", "wait 2",
@@ -266,8 +269,11 @@ namespace Game.Tests
                 // camp, then VIP (which closes the camp screen: the main screen's icons are judged again, at level 45)
                 "click " + M + "/btn_camp", "click " + C + "/Pad_ChoseCamp/good", "click " + C + "/Pad_ChoseCamp/good/btn_sure",
                 "dump " + C + "/EffectManager/CampParent",
-                "click " + M + "/btn_vip", "wait 0.5", "dump " + C + "/Pad_Vip/bottom/btn_get", "click " + C + "/Pad_Vip/btn_close",
-                "click " + M + "/btn_sheild", "click " + C + "/Pad_Sheild/btn_close",
+                "click " + M + "/btn_vip", "wait 0.5", "dump " + C + "/Pad_Vip/bottom/btn_get",
+                "click " + C + "/Pad_Vip/bottom/btn_get", "dump " + T + "/UIToolTipShop/Price", "click " + T + "/UIToolTipShop/buy",
+                "dump " + T + "/UIToolDialogTip/labTitle", "click " + T + "/UIToolDialogTip/quxiao", "click " + C + "/Pad_Vip/btn_close",
+                "click " + M + "/btn_sheild", "dump " + C + "/Pad_Sheild/shield_pt", "dump " + C + "/Pad_Sheild/shieldlvl_text",
+                "click " + C + "/Pad_Sheild/btn_tips", "dump " + T + "/UIToolHelpTip/scroll/texts", "click " + C + "/Pad_Sheild/btn_close",
                 "click " + M + "/btn_transfer", "dump " + C + "/Pad_Transfer/TransferTitle", "click " + C + "/Pad_Transfer/btn_close",
                 "click " + M + "/btn_taming", "dump " + C,
                 // recharge: the packs of the table; buying one asks the platform, which answers unpaid
@@ -281,6 +287,9 @@ namespace Game.Tests
             Assert.Contains("1  [UISprite sprite=答错了]", run.Out);
             Assert.Contains("CampSprite  [UISprite sprite=正]", run.Out);
             Assert.Contains("Label  [UILabel \"开通VIP\"]", run.Out);          // the server says: not a VIP
+            ItemsTests.InOrder(run.Out, "Price  [UILabel \"300\"]", "labTitle  [UILabel \"元宝不足，是否前往充值？\"]",   // no yuanbao for the VIP card
+                "shield_pt  [UILabel \"5/[47e517]10\"]", "shieldlvl_text  [UILabel \"[47e517]25\"]",          // the pushed shield at level 45
+                "texts  [UILabel \"" + "使用结界石积累结界点，点数满后提升结界等级。" + "\"]");
             Assert.Contains("TransferTitle  [UILabel \"一转  狂战士\"]", run.Out);
             Assert.Contains("\n  Pad_Taming\n", run.Out);
             Assert.Contains("rmb  [UILabel \"￥30\"]", run.Out);
@@ -441,31 +450,38 @@ namespace Game.Tests
 
         // ===================== shield =====================
 
+        /// <summary>The server's shield message (s2c_ply_msg tp 45: pushed on entering, and the answer to a use of shield stones).</summary>
+        static void Shield(uint line, uint lineLvl, uint pt)
+        {
+            var msg = new s2c_ply_msg { tp = 45, pro_shield = new msg_pro_shield { line = line, line_lvl = lineLvl, pt = pt } };
+            Assert.Equal(1, Dispatcher.Dispatch(Dispatcher.Decode(s2c_ply_msg.t_msg_type, msg.writebyte())));
+        }
+
         [Fact]
-        public void Shield_ShowsTheLinesProgressAndLevelNeedAndItsButtonsSendTheUpgrade()
+        public void Shield_ShowsTheServersLinesProgressLevelNeedAndHelpAndItsButtonsSendTheUpgrade()
         {
             using (var wire = new SentRequests())
             {
                 var pad = Pad<Pad_Sheild>("_padSheild", "UI/Pad_Sheild");
                 Pad("_effectManager", "UI/EffectManager");
-                PlayerManager.characterInfo.pro_shield = new msg_pro_shield { line = 1, line_lvl = 1, pt = 5 };
                 pad.ShowSheild();
+                Assert.Equal("", pad.shield_pt.text);                       // nothing from the server yet
+                Shield(1, 1, 5);
                 Assert.Equal("5/[47e517]10", pad.shield_pt.text);           // svr_general pro_shield 1, level 1: 10 points
                 Assert.Equal(0.5f, pad.shield_pt_progress.value, 3);
                 Assert.Equal("[47e517]25", pad.shieldlvl_text.text);        // level 2 needs level 25; the player has 30
                 Assert.True(pad.shield_upgrade.activeSelf);
                 Assert.False(pad.shield_up_upgrade.activeSelf);
+                Click(pad, "btn_tips");
+                Assert.Equal(_db.GetLanguagePark("shield", "shieldhelp"), UIToolTipManager.Instance.ToolHelpTip.texts.text);
 
                 c2s_ply_msg up = SentRequests.Single<c2s_ply_msg>(wire.During(() => Click(pad, pad.shield_upgrade.name)));
                 Assert.Equal(45, up.tp);
                 Assert.Equal(1u, up.type);
 
-                pad.ShowPad(false);                                         // the last level full: the line upgrade
-                PlayerManager.characterInfo.pro_shield = new msg_pro_shield { line = 1, line_lvl = 2, pt = 20 };
-                PlayerManager.characterInfo.level = 20;
-                pad.ShowSheild();
+                Shield(1, 2, 20);                                           // the last level full: the line upgrade
                 Assert.True(pad.shield_up_upgrade.activeSelf);
-                Assert.Equal("[e64c2e]30", pad.shieldlvl_text.text);        // line 2 needs level 30
+                Assert.Equal("[47e517]30", pad.shieldlvl_text.text);        // line 2 needs level 30
                 c2s_ply_msg line = SentRequests.Single<c2s_ply_msg>(wire.During(() => Click(pad, pad.shield_up_upgrade.name)));
                 Assert.Equal(46, line.tp);
                 NoErrors();
@@ -631,6 +647,13 @@ namespace Game.Tests
                 Assert.False(Shown(pad, "day"));
                 Assert.Equal(_db.GetLanguagePark("lan_panel", "vip2"), Text(pad, "bottom/btn_get/Label"));
                 Assert.Equal("英雄", Text(pad, "name"));
+                Click(pad, "bottom/btn_get");                               // 开通VIP: the VIP card's buy window
+                UIToolTipShop shop = UIToolTipManager.Instance.ToolTipShop;
+                Assert.True(shop.gameObject.activeSelf);
+                Assert.Contains("月卡", shop.ItemName.text);
+                Assert.Equal("300", shop.Price.text);                       // svr_item 35; the player has 100
+                Assert.Empty(wire.During(shop.OnClickBuy));
+                Assert.Equal(_db.GetLanguagePark("firstcharge", "notenoughmoney"), UIToolTipManager.Instance.ToolDialogTip.labTitle.text);
                 pad.ShowPad(false);
 
                 long now = Connection.cur_server_tm / 1000;
