@@ -88,24 +88,26 @@ namespace Game.Tests
 
         // ===================== shop =====================
 
-        static TempShop ShopEntry(uint tpid)
+        /// <summary>The shop screen (GUIManager.PadShop) opened; its first good (强化石, 50 yb each) touched: the buy window.</summary>
+        UIToolTipShop BuyFirstGood(out OnlineShop pad)
         {
-            return new TempShop { buyType = "shop", mktp = 1, tpid = tpid, gift_cid = -1, cnt = 1 };
+            pad = _client.Screen<OnlineShop>("UI/Pad_OnlineShop");
+            pad.name = "Pad_OnlineShop";
+            InGame.Set(_client.Gui, "_padShop", pad);
+            pad.ShowPad(true);
+            EngineLoop.SendMessage(pad.shopItems[0].gameObject, "OnClick", null);
+            return UIToolTipManager.Instance.ToolTipShop;
         }
 
         [Fact]
         public void ShopBuy_TheTypedCountIsSentAndTheAnswerPutsTheItemsInTheBagAndTakesTheYuanbao()
         {
             Me.yb = 500;
-            OnlineShop pad = _client.Screen<OnlineShop>("UI/Pad_OnlineShop");
-            pad.name = "Pad_OnlineShop";
-            InGame.Set(_client.Gui, "_padShop", pad);
-            pad.ShowPad(true);
+            OnlineShop pad;
+            UIToolTipShop shop = BuyFirstGood(out pad);
             Assert.Equal("50", pad.shopItems[0].costmoney.text);                 // 强化石, 50 yb each
             Assert.Contains("强化石", pad.shopItems[0].itemName.text);
             Assert.False(pad.shopItems[3].gameObject.activeSelf);
-            EngineLoop.SendMessage(pad.shopItems[0].gameObject, "OnClick", null);
-            UIToolTipShop shop = UIToolTipManager.Instance.ToolTipShop;
             Assert.True(shop.gameObject.activeSelf);
             Assert.Equal("50", shop.Price.text);
 
@@ -139,8 +141,8 @@ namespace Game.Tests
         public void ShopBuy_NotEnoughYuanbaoSendsNothingAndOffersToRecharge()
         {
             Me.yb = 60;
-            UIToolTipManager.Instance.ShowShopSecondPad(true, ShopEntry(60001));
-            UIToolTipShop shop = UIToolTipManager.Instance.ToolTipShop;
+            OnlineShop pad;
+            UIToolTipShop shop = BuyFirstGood(out pad);
             shop.num.value = "2";                     // the most 60 yb buys is one
             Assert.Equal("1", shop.num.value);
             shop.OnClickAdd();
