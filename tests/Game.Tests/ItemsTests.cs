@@ -88,24 +88,26 @@ namespace Game.Tests
 
         // ===================== shop =====================
 
-        static TempShop ShopEntry(uint tpid)
+        /// <summary>The shop screen (GUIManager.PadShop) opened; its first good (强化石, 50 yb each) touched: the buy window.</summary>
+        UIToolTipShop BuyFirstGood(out OnlineShop pad)
         {
-            return new TempShop { buyType = "shop", mktp = 1, tpid = tpid, gift_cid = -1, cnt = 1 };
+            pad = _client.Screen<OnlineShop>("UI/Pad_OnlineShop");
+            pad.name = "Pad_OnlineShop";
+            InGame.Set(_client.Gui, "_padShop", pad);
+            pad.ShowPad(true);
+            EngineLoop.SendMessage(pad.shopItems[0].gameObject, "OnClick", null);
+            return UIToolTipManager.Instance.ToolTipShop;
         }
 
         [Fact]
         public void ShopBuy_TheTypedCountIsSentAndTheAnswerPutsTheItemsInTheBagAndTakesTheYuanbao()
         {
             Me.yb = 500;
-            OnlineShop pad = _client.Screen<OnlineShop>("UI/Pad_OnlineShop");
-            pad.name = "Pad_OnlineShop";
-            InGame.Set(_client.Gui, "_padShop", pad);
-            pad.ShowPad(true);
+            OnlineShop pad;
+            UIToolTipShop shop = BuyFirstGood(out pad);
             Assert.Equal("50", pad.shopItems[0].costmoney.text);                 // 强化石, 50 yb each
             Assert.Contains("强化石", pad.shopItems[0].itemName.text);
             Assert.False(pad.shopItems[3].gameObject.activeSelf);
-            EngineLoop.SendMessage(pad.shopItems[0].gameObject, "OnClick", null);
-            UIToolTipShop shop = UIToolTipManager.Instance.ToolTipShop;
             Assert.True(shop.gameObject.activeSelf);
             Assert.Equal("50", shop.Price.text);
 
@@ -131,6 +133,7 @@ namespace Game.Tests
             });
             Assert.Equal(2u, CountOf(601));
             Assert.Equal(400u, Me.yb);
+            Assert.Equal("400", _client.Gui.titleShow.YbLabel.text);      // the money bar at once
             _client.NoErrors();
         }
 
@@ -138,8 +141,8 @@ namespace Game.Tests
         public void ShopBuy_NotEnoughYuanbaoSendsNothingAndOffersToRecharge()
         {
             Me.yb = 60;
-            UIToolTipManager.Instance.ShowShopSecondPad(true, ShopEntry(60001));
-            UIToolTipShop shop = UIToolTipManager.Instance.ToolTipShop;
+            OnlineShop pad;
+            UIToolTipShop shop = BuyFirstGood(out pad);
             shop.num.value = "2";                     // the most 60 yb buys is one
             Assert.Equal("1", shop.num.value);
             shop.OnClickAdd();
@@ -163,11 +166,8 @@ namespace Game.Tests
             UIToolMarketBuy tip = null;
             Action open = () =>
             {
-                var query = new Cross.Variant();
-                query["cid"] = Seller;
-                query["itemid"] = 9001u;
                 c2s_get_ply_auc_list ask = SentRequests.Single<c2s_get_ply_auc_list>(_sent.During(() =>
-                    GameDataManager.itemData.GetPlyAucList(query, GameDataManager.itemData.showBuyItem)));
+                    UrlTrigger.Linkfun("buymarket_" + Seller + "_9001")));               // the link of a stall's item
                 Assert.Equal(Seller, ask.cid);
                 // the seller's stall: item 9001, three 小还丹 for 30 yb
                 InGame.Push<s2c_get_ply_auc_list_res>(w =>
@@ -198,12 +198,16 @@ namespace Game.Tests
             c2s_buy_auc_itm buy = SentRequests.Single<c2s_buy_auc_itm>(_sent.During(tip.OnClickBuy));
             Assert.Equal(Seller, buy.cid);
             Assert.Equal(9001u, buy.itmid);
+            Me.gold = 50;
             InGame.Push<s2c_buy_auc_itm_res>(w =>
             {
                 w.write_uint(0, 4); w.write_uint(Seller, 24); w.write_uint(9001, 32);
-                w.write_bool(false); w.write_bool(true); w.write_uint(30, 32);   // yb_cost
+                w.write_bool(true); w.write_uint(20, 32); w.write_bool(true); w.write_uint(30, 32);   // gld_cost, yb_cost
+                w.write_bool(true); ProtoCodec.write_ItemInfo(w, new ItemInfo { id = 9001, tpid = 50002, cnt = 3 });
             });
             Assert.Equal(70u, Me.yb);
+            Assert.Equal(30u, Me.gold);
+            Assert.Equal(3u, CountOf(9001));
             _client.NoErrors();
         }
 
@@ -212,9 +216,12 @@ namespace Game.Tests
         [Fact]
         public void BatchUse_TheChosenCountIsSentTheAnswerLowersTheStackAndItsCooldownHoldsTheNextUse()
         {
-            BagHolds((501, 50002, 5));
-            UIToolBatchUseTip tip = _client.Screen<UIToolBatchUseTip>("UI/Tips/UIToolBatchUseTip");
-            tip.Show(Bag.BagItemPackIndexs[501], true);
+            BagHolds((501, 50002, 5), (502, 50001, 1));
+            BagPad bag = OpenBag();
+            Touch(bag, 0);
+            Assert.Empty(_sent.During(bag.OnClickUse));               // a stack: the count is chosen first
+            UIToolBatchUseTip tip = UIToolTipManager.Instance.ToolBatchUseTip;
+            Assert.True(tip.gameObject.activeSelf);
             Assert.Equal("5", tip.labNum.text);
             tip.OnClickMinus();
             tip.OnClickMinus();
@@ -222,6 +229,7 @@ namespace Game.Tests
             c2s_use_uitem use = SentRequests.Single<c2s_use_uitem>(_sent.During(tip.OnClickBatchUse));
             Assert.Equal(501u, use.id);
             Assert.Equal(4, use.cnt);
+            Assert.False(tip.gameObject.activeSelf);
 
             // four used, one left, 5 s before the next
             InGame.Push<s2c_use_uitem_res>(w => { w.write_int(1, 16); w.write_uint(501, 32); w.write_uint(1, 10); w.write_uint(5000, 24); });
@@ -229,10 +237,8 @@ namespace Game.Tests
             Assert.Empty(_sent.During(tip.OnClickBatchUse));
             Assert.Equal(2u, GameDataManager.itemData._realUseItem(501, 50002, None, 1));
 
-            // one used from the bag screen; used up, the stack leaves the bag
-            BagHolds((502, 50001, 2));
-            BagPad bag = OpenBag();
-            Touch(bag, 0);
+            // a single one is used at once; used up, it leaves the bag
+            Touch(bag, 1);
             c2s_use_uitem one = SentRequests.Single<c2s_use_uitem>(_sent.During(bag.OnClickUse));
             Assert.Equal(502u, one.id);
             Assert.Equal(None, one.cnt);
@@ -258,9 +264,10 @@ namespace Game.Tests
         public void RandomBox_ThePackagesAreShownAndTheChosenOneIsSentWithTheUse()
         {
             BagHolds((510, 30001, 1));
-            UIToolUseRndTitem box = _client.Screen<UIToolUseRndTitem>("UI/Tips/UIToolUseRndTitem");
-            BagItem item = Bag.BagItemPackIndexs[510];
-            box.InitPanel(item.baseItemTemp["conf"], item.itemName, (int)item.info.id);
+            BagPad bag = OpenBag();
+            Touch(bag, 0);
+            Assert.Empty(_sent.During(bag.OnClickUse));               // a random box: a package is chosen first
+            UIToolUseRndTitem box = UIToolTipManager.Instance.ToolUseRndTitem;
             Assert.True(box.gameObject.activeSelf);
             Assert.Equal("节日礼盒", box.ItemName.text);
             Assert.False(box.UseBtn.isEnabled);                   // nothing chosen yet
@@ -363,7 +370,16 @@ namespace Game.Tests
             Assert.Equal(702u, wh.Items[1].bagItem.info.id);
             Assert.Null(wh.Items[2].bagItem);
 
-            c2s_trans_repo_itm take = SentRequests.Single<c2s_trans_repo_itm>(_sent.During(() => EngineLoop.SendMessage(wh.Items[1].gameObject, "OnDoubleClick", null)));
+            // sorted by the server (by template): one handler reorders the cells
+            Assert.Equal(1, InGame.Push<s2c_item_change>(w =>
+            {
+                w.write_bool(true); w.write_uint(2, 16);
+                w.write_bool(true); w.write_uint(60001, 32); w.write_uint(0, 16);
+                w.write_bool(true); w.write_uint(50002, 32); w.write_uint(1, 16);
+            }));
+            Assert.Equal(702u, wh.Items[0].bagItem.info.id);
+
+            c2s_trans_repo_itm take = SentRequests.Single<c2s_trans_repo_itm>(_sent.During(() => EngineLoop.SendMessage(wh.Items[0].gameObject, "OnDoubleClick", null)));
             Assert.Equal(702u, take.id);
 
             // the warehouse proper: its open cells and what it holds
@@ -468,8 +484,9 @@ namespace Game.Tests
         // ===================== the run =====================
 
         /// <summary>
-        /// The server stand-in for the run: one level-60 role; entering the map brings the bag (a gold brick, 小还丹 ×5,
-        /// 洗练石 ×3); using the brick gives 500 yuanbao; buying answers two 强化石 for 100 yuanbao; the temporary
+        /// The server stand-in for the run: one level-60 role; entering the map brings the bag (a gold brick, 小还丹 ×7,
+        /// 洗练石 ×3, a 节日礼盒); using the brick gives 500 yuanbao; the box used with its second package and three 小还丹
+        /// used at once leave the bag; buying answers two 强化石 for 100 yuanbao; the temporary
         /// warehouse holds 回气丹 ×4, and taking it out lists the bag again; selling the 洗练石 earns 30 copper.
         /// </summary>
         internal const string LoginAndRole = @"
@@ -501,13 +518,17 @@ namespace Game.Tests
           ""servers"": [ { ""sid"": 1, ""srv_name"": ""本地服"" } ],
           ""security"": { ""type"": 1, ""key"": ""abc123"" },
           ""requests"": [ " + LoginAndRole + @"
-            { ""type"": 10022, ""send"": [ " + MapChange + ", " + BagList((501, 13038, 1), (502, 50002, 5), (503, 60002, 3)) + @" ] },
+            { ""type"": 10022, ""send"": [ " + MapChange + ", " + BagList((501, 13038, 1), (502, 50002, 7), (503, 60002, 3), (504, 30001, 1)) + @" ] },
             { ""type"": 10048, ""when"": [ [""uint"", 32, 501] ], ""send"": [ { ""type"": 50068, ""name"": ""s2c_use_uitem_res"", ""fields"": [
               [""int"", 16, 1], [""uint"", 32, 501], [""uint"", 10, 0], [""uint"", 24, 0], [""present""], [""uint"", 3, 1], [""uint"", 32, 500], [""str"", ""yb""] ] } ] },
+            { ""type"": 10048, ""when"": [ [""uint"", 32, 504], [""bool"", false], [""bool"", true], [""uint"", 8, 1] ], ""send"": [ { ""type"": 50068, ""fields"": [
+              [""int"", 16, 1], [""uint"", 32, 504], [""uint"", 10, 0], [""uint"", 24, 0], [""absent""] ] } ] },
+            { ""type"": 10048, ""when"": [ [""uint"", 32, 502], [""bool"", true], [""uint"", 16, 3] ], ""send"": [ { ""type"": 50068, ""fields"": [
+              [""int"", 16, 1], [""uint"", 32, 502], [""uint"", 10, 4], [""uint"", 24, 0], [""absent""] ] } ] },
             { ""type"": 10906, ""send"": [ { ""type"": 50062, ""name"": ""s2c_buy_item_res"", ""fields"": [ [""int"", 16, 1], [""present""], [""int"", 32, -100],
               [""absent"", 10], [""uint"", 10, 1], [""uint"", 32, 601], [""uint"", 16, 60001], [""bool"", false], [""present""], [""uint"", 10, 2], [""absent"", 6] ] } ] },
             { ""type"": 10302, ""send"": [ " + TempWarehouse((701, 50003, 4)) + @" ] },
-            { ""type"": 10301, ""send"": [ " + BagList((502, 50002, 5), (503, 60002, 3), (601, 60001, 2), (701, 50003, 4)) + ", " + TempWarehouse() + @" ] },
+            { ""type"": 10301, ""send"": [ " + BagList((502, 50002, 4), (503, 60002, 3), (601, 60001, 2), (701, 50003, 4)) + ", " + TempWarehouse() + @" ] },
             { ""type"": 10304, ""when"": [ [""uint"", 32, 503] ], ""send"": [ { ""type"": 50063, ""name"": ""s2c_sell_item_res"", ""fields"": [
               [""int"", 16, 1], [""uint"", 32, 503], [""uint"", 24, 30] ] } ] }
           ]
@@ -526,18 +547,22 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Run_UseABrickBuyTwoTakeFromTheWarehouseAndSellOneWithTheBagAndMoneyAfterEach()
+        public void Run_UseABrickABoxAndThreeOfAStackBuyTwoTakeFromTheWarehouseAndSellOneWithTheBagAndMoneyAfterEach()
         {
-            const string C = "UI Root/Camera", B = "UI Root/Camera/Pad_Bag", M = "UI Root/Camera/Pad_MainGUI/bottom", T = "UIToolTipManager/UIToolTipShop";
+            const string C = "UI Root/Camera", B = "UI Root/Camera/Pad_Bag", M = "UI Root/Camera/Pad_MainGUI/bottom", T = "UIToolTipManager/UIToolTipShop",
+                R = "UIToolTipManager/UIToolUseRndTitem", U = "UIToolTipManager/UIToolBatchUseTip";
             var commands = new List<string>(EnterTheGame());
             commands.AddRange(new[]
             {
                 "click " + M + "/btn_bag", "dump " + B + "/bag", "dump " + C + "/TitleShow",
                 "click " + B + "/bag/items/item0", "click " + B + "/bag/btn_use", "wait 0.5", "dump " + B + "/bag", "dump " + C + "/TitleShow",
+                "click " + B + "/bag/items/item2", "click " + B + "/bag/btn_use", "click " + R + "/items/item1", "dump " + R, "click " + R + "/use", "wait 0.5",
+                "click " + B + "/bag/items/item0", "click " + B + "/bag/btn_use", "click " + U + "/num/minus", "click " + U + "/num/minus",
+                "click " + U + "/num/minus", "click " + U + "/num/minus", "dump " + U + "/num", "click " + U + "/use", "wait 0.5", "dump " + B + "/bag",
                 "click " + B + "/btn_close",
                 "click " + M + "/btn_shop", "click " + C + "/Pad_OnlineShop/goods/grid/good0",
                 "type " + T + "/num 0", "dump " + T + "/num", "type " + T + "/num 2", "dump " + T + "/Price", "click " + T + "/buy", "wait 0.5",
-                "click " + M + "/btn_bag", "dump " + B + "/bag", "dump " + C + "/TitleShow",
+                "dump " + C + "/TitleShow", "click " + M + "/btn_bag", "dump " + B + "/bag",
                 "click " + B + "/tabs/warehouse", "wait 0.5", "dump " + B + "/WareHouse", "click " + B + "/WareHouse/btn_all", "wait 0.5",
                 "dump " + B + "/bag",
                 "click " + B + "/bag/items/item1", "click " + B + "/bag/btn_sell", "wait 0.5", "dump " + B + "/bag", "dump " + C + "/TitleShow",
@@ -545,10 +570,12 @@ namespace Game.Tests
             var run = ClientRun.Start(RunScript, commands.ToArray());
             Assert.DoesNotContain("error:", run.Out);                              // every click reached an open screen
             InOrder(run.Out,
-                "count  [UILabel \"3/40\"]", "num  [UILabel \"0\"]",                // entered: three stacks, no yuanbao
-                "count  [UILabel \"2/40\"]", "num  [UILabel \"500\"]",              // the brick used up: 500 yuanbao
+                "count  [UILabel \"4/40\"]", "num  [UILabel \"0\"]",                // entered: four stacks, no yuanbao
+                "count  [UILabel \"3/40\"]", "num  [UILabel \"500\"]",              // the brick used up: 500 yuanbao
+                "ItemName  [UILabel \"节日礼盒\"]", "name  [UILabel \"小还丹\"]",    // the box's chooser, the second package chosen
+                "labNum  [UILabel \"3\"]", "Num  [UILabel \"4\"]", "count  [UILabel \"2/40\"]",   // 3 of 7 used; the box gone
                 "Label  [UILabel \"1\"]", "Price  [UILabel \"100\"]",               // shop: 0 typed stays 1; two cost 100
-                "Icon  [UISprite sprite=60001]", "Num  [UILabel \"2\"]", "num  [UILabel \"400\"]",
+                "num  [UILabel \"400\"]", "Icon  [UISprite sprite=60001]", "Num  [UILabel \"2\"]",   // the money bar at once
                 "numLab  [UILabel \"1/50\"]",                                        // the temporary warehouse: one stack
                 "Icon  [UISprite sprite=50003]", "Num  [UILabel \"4\"]", "count  [UILabel \"4/40\"]",
                 "count  [UILabel \"3/40\"]", "num  [UILabel \"30\"]");              // 洗练石 sold for 30 copper
