@@ -27,6 +27,8 @@ public class ClanData
     protected List<clan_plysC> _clanPlys;
     protected List<clan_reqsC> _clanReqs = new List<clan_reqsC>();
     protected day_recordC _dayRecord;
+    protected List<clan_listC> _clanList = new List<clan_listC>();
+    protected List<s2c_clan_logs.logC> _clanLogs = new List<s2c_clan_logs.logC>();
     protected bool _infoRequested = false;
 
     public ClanData()
@@ -41,6 +43,8 @@ public class ClanData
         MessageDispatch.Dispatcher.Register<s2c_clan_info_change>(OnClanInfoChange);
         MessageDispatch.Dispatcher.Register<s2c_change_ply_clanc>(OnChangePlyClanc);
         MessageDispatch.Dispatcher.Register<s2c_get_clan_plys_res>(OnGetClanPlysRes);
+        MessageDispatch.Dispatcher.Register<s2c_get_clan_list_res>(OnGetClanListRes);
+        MessageDispatch.Dispatcher.Register<s2c_clan_logs>(OnClanLogs);
     }
 
     #region 查询
@@ -122,6 +126,18 @@ public class ClanData
     public List<clan_reqsC> GetClanReqs()
     {
         return _clanReqs;
+    }
+
+    /// <summary>可申请加入的军团（服务器推送的列表）</summary>
+    public List<clan_listC> GetClanList()
+    {
+        return _clanList;
+    }
+
+    /// <summary>本军团的日志</summary>
+    public List<s2c_clan_logs.logC> GetClanLogs()
+    {
+        return _clanLogs;
     }
 
     /// <summary>军团的阵营（军团在团长的阵营中，本人与之相同）</summary>
@@ -353,6 +369,7 @@ public class ClanData
         {
             UIToolTipManager.Instance.ShowPopTipMessage(msg.name + "申請加入軍團", PopTipMsgType.SYSMSG_TYPE_MIDMSG);
         }
+        _refreshPanel();
     }
 
     /// <summary>本人加入了军团（申请被批准）</summary>
@@ -628,6 +645,19 @@ public class ClanData
         }
         _refreshPanel();
     }
+
+    /// <summary>军团列表</summary>
+    public void OnGetClanListRes(s2c_get_clan_list_res msg)
+    {
+        _clanList = msg.clans;
+        _refreshPanel();
+    }
+
+    public void OnClanLogs(s2c_clan_logs msg)
+    {
+        _clanLogs = msg.logs;
+        _refreshPanel();
+    }
     #endregion
 
     protected uint _selfClanId()
@@ -650,6 +680,7 @@ public class ClanData
         _clanPlys = null;
         _clanReqs.Clear();
         _dayRecord = null;
+        _clanLogs.Clear();
         _infoRequested = false;
         if (PlayerManager.characterInfo != null)
         {

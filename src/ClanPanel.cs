@@ -3,7 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// 帮会界面：信息、成员、任务、商店等页（页签按对象名），创建帮会的子窗口。
-/// 未加入帮会时显示 noClanPage（创建帮会），加入后显示 memberPage：帮会名与成员列表（每人一项 clanMemberinfo）
+/// 未加入帮会时显示 noClanPage（创建帮会、军团列表：每个军团一项 clanlist），加入后显示 memberPage：帮会名，
+/// 页签 ClanMember 成员（每人一项 clanMemberinfo，点开 clanmemberfun）、ClanApply 申请（每条一项 applyListprefab）、
+/// ClanDonate 捐献（ClanGongXian）、ClanLog 日志（每条一项 clanLog）
 /// </summary>
 public class ClanPanel : TabPad
 {
@@ -21,6 +23,12 @@ public class ClanPanel : TabPad
     public UILabel clanNameLabel;
     public UIGrid memberGrid;
     public GameObject memberItem;
+    public UIGrid clanListGrid;
+    public GameObject clanListItem;
+    public UIGrid applyGrid;
+    public GameObject applyItem;
+    public UIGrid logGrid;
+    public GameObject logItem;
 
     public override void ShowPad(bool isShow)
     {
@@ -31,7 +39,7 @@ public class ClanPanel : TabPad
         }
     }
 
-    /// <summary>按帮会数据显示：没有帮会时的页，或帮会名与成员</summary>
+    /// <summary>按帮会数据显示：没有帮会时的页与军团列表，或帮会名、成员、申请与日志</summary>
     public void RefreshClan()
     {
         ClanData clan = GameDataManager.clanData;
@@ -40,6 +48,8 @@ public class ClanPanel : TabPad
         NGUITools.SetActive(memberPage, has);
         if (!has)
         {
+            List<clan_listC> clans = clan.GetClanList();
+            Fill<clanlist>(clanListGrid, clanListItem, clans.Count, (c, i) => c.SetClanList(clans[i]));
             return;
         }
         clan_base_info info = clan.getBaseInfo();
@@ -47,29 +57,47 @@ public class ClanPanel : TabPad
         {
             clanNameLabel.text = info != null ? info.clname : string.Empty;
         }
-        if (memberGrid == null || memberItem == null)
+        List<clan_plysC> plys = clan.GetClanPlys();
+        Fill<clanMemberinfo>(memberGrid, memberItem, plys != null ? plys.Count : 0, (m, i) => m.SetInfo(plys[i]));
+        List<clan_reqsC> reqs = clan.GetClanReqs();
+        bool canAprov = !clan.selfIsClanNormal();
+        Fill<applyListprefab>(applyGrid, applyItem, reqs.Count, (a, i) => a.Setdata(reqs[i], canAprov));
+        List<NetSocket.Request.s2c_clan_logs.logC> logs = clan.GetClanLogs();
+        Fill<clanLog>(logGrid, logItem, logs.Count, (l, i) =>
+        {
+            l.settime(new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc).AddSeconds(logs[i].tm).ToLocalTime().ToString("MM-dd HH:mm"));
+            l.setvalue(logs[i].txt);
+        });
+    }
+
+    /// <summary>列表：去掉 grid 下的旧项（含项自己正在销毁的），模板 item 按条数复制到 grid 下，按序号命名，每项由 set 填入</summary>
+    static void Fill<T>(UIGrid grid, GameObject item, int count, System.Action<T, int> set) where T : Component
+    {
+        if (grid == null || item == null)
         {
             return;
         }
-        List<clan_plysC> plys = clan.GetClanPlys();
-        int count = plys != null ? plys.Count : 0;
-        Transform list = memberGrid.transform;
+        Transform list = grid.transform;
+        for (int i = list.childCount - 1; i >= 0; i--)
+        {
+            GameObject old = list.GetChild(i).gameObject;
+            old.transform.parent = null;
+            Object.Destroy(old);
+        }
         for (int i = 0; i < count; i++)
         {
-            GameObject item = i < list.childCount ? list.GetChild(i).gameObject : NGUITools.AddChild(memberGrid.gameObject, memberItem);
-            item.SetActive(true);
-            item.GetComponent<clanMemberinfo>().SetInfo(plys[i]);
+            GameObject go = NGUITools.AddChild(grid.gameObject, item);
+            go.name = i.ToString();
+            go.SetActive(true);
+            set(go.GetComponent<T>(), i);
         }
-        for (int i = count; i < list.childCount; i++)
-        {
-            list.GetChild(i).gameObject.SetActive(false);
-        }
-        memberGrid.repositionNow = true;
+        grid.repositionNow = true;
     }
 
     public void SetTog(string name)
     {
         SelectTab(name);
+        RefreshClan();
     }
 
     public void ChangeTog(int index)

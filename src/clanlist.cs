@@ -116,7 +116,7 @@ public class clanlist : MonoBehaviour
 				text,
 				str,
 				"/",
-				LoadConfigManager.svrGeneralConfig.get_clan_general_data(this.lvl, "maxply")
+				(uint)LoadConfigManager.svrGeneralConfig.get_clan_general_data(this.lvl, "maxply")
 			});
 		}
 	}

@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using NetSocket.Request;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Clan: the clan screen's list of clans, applications, donation, log and member actions, through the Player against the
+    /// server stand-in, and the rules of the first commit's parts in-process (what they send read back from a loopback socket).
+    /// </summary>
+    public class ClanTests
+    {
+        const string Clan = "UI Root/Camera/Pad_Clan", Tip = "UIToolTipManager/UIToolPopTip", Ok = "UIToolTipManager/UIToolDialogTip/queding";
+
+        /// <summary>A clan member (s2c_get_clan_plys_res): cid, clanc, carr 2, level, contribution, online, name.</summary>
+        static string Ply(uint cid, uint clanc, uint lvl, string name)
+        {
+            return "[\"uint\", 24, " + cid + "], [\"uint\", 3, " + clanc + "], [\"uint\", 4, 2], [\"uint\", 5, 0], [\"uint\", 10, " + lvl +
+                "], [\"uint\", 32, 0], [\"absent\", 2], [\"uint\", 32, 0], [\"uint\", 32, 0], [\"str\", \"" + name + "\"]";
+        }
+
+        static string Applies(uint cid, string name)
+        {
+            return "{ \"type\": 50211, \"name\": \"s2c_join_clan_req\", \"fields\": [ [\"uint\", 24, " + cid +
+                "], [\"uint\", 4, 2], [\"uint\", 5, 0], [\"uint\", 1, 1], [\"uint\", 10, 28], [\"str\", \"" + name + "\"], [\"uint\", 2, 1] ] }";
+        }
+
+        static string Log(params string[] lines)
+        {
+            string f = "[\"uint\", 8, " + lines.Length + "]";
+            foreach (string l in lines) f += ", [\"uint\", 32, 1765000000], [\"str\", \"" + l + "\"]";
+            return "{ \"type\": 50303, \"name\": \"s2c_clan_logs\", \"fields\": [ " + f + " ] }";
+        }
+
+        /// <summary>
+        /// Entering the map brings 1 500 000 gold (auction money) and two clans to join (301 龍門, 302 凌霄閣). Applying to 302 is
+        /// approved; the clan's info (level 1) and members (leader 天機子, 英雄, 路人甲) come, 天機子 hands the lead to 英雄,
+        /// 路人乙 and 路人丙 apply, and the log has two lines. Approving 路人乙 makes him a member; refusing 路人丙 adds a log line;
+        /// a donation is answered with 100 contribution; appointing 路人甲 makes him 長老; kicking him removes him.
+        /// </summary>
+        static readonly string RunScript = @"{
+          ""accounts"": [ { ""unm"": ""test"", ""pwd"": ""123"", ""uid"": 1001 } ],
+          ""servers"": [ { ""sid"": 1, ""srv_name"": ""本地服"" } ],
+          ""security"": { ""type"": 1, ""key"": ""abc123"" },
+          ""requests"": [ " + ItemsTests.LoginAndRole + @"
+            { ""type"": 10022, ""send"": [ " + ItemsTests.MapChange + @",
+              { ""type"": 50204, ""name"": ""s2c_fetch_auc_money_res"", ""fields"": [ [""present""], [""uint"", 32, 1500000], [""absent""] ] },
+              { ""type"": 50302, ""name"": ""s2c_get_clan_list_res"", ""fields"": [ [""uint"", 10, 2],
+                [""uint"", 20, 301], [""uint"", 10, 2], [""uint"", 2, 1], [""uint"", 10, 12], [""str"", ""張三""], [""str"", ""龍門""],
+                [""uint"", 20, 302], [""uint"", 10, 1], [""uint"", 2, 2], [""uint"", 10, 30], [""str"", ""天機子""], [""str"", ""凌霄閣""] ] } ] },
+            { ""type"": 10102, ""name"": ""c2s_join_clan"", ""when"": [ [""uint"", 20, 302] ], ""send"": [
+              { ""type"": 50213, ""name"": ""s2c_join_clan"", ""fields"": [ [""uint"", 20, 302], [""str"", ""凌霄閣""] ] } ] },
+            { ""type"": 10108, ""name"": ""c2s_get_clan_info"", ""send"": [
+              { ""type"": 50216, ""name"": ""s2c_clan_info_change"", ""fields"": [ [""absent"", 2], [""present""], [""uint"", 10, 1], [""absent"", 24] ] } ] },
+            { ""type"": 10109, ""name"": ""c2s_get_clan_plys"", ""send"": [
+              { ""type"": 50301, ""name"": ""s2c_get_clan_plys_res"", ""fields"": [ [""uint"", 10, 3], [""uint"", 10, 0], [""uint"", 10, 3], " +
+                Ply(20009, 4, 50, "天機子") + ", " + Ply(20001, 0, 60, "英雄") + ", " + Ply(20002, 0, 28, "路人甲") + @" ] },
+              { ""type"": 50217, ""name"": ""s2c_change_ply_clanc"", ""fields"": [ [""uint"", 24, 20009], [""uint"", 3, 0], [""absent"", 2], [""str"", ""天機子""] ] },
+              { ""type"": 50217, ""name"": ""s2c_change_ply_clanc"", ""fields"": [ [""uint"", 24, 20001], [""uint"", 3, 4], [""absent"", 2], [""str"", ""英雄""] ] },
+              " + Applies(20003, "路人乙") + ", " + Applies(20004, "路人丙") + ", " + Log("天機子創建了軍團", "英雄加入了軍團") + @" ] },
+            { ""type"": 10103, ""name"": ""c2s_aprov_join_clan"", ""when"": [ [""uint"", 24, 20003], [""bool"", true] ], ""send"": [
+              { ""type"": 50212, ""name"": ""s2c_pl_join_clan"", ""fields"": [ [""uint"", 24, 20003], [""uint"", 3, 0], [""uint"", 4, 2], [""uint"", 5, 0],
+                [""uint"", 10, 28], [""uint"", 32, 0], [""absent""], [""str"", ""路人乙""] ] } ] },
+            { ""type"": 10103, ""name"": ""c2s_aprov_join_clan"", ""when"": [ [""uint"", 24, 20004], [""bool"", false] ], ""send"": [
+              " + Log("英雄拒絕了路人丙的申請", "天機子創建了軍團", "英雄加入了軍團") + @" ] },
+            { ""type"": 10107, ""name"": ""c2s_clan_donate"", ""when"": [ [""bool"", true], [""uint"", 32, 1000000] ], ""send"": [
+              { ""type"": 50215, ""name"": ""s2c_clan_donate_res"", ""fields"": [ [""present""], [""uint"", 32, 1000000], [""absent"", 3],
+                [""uint"", 4, 0], [""uint"", 5, 0], [""uint"", 32, 0], [""uint"", 32, 1000000], [""uint"", 32, 100], [""uint"", 32, 100] ] } ] },
+            { ""type"": 10106, ""name"": ""c2s_change_ply_clanc"", ""when"": [ [""uint"", 24, 20002], [""uint"", 3, 1] ], ""send"": [
+              { ""type"": 50217, ""name"": ""s2c_change_ply_clanc"", ""fields"": [ [""uint"", 24, 20002], [""uint"", 3, 1], [""absent"", 2], [""str"", ""路人甲""] ] } ] },
+            { ""type"": 10104, ""name"": ""c2s_kick_clan_ply"", ""when"": [ [""uint"", 24, 20002] ], ""send"": [
+              { ""type"": 50214, ""name"": ""s2c_pl_leave_clan"", ""fields"": [ [""uint"", 24, 20002], [""bool"", true], [""absent""] ] } ] }
+          ]
+        }";
+
+        [Fact]
+        public void Run_ApplyThenAsLeaderApproveRefuseDonateReadTheLogAppointAndKick()
+        {
+            const string M = Clan + "/members", D = M + "/donate", F = M + "/fun";
+            var commands = new List<string>(ItemsTests.EnterTheGame());
+            commands.AddRange(new[]
+            {
+                "click UI Root/Camera/Pad_MainGUI/top/btn_clan", "dump " + Clan + "/noClan/clans",
+                "click " + Clan + "/noClan/clans/grid/1/btn_join", "wait 1", "dump " + M + "/scroll",
+                "click " + M + "/tabs/ClanApply", "dump " + M + "/apply",
+                "click " + M + "/apply/grid/0/agree", "wait 1", "dump " + M + "/apply",
+                "click " + M + "/apply/grid/0/disagree", "wait 1",
+                "click " + M + "/tabs/ClanDonate", "dump " + D + "/leftGold", "click " + D + "/btn_gold300",
+                "click " + D + "/btn_gold100", "wait 1", "dump " + Tip, "dump " + D + "/history",
+                "click " + M + "/tabs/ClanLog", "dump " + M + "/log",
+                "click " + M + "/tabs/ClanMember", "click " + M + "/scroll/grid/2/btn_fun", "dump " + F,
+                "click " + F + "/leader/btn_job", "click " + F + "/appoint/btn_zhanglao", "click " + Ok, "wait 1", "dump " + M + "/scroll/grid/2",
+                "click " + M + "/scroll/grid/2/btn_fun", "click " + F + "/leader/btn_kick", "click " + Ok, "wait 1", "dump " + M + "/scroll",
+            });
+            var run = ClientRun.Start(RunScript, commands.ToArray());
+            Assert.DoesNotContain("error:", run.Out);
+            Assert.DoesNotMatch(@"at (Clan|clan|applyList)\w*\.", run.Log);
+            ItemsTests.InOrder(run.Out,
+                "name  [UILabel \"龍門\"]", "leader  [UILabel \"張三\"]", "count  [UILabel \"[00ff00]12/40\"]",     // two clans to join
+                "name  [UILabel \"凌霄閣\"]", "leader  [UILabel \"天機子\"]", "count  [UILabel \"[ff0000]30/30\"]",
+                "job  [UILabel \"成員\"]", "name  [UILabel \"天機子\"]",                                          // joined 凌霄閣: lead handed over
+                "job  [UILabel \"[ffd700]團長[-]\"]", "name  [UILabel \"英雄\"]", "name  [UILabel \"路人甲\"]",
+                "name  [UILabel \"路人乙\"]", "agree", "name  [UILabel \"路人丙\"]", "agree",                      // two applications
+                "name  [UILabel \"路人丙\"]",                                                                    // 路人乙 approved
+                "leftGold  [UILabel \"今日還可捐獻100W\"]",
+                "金幣不足300萬\\n捐獻成功，貢獻+100\"]", "history  [UILabel \"100\"]",     // 1.5M gold: 300萬 refused, 100萬 given
+                "value  [UILabel \"英雄拒絕了路人丙的申請\"]", "value  [UILabel \"天機子創建了軍團\"]",            // the log
+                "leader", "name  [UILabel \"路人甲\"]", "btn_job", "btn_kick",                                       // 路人甲's actions
+                "job  [UILabel \"長老\"]", "name  [UILabel \"路人甲\"]");                                          // appointed
+            string members = run.Out.Substring(run.Out.LastIndexOf("scroll", StringComparison.Ordinal));
+            Assert.Contains("路人乙", members);                                                                   // approved
+            Assert.DoesNotContain("路人甲", members);                                                             // kicked
+        }
+    }
+}
