@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using NetSocket;
 using NetSocket.Request;
 using UnityEngine;
 using Xunit;
@@ -112,6 +113,75 @@ namespace Game.Tests
             string members = run.Out.Substring(run.Out.LastIndexOf("scroll", StringComparison.Ordinal));
             Assert.Contains("路人乙", members);                                                                   // approved
             Assert.DoesNotContain("路人甲", members);                                                             // kicked
+        }
+        static void Click(Component screen, string path)
+        {
+            Assert.True(EngineLoop.SendMessage(screen.transform.Find(path).gameObject, "OnClick", null), path);
+        }
+
+        static void MyDonationToday(uint gold)
+        {
+            InGame.Push<s2c_clan_donate_res>(w =>
+            {
+                w.write_bool(true); w.write_uint(gold, 32); w.write_bool(false); w.write_bool(false); w.write_bool(false);
+                w.write_uint(0, 4); w.write_uint(0, 5); w.write_uint(0, 32); w.write_uint(gold, 32); w.write_uint(0, 32); w.write_uint(0, 32);
+            });
+        }
+
+        [Fact]
+        public void Rules_AMemberWithoutAPostCannotApproveOrKick_AndGoldBeyondWhatIHaveOrTheDaysLimitIsNotSent()
+        {
+            using (var client = new InGame())
+            using (var sent = new SentRequests())
+            {
+                ClanPanel clan = client.Screen<ClanPanel>("UI/Pad_Clan");
+                InGame.Set(client.Gui, "_ClanPanel", clan);
+                sent.During(() => InGame.Push<s2c_join_clan>(w => { w.write_uint(302, 20); w.write_str("凌霄閣"); }));   // approved: no post
+                InGame.Push<s2c_clan_info_change>(w => { w.write_bool(false); w.write_bool(false); w.write_bool(true); w.write_uint(1, 10); });
+                InGame.Push<s2c_get_clan_plys_res>(w =>
+                {
+                    w.write_uint(2, 10); w.write_uint(0, 10); w.write_uint(2, 10);
+                    foreach (var p in new[] { Tuple.Create(20009u, 4u, "天機子"), Tuple.Create(20001u, 0u, "英雄") })
+                    {
+                        w.write_uint(p.Item1, 24); w.write_uint(p.Item2, 3); w.write_uint(2, 4); w.write_uint(0, 5); w.write_uint(50, 10);
+                        w.write_uint(0, 32); w.write_bool(false); w.write_bool(false); w.write_uint(0, 32); w.write_uint(0, 32); w.write_str(p.Item3);
+                    }
+                });
+                InGame.Push<s2c_join_clan_req>(w =>
+                {
+                    w.write_uint(20003, 24); w.write_uint(2, 4); w.write_uint(0, 5); w.write_uint(1, 1); w.write_uint(28, 10); w.write_str("路人乙"); w.write_uint(1, 2);
+                });
+                GUIManager.OpenWindow(open_window_type.ClanPanel, true);
+
+                Click(clan, "members/tabs/ClanApply");                       // the application: greyed, nothing to click
+                Transform row = clan.applyGrid.transform.GetChild(0);
+                Assert.False(row.Find("agree").gameObject.activeSelf);
+                Assert.True(row.Find("greyagree").gameObject.activeSelf);
+
+                Click(clan, "members/tabs/ClanMember");                      // the leader's row: only friend, chat, info
+                Click(clan, "members/scroll/grid/0/btn_fun");
+                Transform fun = clan.transform.Find("members/fun");
+                Assert.True(fun.Find("member").gameObject.activeSelf);
+                Assert.Equal("天機子", fun.Find("member/name").GetComponent<UILabel>().text);
+                Assert.False(fun.Find("leader").gameObject.activeSelf);
+
+                Click(clan, "members/tabs/ClanDonate");                      // no gold: 100萬 refused, nothing chosen
+                Assert.Empty(sent.During(() => Click(clan, "members/donate/btn_gold100")));
+                Assert.EndsWith(client.Text("donategold", "goldinsuff100_100"), client.PopTip());
+                Assert.Empty(sent.During(() => { Click(clan, "members/donate/btn_goldPlus"); Click(clan, "members/donate/btn_gold"); }));
+                Assert.EndsWith(client.Text("donategold", "cantdongold"), client.PopTip());
+
+                InGame.Push<s2c_fetch_auc_money_res>(w => { w.write_bool(true); w.write_uint(1500000, 32); w.write_bool(false); });
+                MyDonationToday(600000);                                     // 1.5M gold, 40萬 left of today's 100萬
+                Assert.Empty(sent.During(() => Click(clan, "members/donate/btn_gold100")));
+                Assert.EndsWith(client.Text("donategold", "goldinsuff100"), client.PopTip());
+                c2s_clan_donate give = SentRequests.Single<c2s_clan_donate>(sent.During(() =>
+                {
+                    Click(clan, "members/donate/btn_goldPlus"); Click(clan, "members/donate/btn_gold");
+                }));
+                Assert.Equal(100000, give.gld);
+                client.NoErrors();
+            }
         }
     }
 }
