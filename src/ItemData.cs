@@ -91,7 +91,7 @@ public class ItemData
         BagItem item;
         if (_bag == null || !_bag.BagItemPackIndexs.TryGetValue((uint)id, out item) || item.info == null)
         {
-            _showTip(SystemManager.database.GetLanguagePark("newpanel", "bagpad44"));
+            _showTip(SystemManager.database.GetLanguagePark("newpanel", "bagpad46"));
             return 1;
         }
         float end;
@@ -124,7 +124,7 @@ public class ItemData
         BagItem item = _bag == null ? null : _bag.GetItemDataBytpid((uint)tpid);
         if (item == null)
         {
-            _showTip(SystemManager.database.GetLanguagePark("newpanel", "bagpad44"));
+            _showTip(SystemManager.database.GetLanguagePark("newpanel", "bagpad46"));
             return;
         }
         _realUseItem((int)item.info.id, tpid, idx, NONE);

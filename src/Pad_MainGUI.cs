@@ -248,13 +248,44 @@ public class Pad_MainGUI : PadBase
         HideActivePadButTutorial();
     }
 
-    /// <summary>状态图标（由状态模板加到 stateGrid 下）重新排列</summary>
+    /// <summary>状态图标的模板（template_main_buff），每个主角状态在 stateGrid 下复制一个</summary>
+    public GameObject buffTemplate;
+    private readonly Dictionary<uint, template_main_buff> buffIcons = new Dictionary<uint, template_main_buff>();
+
+    /// <summary>主角的状态图标：每个状态一个（状态没了就去掉），重新排列</summary>
     public void refreshStateTileInfo()
     {
-        if (stateGrid != null)
+        if (stateGrid == null || buffTemplate == null)
         {
-            stateGrid.repositionNow = true;
+            return;
         }
+        List<msg_state_par> states = PlayerManager.characterInfo._selfStates;
+        List<uint> gone = new List<uint>();
+        foreach (KeyValuePair<uint, template_main_buff> kv in buffIcons)
+        {
+            if (!states.Exists(s => s.id == kv.Key))
+            {
+                gone.Add(kv.Key);
+            }
+        }
+        foreach (uint id in gone)
+        {
+            DestroyImmediate(buffIcons[id].gameObject);
+            buffIcons.Remove(id);
+        }
+        foreach (msg_state_par state in states)
+        {
+            template_main_buff icon;
+            if (!buffIcons.TryGetValue(state.id, out icon))
+            {
+                GameObject go = NGUITools.AddChild(stateGrid.gameObject, buffTemplate);
+                go.name = state.id.ToString();
+                go.SetActive(true);
+                icon = buffIcons[state.id] = go.GetComponent<template_main_buff>();
+            }
+            icon.UpdateBuff(0, state);
+        }
+        stateGrid.repositionNow = true;
     }
 
     /// <summary>结界图标：结界系统开放后显示</summary>

@@ -16,7 +16,6 @@ public class TaskPanel : TabPad
     public UILabel rjTitleLabel;
     public UILabel rjGoalLabel;
     public UILabel rjAwardLabel;
-    public UILabel contentLabel;
 
     public uint curMisid;
     public uint curRjMisid;
@@ -127,22 +126,66 @@ public class TaskPanel : TabPad
         }
     }
 
-    /// <summary>任务追踪的内容（与主界面相同）</summary>
+    /// <summary>任务列表：每条追踪内容一行（missionTemplate，由模板 missionRow 复制到 missionGrid 下）；点一行显示那个任务</summary>
+    public UIGrid missionGrid;
+    public GameObject missionRow;
+    public readonly List<missionTemplate> rows = new List<missionTemplate>();
+    private readonly List<uint> rowMisids = new List<uint>();
+
+    /// <summary>任务追踪的内容（与主界面相同）；还没有任务时 content 为空</summary>
     public void SetTaskContent(List<Variant> content)
     {
-        if (contentLabel == null)
+        if (missionGrid == null || missionRow == null)
         {
             return;
         }
-        StringBuilder sb = new StringBuilder();
-        for (int i = 0; i < content.Count; i++)
+        int n = 0;
+        rowMisids.Clear();
+        for (int i = 0; content != null && i < content.Count; i++)
         {
-            if (content[i].ContainsKey("str"))
+            if (!content[i].ContainsKey("str"))
             {
-                sb.Append(content[i]["str"]._str).Append('\n');
+                continue;
             }
+            if (n == rows.Count)
+            {
+                GameObject go = NGUITools.AddChild(missionGrid.gameObject, missionRow);
+                go.SetActive(true);
+                missionTemplate row = go.GetComponent<missionTemplate>();
+                UIEventListener.Get(go).onClick = delegate(GameObject g) { row.OnPress(); };
+                rows.Add(row);
+            }
+            missionTemplate t = rows[n];
+            t.gameObject.name = n.ToString();
+            t.desc.text = content[i]["str"]._str;
+            uint misid = content[i].ContainsKey("tp") && MisConf(content[i]["tp"]._uint) != null ? content[i]["tp"]._uint : 0;
+            rowMisids.Add(misid);
+            t.OnPress = delegate() { ShowMission(misid); };
+            NGUITools.SetActive(t.gameObject, true);
+            n++;
         }
-        contentLabel.text = sb.ToString().TrimEnd('\n');
+        for (int i = n; i < rows.Count; i++)
+        {
+            NGUITools.SetActive(rows[i].gameObject, false);
+        }
+        missionGrid.repositionNow = true;
+        int first = rowMisids.FindIndex(id => id != 0);
+        if (first >= 0 && (curMisid == 0 || !rowMisids.Contains(curMisid)))
+        {
+            rows[first].OnPress();
+        }
+    }
+
+    /// <summary>主线页显示任务 misid 的标题、目标与奖励，它那一行标为选中</summary>
+    public void ShowMission(uint misid)
+    {
+        setAwdData(misid);
+        changeLabel();
+        setGoalData((int)misid);
+        for (int i = 0; i < rows.Count; i++)
+        {
+            rows[i].bg.spriteName = i < rowMisids.Count && rowMisids[i] == misid ? "mission_sel" : "mission_bg";
+        }
     }
 
     /// <summary>前往任务 misid（自动寻路）</summary>

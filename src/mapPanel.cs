@@ -1,8 +1,9 @@
 using System.Collections.Generic;
+using Cross;
 using UnityEngine;
 
 /// <summary>
-/// 大地图：当前地图名、分线数、怪物与其他玩家的标记
+/// 大地图：当前地图名、分线数、怪物与其他玩家的标记；世界地图列表（每张一行 mapLine：看这张地图、传送过去）
 /// </summary>
 public class mapPanel : PadBase
 {
@@ -14,10 +15,53 @@ public class mapPanel : PadBase
     /// <summary>地图上 1 个世界单位对应的界面像素</summary>
     public float scale = 1f;
 
+    /// <summary>世界地图列表的父节点与行模板（mapLine）</summary>
+    public UIGrid lineGrid;
+    public GameObject lineTemplate;
+    public readonly List<mapLine> lines = new List<mapLine>();
+
     private uint mapid;
     private int lineCount = 1;
     private readonly Dictionary<int, GameObject> monsterMarks = new Dictionary<int, GameObject>();
     private readonly Dictionary<int, GameObject> remoterMarks = new Dictionary<int, GameObject>();
+
+    public override void ShowPad(bool isShow)
+    {
+        base.ShowPad(isShow);
+        if (isShow)
+        {
+            RefreshLines();
+        }
+    }
+
+    /// <summary>世界地图（worldmap 表）每张一行：地图名、进入等级，所在的地图标为选中</summary>
+    private void RefreshLines()
+    {
+        if (lineGrid == null || lineTemplate == null)
+        {
+            return;
+        }
+        List<Variant> maps = LoadConfigManager.clientGeneralConfig.getAllWorldmap();
+        uint current = MapManager.Instance != null ? MapManager.Instance.currentId : 0;
+        for (int i = 0; i < maps.Count; i++)
+        {
+            if (i == lines.Count)
+            {
+                GameObject go = NGUITools.AddChild(lineGrid.gameObject, lineTemplate);
+                go.name = i.ToString();
+                go.SetActive(true);
+                lines.Add(go.GetComponent<mapLine>());
+            }
+            mapLine line = lines[i];
+            line.index = i;
+            line._data = maps[i];
+            MapInfoConfig info = SystemManager.database.GetMapInfo(maps[i]["mapid"]._int);
+            line.name.text = info != null ? info.name : string.Empty;
+            line.level.text = info != null ? info.NeedLevel + SystemManager.database.GetLanguagePark("newpanel", "level") : string.Empty;
+            line.background.spriteName = maps[i]["mapid"]._uint == current ? "line_sel" : "line_bg";
+        }
+        lineGrid.repositionNow = true;
+    }
 
     /// <summary>换地图：清标记，显示地图名</summary>
     public void OnChangeMap(uint newMapid)

@@ -251,7 +251,7 @@ namespace Game.Tests
             Assert.Empty(_sent.During(() => Assert.Equal(3u, GameDataManager.itemData._realUseItem(501, 50001, None, 0))));
 
             Assert.Empty(_sent.During(() => Assert.Equal(1u, GameDataManager.itemData._realUseItem(777, 50001, None, 1))));
-            Assert.Equal(_client.Text("newpanel", "bagpad44"), _client.PopTip());
+            Assert.Equal(_client.Text("newpanel", "bagpad46"), _client.PopTip());
         }
 
         [Fact]

@@ -174,7 +174,11 @@ namespace Game.Tests
             Assert.Contains("灰狼(0/5)", track.text);
             Push<s2c_mis_data_modify>(w => { w.write_uint(1002, 15); w.write_bool(true); w.write_uint(3001, 16); w.write_uint(3, 9); });
             Assert.Contains("灰狼(3/5)", track.text);
-            Assert.Equal(track.text, GUIManager.TaskPanel.contentLabel.text);                 // the mission screen lists the same
+            TaskPanel pad = GUIManager.TaskPanel;                                             // the mission screen lists the same, a row each
+            Assert.Equal(track.text, string.Join("\n", pad.rows.FindAll(r => r.gameObject.activeSelf).ConvertAll(r => r.desc.text)));
+            Assert.Equal("村外狼患", pad.titleLabel.text);                                   // the first row shown
+            Assert.Equal("击杀灰狼5只", pad.goalLabel.text);
+            Assert.Equal("经验 500\n金币 800", pad.awardLabel.text);
 
             Push<s2c_mis_data_modify>(w => { w.write_uint(1002, 15); w.write_bool(true); w.write_uint(3001, 16); w.write_uint(5, 9); });
             Assert.DoesNotContain("灰狼(", track.text);
