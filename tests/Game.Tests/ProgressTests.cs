@@ -43,6 +43,8 @@ namespace Game.Tests
         public void Dispose()
         {
             Application.logMessageReceived -= OnLog;
+            UIToolTipManager tips = UnityEngine.Object.FindObjectOfType<UIToolTipManager>();
+            if (tips != null) _objects.Add(tips.gameObject);
             foreach (GameObject go in _objects) UnityEngine.Object.DestroyImmediate(go);
         }
 
@@ -341,6 +343,36 @@ namespace Game.Tests
             Assert.Empty(_errors);
         }
 
+        [Fact]
+        public void Buffs_OneIconPerStateRenewedInPlaceAndGoneWithTheState()
+        {
+            Gui("_MainGUIPanel=UI/Pad_MainGUI");
+            Transform icons = GUIManager.MainGUIPanel.stateGrid.transform;
+            RoleInfo me = PlayerManager.characterInfo;
+            Func<uint, msg_state_par> state = id => new msg_state_par { id = id, end_tm = (int)(Connection.cur_server_tm / 1000 + 600) };
+            Func<string> shown = () =>
+            {
+                var ids = new List<string>();
+                foreach (Transform t in icons) ids.Add(t.name);
+                return string.Join(",", ids);
+            };
+            me.RemoveAllStates();
+
+            me.AddStates(new List<msg_state_par> { state(101), state(301) });
+            Assert.Equal("101,301", shown());
+            Assert.Equal("攻击提升", icons.Find("101").GetComponent<template_main_buff>().buffname.text);
+            EngineLoop.Frame(0.03f);
+            Assert.Equal("获得状态：攻击提升", UIToolTipManager.Instance.ToolPopTip.labInfo.text);   // 101 is one to announce
+
+            me.AddStates(new List<msg_state_par> { state(101) });                                   // renewed: the same icon
+            Assert.Equal("101,301", shown());
+            me.RemoveStates(new List<uint> { 301 }, true);
+            Assert.Equal("101", shown());
+            me.RemoveAllStates();
+            Assert.Equal("", shown());
+            Assert.Empty(_errors);
+        }
+
         // ===================== the run =====================
 
         /// <summary>A server message as script fields: its wire bytes, one uint(8) each.</summary>
@@ -482,6 +514,100 @@ namespace Game.Tests
             int left = next("\nCamera\n");                                             // left the level: the guide is gone
             Assert.DoesNotContain("Pad_CopyGuide", o.Substring(left));
             Assert.DoesNotContain("MessageDispatch:", run.Log);
+            NoException(run);
+        }
+
+        /// <summary>No exception anywhere in what the Player printed or the game logged.</summary>
+        static void NoException(ClientRun run)
+        {
+            string all = run.Out + run.Log;
+            int at = all.IndexOf("Exception", StringComparison.Ordinal);
+            Assert.True(at < 0, at < 0 ? "" : all.Substring(Math.Max(0, at - 300), Math.Min(1200, all.Length - Math.Max(0, at - 300))));
+        }
+
+        /// <summary>
+        /// The server for the second run: the same login and role (iid 7 in 长安城); on entering the quiz's first question
+        /// comes before any mission; the mission lines then say 1001 was handed in (granting achievement 1) and 1002 is taken,
+        /// and buffs 101 and 301 are put on the player and 301 taken off. Transport to 青竹林 (102) at its point moves the player
+        /// there; later a team mate opens 九重天关 (2002) and the player goes in.
+        /// </summary>
+        static string GrowthScript()
+        {
+            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            string enter = RunScript(30);
+            enter = enter.Substring(0, enter.IndexOf("{ \"type\": 10056", StringComparison.Ordinal));
+            string quiz = Msg(new s2c_ply_msg { tp = 57, subtp = 1, answer_list = new List<msg_answer_list>(), start_tm = 60 });
+            Func<uint, msg_state_par> state = id => new msg_state_par { id = id, end_tm = (int)(now + 600) };
+            string[] loaded =
+            {
+                Msg<s2c_comit_mis_res>(w => { w.write_int(1, 16); w.write_uint(1001, 15); w.write_bool(true); w.write_uint(1, 8); w.write_uint(1, 10); }),
+                LineAt(1002),
+                Msg<s2c_accept_mis_res>(w => { w.write_int(1, 16); w.write_uint(1002, 15); w.write_bool(false); w.write_bool(false); }),
+                Msg(new s2c_add_state { iid = 7, states = new List<msg_state_par> { state(101), state(301) } }),
+                Msg(new s2c_rmv_state { iid = 7, ids = new List<uint> { 301 } }),
+            };
+            Func<uint, string> mapChange = map => Msg<s2c_ret_map_change>(w =>
+            {
+                w.write_uint(map, 12); w.write_uint(7, 12); w.write_uint(0, 4); w.write_uint(3000, 15); w.write_uint(3000, 15);
+                w.write_uint(300, 10); w.write_uint(3000, 32); w.write_uint(800, 24); w.write_bool(false); w.write_bool(false); w.write_bool(false);
+            });
+            string openLevel = Msg<s2c_create_lvl_res>(w => { w.write_uint(78, 14); w.write_uint(2002, 12); w.write_uint(1, 8); w.write_uint(20002, 24); w.write_uint(1, 4); w.write_bool(false); w.write_bool(false); w.write_bool(false); });
+            string inLevel = Msg<s2c_enter_lvl_res>(w => { w.write_bool(false); w.write_bool(false); w.write_uint(78, 14); w.write_uint(2002, 12); w.write_uint(1, 8); w.write_uint((uint)(now + 1200), 32); });
+            return enter.Replace("[\"absent\", 2] ] } ] },", "[\"absent\", 2] ] }, " + quiz + " ] },") + @"
+    { ""type"": 10056, ""send"": [ " + string.Join(", ", loaded) + @" ] },
+    { ""type"": 10903, ""when"": [[""uint"", 32, 102], [""uint"", 32, 3000], [""uint"", 32, 3000]], ""send"": [ " + mapChange(102) + @" ] },
+    { ""type"": 10050, ""send"": [ " + inLevel + @" ] }
+  ],
+  ""push"": [ { ""after"": 20, ""send"": [ " + openLevel + @" ] } ]
+}";
+        }
+
+        [Fact]
+        public void Run_QuizBuffsTitleMissionRowsMapLinesAndNineHeavens()
+        {
+            const string L = "UI Root/Camera/LoginPanel", C = "UI Root/Camera", Main = C + "/Pad_MainGUI";
+            ClientRun run = ClientRun.Start(GrowthScript(),
+                "wait 2", "click " + L + "/sdklogin/btn_start", "wait 1",
+                "type " + L + "/login/username test", "type " + L + "/login/password 123", "click " + L + "/login/btn_login", "wait 2",
+                "click " + L + "/agreement_confirm/agree", "click " + L + "/notice/btn_close", "wait 1",
+                "click " + L + "/waitPanel/btn_quick", "wait 3",
+                "click " + C + "/CharacterBuilder/choose/btn_enter", "wait 6",
+                "dump " + Main + "/top/head/states",
+                "click " + Main + "/top/head/states/101", "wait 1",
+                "dump UIToolTipManager/UIToolBuffTip",
+                "dump " + C,
+                "click " + Main + "/top/btn_task", "wait 1",
+                "dump " + C + "/Pad_Task/main",
+                "click " + C + "/Pad_Task/btn_close",
+                "click " + C + "/MiniMap", "wait 1",
+                "dump " + C + "/Pad_Map/lines",
+                "click " + C + "/Pad_Map/lines/1/transport", "wait 3",
+                "dump " + C + "/MiniMap/mapName", "wait 18",
+                "dump " + C + "/Pad_CopyGuide");
+            string o = run.Out;
+            int at = 0;
+            Func<string, int> next = text =>
+            {
+                int i = o.IndexOf(text, at, StringComparison.Ordinal);
+                Assert.True(i >= 0, "missing after " + at + ": " + text + "\n" + o.Substring(at) + "\n" + run.Log);
+                return at = i + text.Length;
+            };
+            int icons = next("\nstates\n  101  [UISprite");                                   // 101 stays, 301 went
+            next("name  [UILabel \"攻击提升\"]");
+            Assert.DoesNotContain("301", o.Substring(icons, o.IndexOf("UIToolBuffTip", icons, StringComparison.Ordinal) - icons));
+            next("效果：攻击力提高10%");                                                        // its tip
+            next("title  [UILabel \"初出茅庐\"]");                                            // achievement 1's title over the head
+            next("0  [UISprite sprite=mission_sel]");                                          // the mission screen: a row per entry
+            next("[url=AutoMis_1002]");
+            next("1  [UISprite sprite=mission_bg]");
+            next("title  [UILabel \"村外狼患\"]");
+            next("goal  [UILabel \"击杀灰狼5只\"]");
+            next("award  [UILabel \"经验 500\\n金币 800\"]");
+            next("name  [UILabel \"落霞村\"]");                                              // the map screen's lines
+            next("name  [UILabel \"青竹林\"]");
+            next("mapName  [UILabel \"青竹林\"]");                                           // transported there
+            next("lvlName  [UILabel \"九重天关\"]");                                         // 2002's guide
+            NoException(run);
         }
     }
 }
