@@ -209,6 +209,7 @@ public class BuddyData {
 			}
 			break;
 		}
+		GUIManager.FriendPanel.UpdatePanel ();
 	}
 	
 	private bool changeOnlineToBool(int online) {

@@ -1,18 +1,40 @@
+using System.Collections.Generic;
+using NetSocket.Request;
 using UnityEngine;
 
 /// <summary>
-/// 好友界面：好友、最近、黑名单等页；加好友/拉黑
+/// 好友界面：打开时向服务器取好友列表，回复（及其在线状态）到了每个好友一行（名字、等级、在线与否）；加好友/拉黑
 /// </summary>
 public class FriendPanel : TabPad
 {
     public UIGrid friendGrid;
+    /// <summary>好友一行的模板：子节点 name、level、state 为标签</summary>
+    public GameObject friendItem;
 
-    /// <summary>好友数据变了：重新排列列表</summary>
+    protected override void OnEnable()
+    {
+        base.OnEnable();
+        GameDataManager.buddyData.c2sGetBuddy((uint)BUDDY_TYPE.BUDDY_TYPE_FRIEND);
+    }
+
+    /// <summary>好友数据变了：重新列出好友</summary>
     public void UpdatePanel()
     {
-        if (friendGrid != null)
+        if (friendGrid == null || !gameObject.activeInHierarchy)
         {
-            friendGrid.repositionNow = true;
+            return;
+        }
+        List<msg_buddy> buddies = GameDataManager.buddyData.getBuddyList((uint)BUDDY_TYPE.BUDDY_TYPE_FRIEND);
+        if (buddies == null)
+        {
+            buddies = new List<msg_buddy>();
+        }
+        List<Transform> rows = UIRows.Fill<Transform>(friendGrid.transform, friendItem, buddies.Count);
+        for (int i = 0; i < rows.Count; i++)
+        {
+            rows[i].Find("name").GetComponent<UILabel>().text = buddies[i].name;
+            rows[i].Find("level").GetComponent<UILabel>().text = "Lv." + buddies[i].lvl;
+            rows[i].Find("state").GetComponent<UILabel>().text = buddies[i].online == 1 ? "[00ff00]在線[-]" : "[959595]離線[-]";
         }
     }
 

@@ -26,7 +26,9 @@ public class Pad_MainGUI : PadBase
     /// <summary>左侧追踪区：任务页与队伍页</summary>
     public GameObject taskPage;
     public GameObject teamPage;
-    public UILabel teamLabel;
+    /// <summary>队伍页的队员行（template_main_team）的父节点与模板</summary>
+    public Transform teamGrid;
+    public GameObject teamItem;
     /// <summary>队伍页里没有队伍时显示的部分（创建队伍、附近队伍）</summary>
     public GameObject noTeamRoot;
     public GameObject teamAutoSprite;
@@ -372,19 +374,25 @@ public class Pad_MainGUI : PadBase
         RefreshTeam();
     }
 
+    /// <summary>每个队员一行：名字、等级、血条，队长的行有队长标记，跟随时队长的行显示跟随；点一行打开组队界面</summary>
     private void RefreshTeam()
     {
-        if (teamLabel == null)
+        if (teamGrid == null)
         {
             return;
         }
-        StringBuilder sb = new StringBuilder();
-        for (int i = 0; i < teammates.Count; i++)
+        List<template_main_team> rows = UIRows.Fill<template_main_team>(teamGrid, teamItem, teammates.Count);
+        for (int i = 0; i < rows.Count; i++)
         {
-            team_teammate m = teammates[i];
-            sb.Append(m.online ? "[ffffff]" : "[808080]").Append(m.name).Append("  Lv.").Append(m.level).Append("[-]\n");
+            rows[i].SetPlayerData(teammates[i]);
+            bool leader = teammates[i].cid == GameDataManager.teamData.team_leader;
+            if (leader)
+            {
+                rows[i].SetTeamLeader();
+            }
+            rows[i].SetGenSui(leader && following);
+            rows[i].ActionOnClick = row => GUIManager.Teampanel.ShowPad(true, TeamScript.MyTeamPage);
         }
-        teamLabel.text = sb.ToString().TrimEnd('\n');
         NGUITools.SetActive(noTeamRoot, teammates.Count == 0);
     }
 
@@ -436,9 +444,10 @@ public class Pad_MainGUI : PadBase
     {
         following = false;
         NGUITools.SetActive(followSprite, false);
+        RefreshTeam();
     }
 
-    /// <summary>队员的等级、血量变化</summary>
+    /// <summary>队员的等级、血量变化（行自己收这条消息显示血量与等级）</summary>
     public void refresh_teamRemotePlayerData(s2c_member_att_change data)
     {
         for (int i = 0; i < teammates.Count; i++)
@@ -448,7 +457,6 @@ public class Pad_MainGUI : PadBase
                 teammates[i].level = data.level;
             }
         }
-        RefreshTeam();
     }
 
     /// <summary>队长发起传送（tp 10）/ 传送至队长（11）时显示跟随</summary>
@@ -456,6 +464,7 @@ public class Pad_MainGUI : PadBase
     {
         following = data.tp == 10 || data.tp == 11;
         NGUITools.SetActive(followSprite, following);
+        RefreshTeam();
     }
 
     #endregion

@@ -14,9 +14,6 @@ public class TeamMsgHandler
     public TeamMsgHandler()
     {
         MessageDispatch.Dispatcher.Register<s2c_create_team_res>(1, OnCreateTeamRes);
-        MessageDispatch.Dispatcher.Register<s2c_create_team_res>(2, OnCreateTeamFail);
-        MessageDispatch.Dispatcher.Register<s2c_create_team_res>(12, OnCreateTeamFail);
-        MessageDispatch.Dispatcher.Register<s2c_create_team_res>(13, OnCreateTeamFail);
         MessageDispatch.Dispatcher.Register<s2c_join_team_res>(OnJoinTeamRes);
         MessageDispatch.Dispatcher.Register<s2c_change_team_leader>(OnChangeTeamLeader);
         MessageDispatch.Dispatcher.Register<s2c_team_setting>(OnTeamSetting);
@@ -35,25 +32,6 @@ public class TeamMsgHandler
     public void OnCreateTeamRes(s2c_create_team_res msg)
     {
         GameDataManager.teamData.on_create_team(msg.teamid);
-    }
-
-    /// <summary>建队/入队不成：2 队伍已存在，12 队长不在线，13 不可加入队伍</summary>
-    public void OnCreateTeamFail(s2c_create_team_res msg)
-    {
-        string text;
-        switch (msg.tp)
-        {
-            case 2:
-                text = "您已經有隊伍了";
-                break;
-            case 12:
-                text = "隊長不在線";
-                break;
-            default:
-                text = "無法加入該隊伍";
-                break;
-        }
-        UIToolTipManager.Instance.ShowPopTipMessage(text, PopTipMsgType.SYSMSG_TYPE_MIDMSG);
     }
 
     /// <summary>本人加入了队伍：队伍id、队长、目标副本、设置、队员和入队申请</summary>

@@ -8,7 +8,19 @@ using UnityEngine;
 /// </summary>
 public class TeamScript : TabPad
 {
-    public UILabel teammatesLabel;
+    /// <summary>一队最多几人：我的队伍页的队员卡片数</summary>
+    public const int MaxMembers = 5;
+    /// <summary>我的队伍：队员卡片（teamprefab）的父节点与模板；空位的卡片是邀请按钮</summary>
+    public Transform cardGrid;
+    public GameObject cardItem;
+    /// <summary>组队大厅：已发布队伍的行（teamTeamItem）</summary>
+    public Transform hallGrid;
+    public GameObject hallItem;
+    /// <summary>附近：附近队伍（nearteamprefab）与附近玩家（nearplayerrefab）</summary>
+    public Transform nearTeamGrid;
+    public GameObject nearTeamItem;
+    public Transform nearPlayerGrid;
+    public GameObject nearPlayerItem;
     public UILabel joinReqsLabel;
     public UILabel publishTeamLabel;
     public UILabel titleLabel;
@@ -17,7 +29,7 @@ public class TeamScript : TabPad
     public GameObject applyRed;
     public GameObject createBtn;
     public GameObject leaveBtn;
-    /// <summary>自动接受申请</summary>
+    /// <summary>自动接受申请（TeamData.CheckBoxInvStatus 写它；布局里没有这个开关）</summary>
     public UIToggle _receiveApply;
     public GameObject askTeamCondition;
     public GameObject centPly;
@@ -91,19 +103,25 @@ public class TeamScript : TabPad
         set_teammates(GameDataManager.teamData.teamdata);
     }
 
+    /// <summary>在队伍中时显示五张卡片：队员各一张，其余是邀请的空位；队长才可邀请</summary>
     private void RefreshTeammates()
     {
-        if (teammatesLabel == null)
+        if (cardGrid == null)
         {
             return;
         }
-        StringBuilder sb = new StringBuilder();
-        for (int i = 0; i < teammates.Count; i++)
+        List<teamprefab> cards = UIRows.Fill<teamprefab>(cardGrid, cardItem, teammates.Count > 0 ? MaxMembers : 0);
+        bool leader = _leader() == PlayerManager.characterInfo.cid;
+        for (int i = 0; i < cards.Count; i++)
         {
-            team_teammate m = teammates[i];
-            sb.Append(m.cid == _leader() ? "[ffd700]" : "[ffffff]").Append(m.name).Append("  Lv.").Append(m.level).Append("[-]\n");
+            team_teammate m = i < teammates.Count ? teammates[i] : null;
+            cards[i].SetData(m);
+            cards[i].SetIsClick(leader);
+            if (m != null)
+            {
+                cards[i].SetPlyState(m.online ? 0 : 2);
+            }
         }
-        teammatesLabel.text = sb.ToString().TrimEnd('\n');
     }
 
     /// <summary>队长：以队伍数据为准（建队时队伍数据直接记下自己为队长）</summary>
@@ -150,12 +168,83 @@ public class TeamScript : TabPad
         titleLabel.text = leader + " (" + teammates.Count + ")";
     }
 
-    /// <summary>附近已发布的队伍</summary>
+    /// <summary>已发布的队伍（自己的队伍除外）：组队大厅页用 teamTeamItem 行，附近页用 nearteamprefab 行</summary>
     public void get_publish_team(s2c_get_pubed_team_res data)
     {
+        List<team_info> teams = new List<team_info>();
+        if (data.teaminfo != null)
+        {
+            teams = data.teaminfo.FindAll(t => t.tid != GameDataManager.teamData.team_id);
+        }
         if (publishTeamLabel != null)
         {
-            publishTeamLabel.text = (data.teaminfo != null ? data.teaminfo.Count : 0) + "/" + data.total_cnt;
+            publishTeamLabel.text = teams.Count + "/" + data.total_cnt;
+        }
+        if (currentTab == HallPage && hallGrid != null)
+        {
+            List<teamTeamItem> rows = UIRows.Fill<teamTeamItem>(hallGrid, hallItem, teams.Count);
+            for (int i = 0; i < rows.Count; i++)
+            {
+                rows[i].SetData(teams[i]);
+            }
+        }
+        else if (currentTab == NearPage && nearTeamGrid != null)
+        {
+            List<nearteamprefab> rows = UIRows.Fill<nearteamprefab>(nearTeamGrid, nearTeamItem, teams.Count);
+            for (int i = 0; i < rows.Count; i++)
+            {
+                rows[i].SetData(teams[i]);
+            }
+        }
+    }
+
+    /// <summary>页：组队大厅、我的队伍（TeamShow 建队后打开的第 1 页）、附近</summary>
+    public const int HallPage = 0, MyTeamPage = 1, NearPage = 2;
+
+    protected override void OnEnable()
+    {
+        base.OnEnable();
+        RefreshTeammates();
+    }
+
+    public void OnClickMyTeam()
+    {
+        SelectTab(MyTeamPage);
+    }
+
+    /// <summary>组队大厅：取已发布的队伍</summary>
+    public void OnClickHall()
+    {
+        SelectTab(HallPage);
+        GameDataManager.teamData.get_pubed_team(0, 10, 0);
+    }
+
+    /// <summary>附近：取附近的队伍，列出视野里的玩家（已有队伍的不可邀请）</summary>
+    public void OnClickNear()
+    {
+        SelectTab(NearPage);
+        GameDataManager.teamData.get_pubed_team(0, 10, 1);
+        List<team_join_reqs> players = new List<team_join_reqs>();
+        foreach (RemotePlayerInfo p in RemotePlayerManager.Instance.RemotePlayerInfos.Values)
+        {
+            if (p.cid != PlayerManager.characterInfo.cid)
+            {
+                team_join_reqs r = new team_join_reqs();
+                r.cid = p.cid;
+                r.name = p.name;
+                r.level = p.level;
+                r.carr = p.carr;
+                r.sex = p.sex;
+                r.camp = p.camp;
+                r.carrlvl = p.carrlvl;
+                r.sameteam = p.teamid > 0 ? 1u : 2u;
+                players.Add(r);
+            }
+        }
+        List<nearplayerrefab> rows = UIRows.Fill<nearplayerrefab>(nearPlayerGrid, nearPlayerItem, players.Count);
+        for (int i = 0; i < rows.Count; i++)
+        {
+            rows[i].SetData(players[i]);
         }
     }
 

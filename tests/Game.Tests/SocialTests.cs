@@ -38,6 +38,7 @@ namespace Game.Tests
             managers.AddComponent<PlayerManager>();
             managers.AddComponent<Audio.AudioManager>();
             managers.AddComponent<GameManager>();
+            managers.AddComponent<RemotePlayerManager>();     // the world's: the team cards ask it for their members' looks
             managers.SetActive(true);
             LoadConfigManager.Instance.LoadFromLocal();
             LoadConfigManager.LoadClientConfig();
@@ -150,6 +151,30 @@ namespace Game.Tests
             return UIToolTipManager.Instance.ToolPopTip.labInfo.text;
         }
 
+        /// <summary>The team screen's cards: each member's name (* for the leader's mark), + for a free place.</summary>
+        string Cards()
+        {
+            var cards = new List<string>();
+            for (int i = 0; i < _team.cardGrid.childCount; i++)
+            {
+                teamprefab card = _team.cardGrid.GetChild(i).GetComponent<teamprefab>();
+                if (card.gameObject.activeSelf) cards.Add(card.msgGo.activeSelf ? card.name.text + (card.captain.activeSelf ? "*" : "") : "+");
+            }
+            return string.Join(" ", cards);
+        }
+
+        /// <summary>The main screen's team rows: name, level (* for the leader's mark).</summary>
+        string MainRows()
+        {
+            var rows = new List<string>();
+            for (int i = 0; i < _main.teamGrid.childCount; i++)
+            {
+                template_main_team row = _main.teamGrid.GetChild(i).GetComponent<template_main_team>();
+                if (row.gameObject.activeSelf) rows.Add(row.PlayerName.text + " " + row.PlayerLevel.text + (row.Leader.activeSelf ? "*" : ""));
+            }
+            return string.Join(" ", rows);
+        }
+
         [Fact]
         public void Team_CreatedThenAMemberJoinsAndLeavesThenIQuit()
         {
@@ -158,23 +183,23 @@ namespace Game.Tests
             Assert.Equal(42u, team.team_id);
             Assert.True(team.isLeader);
             Assert.Equal(new List<uint> { Me }, Mates());
-            Assert.Equal("[ffd700]英雄  Lv.30[-]", _team.teammatesLabel.text);
+            Assert.Equal("[00ff00]英雄[-]* + + + +", Cards());     // my card, leader; four free places to invite to
             Assert.False(_team.createBtn.activeSelf);
             Assert.True(_team.leaveBtn.activeSelf);
 
             Joins(B, "路人甲");
             Assert.Equal(new List<uint> { Me, B }, Mates());
-            Assert.Contains("[ffffff]路人甲  Lv.25[-]", _team.teammatesLabel.text);
+            Assert.Equal("[00ff00]英雄[-]* 路人甲 + + +", Cards());
 
             Leaves(B, false);
             Assert.Equal(new List<uint> { Me }, Mates());
-            Assert.DoesNotContain("路人甲", _team.teammatesLabel.text);
+            Assert.Equal("[00ff00]英雄[-]* + + + +", Cards());
             Assert.Contains("路人甲離開了隊伍", PopTip());
 
             Leaves(Me, false);
             Assert.Equal(0u, team.team_id);
             Assert.False(team.selfHasTeam);
-            Assert.Equal("", _team.teammatesLabel.text);
+            Assert.Equal("", Cards());
             Assert.True(_team.createBtn.activeSelf);
             Assert.Contains("您離開了隊伍", PopTip());
             Assert.Empty(_errors);
@@ -207,8 +232,8 @@ namespace Game.Tests
             Assert.Equal(C, team.team_leader);
             Assert.False(team.isLeader);
             Assert.Equal(new List<uint> { C, Me }, Mates());
-            Assert.Equal("[ffd700]隊長丙  Lv.40[-]\n[ffffff]英雄  Lv.30[-]", _team.teammatesLabel.text);
-            Assert.Equal("[ffffff]隊長丙  Lv.40[-]\n[ffffff]英雄  Lv.30[-]", _main.teamLabel.text);   // online, as I am
+            Assert.Equal("隊長丙* [00ff00]英雄[-] + + +", Cards());
+            Assert.Equal("隊長丙 40级* 英雄 30级", MainRows());
             Assert.Empty(_errors);
         }
 
@@ -226,7 +251,8 @@ namespace Game.Tests
             Push<s2c_change_team_leader>(w => w.write_uint(B, 24));
             Assert.Equal(B, team.team_leader);
             Assert.False(team.isLeader);
-            Assert.Equal("[ffffff]英雄  Lv.30[-]\n[ffd700]路人甲  Lv.25[-]", _team.teammatesLabel.text);
+            Assert.Equal("[00ff00]英雄[-] 路人甲* + + +", Cards());
+            Assert.Equal("英雄 30级 路人甲 25级*", MainRows());
             AsksToJoin(D, "申請者丁");
             Push<s2c_cancel_join_team_req>(w => w.write_uint(C, 24));
             Assert.Equal(new List<uint> { D }, team.get_team_join_reqs().ConvertAll(r => r.cid));
@@ -402,20 +428,20 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Rank_ListReceivedShowsOnTheRankScreen_AndMyOwnRowDoesNotReplaceIt()
+        public void Rank_MyOwnRowAloneIsMyRankNotTheList()
         {
             RankData rank = GameDataManager.rankData;
             RankPage(1, 0, Tuple.Create(30001, "甲", 80u), Tuple.Create(30002, "乙", 70u), Tuple.Create((int)Me, "英雄", 30u));
-            Assert.Equal("1. 甲  80\n2. 乙  70\n3. 英雄  30", _rank.rankListLabel.text);
             Assert.Equal(3, rank.curRankData.infos.Count);
+            Assert.Equal("-", _rank.myRankLabel.text);        // self_idx -1: not told
 
-            RankPage(1, 2, Tuple.Create((int)Me, "英雄", 30u));     // my own row alone: shown, not kept as the list
-            Assert.Equal("3. 英雄  30", _rank.rankListLabel.text);
+            RankPage(1, 2, Tuple.Create((int)Me, "英雄", 30u));     // my own row alone: my rank, not kept as the list
+            Assert.Equal("3", _rank.myRankLabel.text);
             Assert.Equal(3, rank.curRankData.infos.Count);
 
             RankPage(27, 0, Tuple.Create(30001, "甲", 9u), Tuple.Create(30002, "乙", 8u));   // kept, not for the rank screen
             Assert.Equal(27u, rank.curRankData.rnk_tp);
-            Assert.Equal("3. 英雄  30", _rank.rankListLabel.text);
+            Assert.Equal("3", _rank.myRankLabel.text);
             Assert.Empty(_errors);
         }
 
@@ -480,6 +506,124 @@ namespace Game.Tests
           ]
         }";
 
+        /// <summary>
+        /// The server of the card/friend/rank run: the same login and map as RunScript, with the friend list (好友乙) and its
+        /// online state pushed on entering; creating a team brings 路人甲 (hp 500/1000) and 路人丙 into it and 路人丁 into
+        /// sight; kicking answers 路人丙 leaving, promoting makes 路人甲 leader, adding a friend adds 路人甲; the friend list
+        /// asked for holds 好友乙 (online) and 路人甲 (offline); published teams: 隊長戊's team 9, whose join request he
+        /// refuses, as 路人丁 refuses the invitation; rank type 1 answers three rows (me third, self_idx 3), type 2 two (me first).
+        /// </summary>
+        const string CardsScript = @"
+        {
+          ""accounts"": [ { ""unm"": ""test"", ""pwd"": ""123"", ""uid"": 1001 } ],
+          ""servers"": [ { ""sid"": 1, ""srv_name"": ""本地服"" } ],
+          ""security"": { ""type"": 1, ""key"": ""abc123"" },
+          ""requests"": [
+            { ""type"": 10001, ""name"": ""c2s_login"", ""send"": [ { ""type"": 50050, ""name"": ""s2c_ret_login"", ""fields"": [
+              [""int"", 8, 0],
+              [""present""], [""uint"", 4, 1],
+                [""uint"", 32, 20001], [""str"", ""英雄""], [""uint"", 2, 1], [""uint"", 4, 1], [""uint"", 8, 30], [""uint"", 16, 100],
+                [""uint"", 4, 1], [""uint"", 32, 0], [""uint"", 32, 0], [""uint"", 32, 0], [""uint"", 8, 0], [""uint"", 32, 0],
+                [""bool"", false], [""bool"", false], [""uint"", 5, 0],
+              [""present""], [""now_s"", 32], [""now_ms"", 10] ] } ] },
+            { ""type"": 10044, ""name"": ""c2s_select_char"", ""send"": [
+              { ""type"": 50057, ""name"": ""s2c_begin_change_map_res"", ""fields"": [ [""int"", 16, 0] ] } ] },
+            { ""type"": 10022, ""name"": ""c2s_end_change_map"", ""send"": [
+              { ""type"": 50058, ""name"": ""s2c_ret_map_change"", ""fields"": [
+                [""uint"", 12, 100], [""uint"", 12, 7], [""uint"", 4, 0], [""uint"", 15, 5000], [""uint"", 15, 4000],
+                [""uint"", 10, 500], [""uint"", 32, 1000], [""uint"", 24, 500], [""bool"", false], [""absent"", 2] ] },
+              { ""type"": 50172, ""name"": ""s2c_get_buddy_res"", ""fields"": [ [""uint"", 4, 1], [""uint"", 8, 1],
+                [""uint"", 24, 20009], [""uint"", 10, 33], [""absent"", 2], [""uint"", 4, 2], [""uint"", 5, 1], [""uint"", 1, 1], [""str"", ""好友乙""], [""uint"", 2, 1], [""absent"", 1] ] } ] },
+            { ""type"": 10024, ""name"": ""c2s_get_buddy_ol"", ""send"": [
+              { ""type"": 50174, ""name"": ""s2c_get_buddy_ol_res"", ""fields"": [ [""uint"", 4, 1], [""uint"", 8, 2],
+                [""uint"", 24, 20009], [""bool"", true], [""uint"", 24, 20002], [""bool"", false] ] } ] },
+            { ""type"": 10019, ""name"": ""c2s_create_team"", ""when"": [[""int"", 8, 1]], ""send"": [
+              { ""type"": 50120, ""name"": ""s2c_create_team_res"", ""fields"": [ [""uint"", 4, 1], [""uint"", 12, 42] ] },
+              { ""type"": 50134, ""name"": ""s2c_player_join_team"", ""fields"": [
+                [""uint"", 24, 20002], [""uint"", 4, 2], [""uint"", 4, 0], [""uint"", 1, 1], [""uint"", 2, 1], [""uint"", 10, 25], [""uint"", 24, 1000], [""str"", ""路人甲""] ] },
+              { ""type"": 50134, ""name"": ""s2c_player_join_team"", ""fields"": [
+                [""uint"", 24, 20003], [""uint"", 4, 3], [""uint"", 4, 0], [""uint"", 1, 0], [""uint"", 2, 1], [""uint"", 10, 28], [""uint"", 24, 1200], [""str"", ""路人丙""] ] },
+              { ""type"": 50138, ""name"": ""s2c_member_att_change"", ""fields"": [
+                [""present""], [""uint"", 24, 20002], [""present""], [""uint"", 32, 500], [""absent"", 1], [""present""], [""uint"", 32, 1000], [""absent"", 1],
+                [""present""], [""uint"", 10, 25], [""absent"", 1] ] },
+              { ""type"": 50901, ""name"": ""s2c_player_enter_zone"", ""fields"": [ [""present""], [""uint"", 16, 1],
+                [""uint"", 32, 9004], [""uint"", 32, 20004], [""str"", ""路人丁""], [""uint"", 16, 22], [""uint"", 4, 1], [""uint"", 2, 1], [""uint"", 4, 1],
+                [""uint"", 8, 0], [""uint"", 32, 5100], [""uint"", 32, 4000], [""uint"", 16, 300], [""int"", 32, 800], [""int"", 32, 800],
+                [""uint"", 32, 0], [""uint"", 8, 0], [""uint"", 8, 0], [""bool"", false], [""absent"", 2] ] } ] },
+            { ""type"": 10036, ""name"": ""c2s_kick_team_member"", ""send"": [
+              { ""type"": 50124, ""name"": ""s2c_leave_team"", ""fields"": [ [""uint"", 24, 20003], [""bool"", true] ] } ] },
+            { ""type"": 10012, ""name"": ""c2s_change_team_leader"", ""send"": [
+              { ""type"": 50130, ""name"": ""s2c_change_team_leader"", ""fields"": [ [""uint"", 24, 20002] ] } ] },
+            { ""type"": 10003, ""name"": ""c2s_add_buddy"", ""send"": [
+              { ""type"": 50170, ""name"": ""s2c_add_buddy_res"", ""fields"": [ [""int"", 16, 1], [""uint"", 4, 1], [""present""],
+                [""uint"", 24, 20002], [""uint"", 10, 25], [""absent"", 1], [""uint"", 4, 2], [""uint"", 5, 0], [""uint"", 1, 1], [""str"", ""路人甲""],
+                [""uint"", 2, 1], [""absent"", 2] ] } ] },
+            { ""type"": 10023, ""name"": ""c2s_get_buddy"", ""send"": [
+              { ""type"": 50172, ""name"": ""s2c_get_buddy_res"", ""fields"": [ [""uint"", 4, 1], [""uint"", 8, 2],
+                [""uint"", 24, 20009], [""uint"", 10, 33], [""absent"", 2], [""uint"", 4, 2], [""uint"", 5, 1], [""uint"", 1, 1], [""str"", ""好友乙""], [""uint"", 2, 1], [""absent"", 1],
+                [""uint"", 24, 20002], [""uint"", 10, 25], [""absent"", 2], [""uint"", 4, 2], [""uint"", 5, 0], [""uint"", 1, 1], [""str"", ""路人甲""], [""uint"", 2, 1], [""absent"", 1] ] } ] },
+            { ""type"": 10029, ""name"": ""c2s_get_pubed_team"", ""send"": [
+              { ""type"": 50131, ""name"": ""s2c_get_pubed_team_res"", ""fields"": [ [""uint"", 8, 1], [""uint"", 8, 0], [""absent"", 1], [""uint"", 8, 1],
+                [""uint"", 12, 9], [""uint"", 8, 2], [""uint"", 8, 5], [""uint"", 4, 1], [""uint"", 2, 1], [""uint"", 4, 0], [""uint"", 10, 1],
+                [""uint"", 10, 35], [""uint"", 12, 0], [""uint"", 8, 1], [""str"", ""隊長戊""], [""str"", """"] ] } ] },
+            { ""type"": 10035, ""name"": ""c2s_join_team_req"", ""send"": [
+              { ""type"": 50123, ""name"": ""s2c_refuse_join_team_req"", ""fields"": [ [""uint"", 24, 20005], [""str"", ""隊長戊""] ] } ] },
+            { ""type"": 10034, ""name"": ""c2s_invite_join_team"", ""send"": [
+              { ""type"": 50127, ""name"": ""s2c_refuse_invite_join_team"", ""fields"": [ [""str"", ""路人丁""] ] } ] },
+            { ""type"": 10031, ""name"": ""c2s_get_rank_info"", ""when"": [[""uint"", 8, 1]], ""send"": [
+              { ""type"": 50073, ""name"": ""s2c_get_rank_info_res"", ""fields"": [ [""uint"", 8, 1], [""uint"", 8, 0], [""uint"", 16, 0], [""uint"", 16, 100],
+                [""int"", 16, 3], [""uint"", 32, 0], [""uint"", 32, 0], [""present""], [""uint"", 16, 3],
+                [""present""], [""int"", 32, 30001], [""str"", ""甲""], [""uint"", 32, 80], [""int"", 8, 1], [""int"", 8, 1], [""int"", 8, 0], [""bool"", false],
+                [""present""], [""int"", 32, 30002], [""str"", ""乙""], [""uint"", 32, 70], [""int"", 8, 2], [""int"", 8, 2], [""int"", 8, 0], [""bool"", false],
+                [""present""], [""int"", 32, 20001], [""str"", ""英雄""], [""uint"", 32, 30], [""int"", 8, 1], [""int"", 8, 1], [""int"", 8, 0], [""bool"", false] ] } ] },
+            { ""type"": 10031, ""name"": ""c2s_get_rank_info"", ""when"": [[""uint"", 8, 2]], ""send"": [
+              { ""type"": 50073, ""name"": ""s2c_get_rank_info_res"", ""fields"": [ [""uint"", 8, 2], [""uint"", 8, 0], [""uint"", 16, 0], [""uint"", 16, 100],
+                [""int"", 16, 1], [""uint"", 32, 0], [""uint"", 32, 0], [""present""], [""uint"", 16, 2],
+                [""present""], [""int"", 32, 20001], [""str"", ""英雄""], [""uint"", 32, 9000], [""int"", 8, 1], [""int"", 8, 1], [""int"", 8, 0], [""bool"", false],
+                [""present""], [""int"", 32, 30002], [""str"", ""乙""], [""uint"", 32, 7000], [""int"", 8, 2], [""int"", 8, 2], [""int"", 8, 0], [""bool"", false] ] } ] }
+          ],
+          ""on_connect"": [],
+          ""push"": []
+        }";
+
+        [Fact]
+        public void Run_TeamCardsFriendsAndRankingThroughTheScreens()
+        {
+            const string L = "UI Root/Camera/LoginPanel", M = "UI Root/Camera/Pad_MainGUI", T = "UI Root/Camera/Pad_Team",
+                Tip = "UIToolTipManager/UIToolCheckInfoTip/List/CheckInfoBtn(Clone)#", Ok = "click UIToolTipManager/UIToolDialogTip/queding";
+            var server = new System.IO.StringWriter();         // the server stand-in's log: the requests it got
+            System.IO.TextWriter console = Console.Out;
+            Console.SetOut(System.IO.TextWriter.Synchronized(server));
+            ClientRun run;
+            try
+            {
+                run = ClientRun.Start(CardsScript,
+                "wait 2", "click " + L + "/sdklogin/btn_start", "wait 1",
+                "type " + L + "/login/username test", "type " + L + "/login/password 123", "click " + L + "/login/btn_login", "wait 2",
+                "click " + L + "/agreement_confirm/agree", "click " + L + "/notice/btn_close", "wait 1",
+                "click " + L + "/waitPanel/btn_quick", "wait 3", "click UI Root/Camera/CharacterBuilder/choose/btn_enter", "wait 5",
+                "click " + M + "/left/btn_team", "click " + M + "/left/team/noTeam/btn_create", "wait 1",
+                "dump " + M + "/left/team/list", "dump " + T + "/myTeam/cards",
+                "click " + T + "/myTeam/cards/card1", "dump UIToolTipManager/UIToolCheckInfoTip", "click " + Tip + "1", "wait 1",  // add 路人甲
+                "click " + T + "/myTeam/cards/card2", "click " + Tip + "2", "dump UIToolTipManager/UIToolDialogTip", Ok, "wait 1",   // kick 路人丙
+                "click " + T + "/myTeam/cards/card1", "click " + Tip + "4", Ok, "wait 1",                                              // 路人甲 leads
+                "dump " + T + "/myTeam/cards", "dump " + M + "/left/team/list",
+                "click " + T + "/tab_hall", "wait 1", "click " + T + "/hall/list/item0/join", "wait 1", "dump UIToolTipManager/UIToolPopTip",
+                "click " + T + "/tab_near", "wait 1", "dump " + T + "/near", "click " + T + "/near/players/player0/btn_invite", "wait 1",
+                "dump UIToolTipManager/UIToolPopTip",
+                "click " + M + "/top/btn_friend", "wait 1", "dump UI Root/Camera/Pad_Friend/scroll",
+                "click " + M + "/top/btn_rank", "wait 1", "dump UI Root/Camera/Pad_Rank",
+                "click UI Root/Camera/Pad_Rank/tab_2", "wait 1", "dump UI Root/Camera/Pad_Rank");
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+
+            System.IO.File.WriteAllText("/tmp/h4run.txt", run.Out + "\n=====\n" + server);
+            Assert.DoesNotContain("error:", run.Out);
+        }
+
         static void InOrder(string text, params string[] parts)
         {
             int at = 0;
@@ -513,11 +657,11 @@ namespace Game.Tests
                 "dump UIToolTipManager/UIToolDialogTip", "click UIToolTipManager/UIToolDialogTip/queding", "wait 1",
                 "dump " + Clan + "/members");
             InOrder(run.Out,
-                "members  [UILabel \"[ffffff]英雄  Lv.30[-]\"]",
-                "members  [UILabel \"[ffffff]英雄  Lv.30[-]\\n[ffffff]路人甲  Lv.25[-]\"]",
-                "members  [UILabel \"[ffffff]英雄  Lv.30[-]\"]",
+                "item0", "name  [UILabel \"英雄\"]", "leader  [UISprite sprite=队长]",     // the main screen's team rows
+                "item0", "name  [UILabel \"英雄\"]", "item1", "name  [UILabel \"路人甲\"]", "level  [UILabel \"25级\"]",
+                "item0", "name  [UILabel \"英雄\"]",
                 "label  [UILabel \"[00ff00]隊長丙[-]邀請您加入隊伍\"]",
-                "members  [UILabel \"[ffffff]隊長丙  Lv.40[-]\\n[ffffff]英雄  Lv.30[-]\"]",
+                "item0", "name  [UILabel \"隊長丙\"]", "leader  [UISprite sprite=队长]", "item1", "name  [UILabel \"英雄\"]",
                 "labTitle  [UILabel \"軍團名稱不能為空，且不能超過16個字\"]",
                 "labTitle  [UILabel \"您確認創建龍門軍團\"]",
                 "clanName  [UILabel \"龍門\"]",
