@@ -53,6 +53,8 @@ namespace Game.Tests
             Set(gui, "_ClanPanel", _clan);
             _main = Screen<Pad_MainGUI>("UI/Pad_MainGUI");
             Set(gui, "_MainGUIPanel", _main);
+            _main.gameObject.name = "Pad_MainGUI";   // shown, as in the game (other pads leave it open): its rows take their own messages
+            _main.gameObject.SetActive(true);
             Set(gui, "_CopyEndPanel", Bare<CopyEndPanel>("pad_CopyEnd"));
 
             GameDataManager.Dispos();   // a fresh set of data modules, as after choosing a role
@@ -190,6 +192,13 @@ namespace Game.Tests
             Joins(B, "路人甲");
             Assert.Equal(new List<uint> { Me, B }, Mates());
             Assert.Equal("[00ff00]英雄[-]* 路人甲 + + +", Cards());
+            Push<s2c_member_att_change>(w =>        // his hp and level: his row on the main screen follows them
+            {
+                w.write_bool(true); w.write_uint(B, 24); w.write_bool(true); w.write_uint(500, 32); w.write_bool(false);
+                w.write_bool(true); w.write_uint(1000, 32); w.write_bool(false); w.write_bool(true); w.write_uint(26, 10); w.write_bool(false);
+            });
+            Assert.Equal("英雄 30级* 路人甲 26级", MainRows());
+            Assert.Equal(0.5f, _main.teamGrid.GetChild(1).GetComponent<template_main_team>().hpProgres.value);
 
             Leaves(B, false);
             Assert.Equal(new List<uint> { Me }, Mates());
@@ -609,7 +618,7 @@ namespace Game.Tests
                 "click " + T + "/myTeam/cards/card1", "click " + Tip + "4", Ok, "wait 1",                                              // 路人甲 leads
                 "dump " + T + "/myTeam/cards", "dump " + M + "/left/team/list",
                 "click " + T + "/tab_hall", "wait 1", "click " + T + "/hall/list/item0/join", "wait 1", "dump UIToolTipManager/UIToolPopTip",
-                "click " + T + "/tab_near", "wait 1", "dump " + T + "/near", "click " + T + "/near/players/player0/btn_invite", "wait 1",
+                "click " + T + "/tab_near", "wait 1", "dump " + T + "/near", "click " + T + "/near/players/player0/btn_invite", "wait 0.3",
                 "dump UIToolTipManager/UIToolPopTip",
                 "click " + M + "/top/btn_friend", "wait 1", "dump UI Root/Camera/Pad_Friend/scroll",
                 "click " + M + "/top/btn_rank", "wait 1", "dump UI Root/Camera/Pad_Rank",
@@ -620,7 +629,27 @@ namespace Game.Tests
                 Console.SetOut(console);
             }
 
-            System.IO.File.WriteAllText("/tmp/h4run.txt", run.Out + "\n=====\n" + server);
+            InOrder(run.Out,
+                "item0", "name  [UILabel \"英雄\"]", "leader  [UISprite sprite=队长]",            // the main screen: a row per member
+                "item1", "name  [UILabel \"路人甲\"]", "level  [UILabel \"25级\"]", "item2", "name  [UILabel \"路人丙\"]",
+                "card0", "name  [UILabel \"[00ff00]英雄[-]\"]", "captain  [UISprite sprite=队长]",   // the team screen: a card each
+                "card1", "name  [UILabel \"路人甲\"]", "card2", "name  [UILabel \"路人丙\"]",
+                "card3  [UISprite sprite=非选中人物底板]", "add  [UISprite sprite=加号]",
+                "Name  [UILabel \"路人甲\"]", "查看信息", "加为好友", "踢出队伍", "私聊", "提升队长",         // his card's pop-up
+                "labTitle  [UILabel \"确定要将 路人丙 踢出队伍吗？\"]",
+                "card1", "name  [UILabel \"路人甲\"]", "captain  [UISprite sprite=队长]", "card2  [UISprite sprite=非选中人物底板]",
+                "item1", "name  [UILabel \"路人甲\"]", "leader  [UISprite sprite=队长]",
+                "隊長戊拒絕了您的入隊申請",                                                             // joined from the hall's row
+                "team0", "name  [UILabel \"隊長戊\"]", "player0", "name  [UILabel \"路人丁\"]", "邀請",
+                "路人丁拒絕了您的組隊邀請",                                                             // invited from a nearby row
+                "item0", "name  [UILabel \"好友乙\"]", "level  [UILabel \"Lv.33\"]", "state  [UILabel \"[00ff00]在線[-]\"]",
+                "item1", "name  [UILabel \"路人甲\"]", "state  [UILabel \"[959595]離線[-]\"]",
+                "001", "medal  [UISprite sprite=第一名]", "name  [UILabel \"甲\"]", "value  [UILabel \"80\"]", "時裝詳情",
+                "003", "name  [UILabel \"英雄\"]", "myRank  [UILabel \"3\"]",
+                "001", "name  [UILabel \"英雄\"]", "value  [UILabel \"9000\"]", "操作", "002", "name  [UILabel \"乙\"]",
+                "myRank  [UILabel \"1\"]");
+            InOrder(server.ToString(), "<- 10003 [", "<- 10036 [", "<- 10012 [", "<- 10029 [", "<- 10035 [", "<- 10034 [",
+                "<- 10023 [", "<- 10031 [", "<- 10031 [");     // add friend, kick, leader, teams, join, invite, friends, ranks
             Assert.DoesNotContain("error:", run.Out);
         }
 
