@@ -613,12 +613,13 @@ namespace Game.Tests
                 "click " + L + "/waitPanel/btn_quick", "wait 3", "click UI Root/Camera/CharacterBuilder/choose/btn_enter", "wait 5",
                 "click " + M + "/left/btn_team", "click " + M + "/left/team/noTeam/btn_create", "wait 1",
                 "dump " + M + "/left/team/list", "dump " + T + "/myTeam/cards",
+                "click " + T + "/myTeam/cards/card3/add", "dump UIToolTipManager/UIToolInvitePanel", "click UIToolTipManager/UIToolInvitePanel/btn_close",
                 "click " + T + "/myTeam/cards/card1", "dump UIToolTipManager/UIToolCheckInfoTip", "click " + Tip + "1", "wait 1",  // add 路人甲
                 "click " + T + "/myTeam/cards/card2", "click " + Tip + "2", "dump UIToolTipManager/UIToolDialogTip", Ok, "wait 1",   // kick 路人丙
                 "click " + T + "/myTeam/cards/card1", "click " + Tip + "4", Ok, "wait 1",                                              // 路人甲 leads
                 "dump " + T + "/myTeam/cards", "dump " + M + "/left/team/list",
                 "click " + T + "/tab_hall", "wait 1", "click " + T + "/hall/list/item0/join", "wait 1", "dump UIToolTipManager/UIToolPopTip",
-                "click " + T + "/tab_near", "wait 1", "dump " + T + "/near", "click " + T + "/near/players/player0/btn_invite", "wait 0.3",
+                "click " + T + "/tab_near", "wait 1", "dump " + T + "/near", "click " + T + "/near/players/player0/btn_invite", "click " + T + "/near/teams/team0/btn_join", "wait 0.3",
                 "dump UIToolTipManager/UIToolPopTip",
                 "click " + M + "/top/btn_friend", "wait 1", "dump UI Root/Camera/Pad_Friend/scroll",
                 "click " + M + "/top/btn_rank", "wait 1", "dump UI Root/Camera/Pad_Rank",
@@ -635,20 +636,21 @@ namespace Game.Tests
                 "card0", "name  [UILabel \"[00ff00]英雄[-]\"]", "captain  [UISprite sprite=队长]",   // the team screen: a card each
                 "card1", "name  [UILabel \"路人甲\"]", "card2", "name  [UILabel \"路人丙\"]",
                 "card3  [UISprite sprite=非选中人物底板]", "add  [UISprite sprite=加号]",
+                "toggleA", "附近玩家", "toggleB", "好友",                                                // a free place: the invite list
                 "Name  [UILabel \"路人甲\"]", "查看信息", "加为好友", "踢出队伍", "私聊", "提升队长",         // his card's pop-up
                 "labTitle  [UILabel \"确定要将 路人丙 踢出队伍吗？\"]",
                 "card1", "name  [UILabel \"路人甲\"]", "captain  [UISprite sprite=队长]", "card2  [UISprite sprite=非选中人物底板]",
                 "item1", "name  [UILabel \"路人甲\"]", "leader  [UISprite sprite=队长]",
                 "隊長戊拒絕了您的入隊申請",                                                             // joined from the hall's row
                 "team0", "name  [UILabel \"隊長戊\"]", "player0", "name  [UILabel \"路人丁\"]", "邀請",
-                "路人丁拒絕了您的組隊邀請",                                                             // invited from a nearby row
+                "路人丁拒絕了您的組隊邀請", "隊長戊拒絕了您的入隊申請",                                      // from the nearby rows
                 "item0", "name  [UILabel \"好友乙\"]", "level  [UILabel \"Lv.33\"]", "state  [UILabel \"[00ff00]在線[-]\"]",
                 "item1", "name  [UILabel \"路人甲\"]", "state  [UILabel \"[959595]離線[-]\"]",
                 "001", "medal  [UISprite sprite=第一名]", "name  [UILabel \"甲\"]", "value  [UILabel \"80\"]", "時裝詳情",
                 "003", "name  [UILabel \"英雄\"]", "myRank  [UILabel \"3\"]",
                 "001", "name  [UILabel \"英雄\"]", "value  [UILabel \"9000\"]", "操作", "002", "name  [UILabel \"乙\"]",
                 "myRank  [UILabel \"1\"]");
-            InOrder(server.ToString(), "<- 10003 [", "<- 10036 [", "<- 10012 [", "<- 10029 [", "<- 10035 [", "<- 10034 [",
+            InOrder(server.ToString(), "<- 10003 [", "<- 10036 [", "<- 10012 [", "<- 10029 [", "<- 10035 [", "<- 10034 [", "<- 10035 [",
                 "<- 10023 [", "<- 10031 [", "<- 10031 [");     // add friend, kick, leader, teams, join, invite, friends, ranks
             Assert.DoesNotContain("error:", run.Out);
         }
