@@ -85,7 +85,6 @@ public class BaseController : MonoBehaviour
     public BaseController()
     {
         components = new ControllerComponents(this);
-        AnimState = new AnimStateCtrl(this);
     }
 
     /// <summary>角色根对象就是挂本组件的对象</summary>
@@ -140,10 +139,12 @@ public class BaseController : MonoBehaviour
             return;
         }
         cacheModelInfo = CacheModelInfo.Create(CoreModel, nameHeight);
-        if (AnimState != null)
+        // 模型就绪后才有动作控制（之前 AnimState 为 null）
+        if (AnimState == null)
         {
-            AnimState.SetModel(CoreModel);
+            AnimState = new AnimStateCtrl(this);
         }
+        AnimState.SetModel(CoreModel);
         if (readyState == eReadyState.Mount)
         {
             UpDownNameTrans(true);
@@ -349,6 +350,10 @@ public class BaseController : MonoBehaviour
         if (HeadTextEffectManager.Instance != null)
         {
             HeadTextEffectManager.Instance.SetHpShowState(GUID, false);
+        }
+        if (MiniMap.instance != null)
+        {
+            MiniMap.instance.RemoveIcon(MiniMapId);
         }
     }
 

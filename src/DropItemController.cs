@@ -26,7 +26,7 @@ public class DropItemController : MonoBehaviour
             {
                 return SystemManager.database.GetLanguagePark("equip", "t_gold") + dpitem.gold.gold;
             }
-            uint tpid = dpitem.itm != null ? dpitem.itm.tpid : (dpitem.eqp != null ? dpitem.eqp.tpid : 0);
+            uint tpid = dpitem.itm != null ? dpitem.itm.id : (dpitem.eqp != null ? dpitem.eqp.id : 0);
             string name = SystemManager.database.GetLanguagePark("itemname", tpid.ToString());
             if (dpitem.itm != null && dpitem.itm.cnt > 1)
             {

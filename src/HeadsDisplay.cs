@@ -251,7 +251,7 @@ public class HeadsDisplay : MonoBehaviour
         info.speaking = null;
     }
 
-    /// <summary>头顶信息跟随目标；目标没了就移除</summary>
+    /// <summary>头顶信息跟随目标、随目标显隐；目标没了就移除</summary>
     void LateUpdate()
     {
         List<int> gone = null;
@@ -266,6 +266,12 @@ public class HeadsDisplay : MonoBehaviour
                 }
                 gone.Add(kv.Key);
                 continue;
+            }
+            // 目标隐藏（离开视野等）时头顶信息也隐藏
+            bool shown = info.target.gameObject.activeInHierarchy;
+            if (info.root.activeSelf != shown)
+            {
+                info.root.SetActive(shown);
             }
             info.root.transform.position = info.target.position + new Vector3(0f, headHeight, 0f);
         }

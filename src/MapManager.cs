@@ -349,9 +349,14 @@ public class MapManager : MonoBehaviour
         }
     }
 
-    /// <summary>进入新地图：当前地图、地图配置</summary>
+    /// <summary>进入新地图：当前地图、地图配置，主角的血量/法力上限（血量、法力不超过上限，未知时为满）</summary>
     public void OnChangeMap(s2c_ret_map_change msg)
     {
+        RoleInfo info = PlayerManager.characterInfo;
+        info.max_hp = (int)msg.maxHp;
+        info.max_mp = (int)msg.maxMp;
+        info.hp = info.hp <= 0 || info.hp > info.max_hp ? info.max_hp : info.hp;
+        info.mp = info.mp <= 0 || info.mp > info.max_mp ? info.max_mp : info.mp;
         currentId = msg.mapid;
         _change_map_id = 0;
         _mapInfo = MapData.FromConf(msg.mapid, LoadConfigManager.svrMapConfig.get_map_conf(msg.mapid));

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using UnityEngine;
 
 [Serializable]
@@ -213,7 +214,8 @@ public class EventDelegate
         }
         catch (TargetInvocationException ex)
         {
-            throw ex.InnerException ?? ex;
+            // 保留处理函数里原来的调用栈
+            ExceptionDispatchInfo.Capture(ex.InnerException ?? ex).Throw();
         }
         return true;
     }
