@@ -593,6 +593,7 @@ namespace Game.Tests
             _objects.Add(managers);
             managers.AddComponent<Audio.AudioManager>();
             managers.AddComponent<APP>();
+            managers.AddComponent<ParticleManager>();
             SystemManager system = managers.AddComponent<SystemManager>();
             system.m_database = _db;
             Gui = managers.AddComponent<GUIManager>();

@@ -180,6 +180,9 @@ namespace Game.Tests
             PlayController pc = player.AddComponent<PlayController>();
             pc.IID = Me.iid = 7;
             pc.IsInitial = true;
+            pc.CoreModel = new GameObject("model");                          // its model is ready: the animation state comes with it
+            pc.CoreModel.transform.SetParent(player.transform, false);
+            pc.ModelReadyInit(false);
             PlayerManager.Instance.Recipients[pc.IID] = pc;
             PlayerManager.Instance.PlayerController = pc;
 

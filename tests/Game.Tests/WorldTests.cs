@@ -20,8 +20,10 @@ namespace Game.Tests
         const string B = "UI Root/Camera/CharacterBuilder/builder";
 
         // login with no role (the role screen opens on creation); creating answers the new role (cid 20002 "新人",
-        // map 100) and begins the map change; the end of the change puts the player (iid 7) on map 100, and a wolf
-        // (monster 3001, iid 51) is already in the zone while the map is still changing
+        // map 101) and begins the map change; the end of the change puts the player (iid 7, max HP 2400) on map 101 by
+        // the village head 王老汉 (npc 2002), with two drops (小还丹 50002 ×3 and 250 gold); a wolf (monster 3001, iid 51)
+        // and a bandit (3002, iid 52) are already in the zone while the map is still changing, and so is a player
+        // (路人, iid 60); 10 s after the login the wolf leaves
         const string Script = @"{
           ""accounts"": [ { ""unm"": ""test"", ""pwd"": ""123"", ""uid"": 1001 } ],
           ""servers"": [ { ""sid"": 1, ""srv_name"": ""本地服"" } ],
@@ -31,17 +33,27 @@ namespace Game.Tests
               [""int"", 8, 0], [""present""], [""uint"", 4, 0], [""present""], [""now_s"", 32], [""now_ms"", 10] ] } ] },
             { ""type"": 10018, ""send"": [
               { ""type"": 50902, ""fields"": [ [""int"", 16, 0], [""present""],
-                [""uint"", 32, 20002], [""str"", ""新人""], [""uint"", 2, 0], [""uint"", 4, 1], [""uint"", 8, 1], [""uint"", 16, 100],
+                [""uint"", 32, 20002], [""str"", ""新人""], [""uint"", 2, 0], [""uint"", 4, 1], [""uint"", 8, 1], [""uint"", 16, 101],
                 [""uint"", 4, 0], [""uint"", 32, 0], [""uint"", 32, 0], [""uint"", 32, 0], [""uint"", 8, 0], [""uint"", 32, 0] ] },
               { ""type"": 50057, ""fields"": [ [""int"", 16, 0] ] } ] },
             { ""type"": 10022, ""send"": [
               { ""type"": 50058, ""fields"": [
-                [""uint"", 12, 100], [""uint"", 12, 7], [""uint"", 4, 0], [""uint"", 15, 5000], [""uint"", 15, 4000],
-                [""uint"", 10, 500], [""uint"", 32, 1000], [""uint"", 24, 500], [""bool"", false], [""absent"", 2] ] },
-              { ""type"": 50055, ""fields"": [ [""uint"", 7, 1],
-                [""uint"", 16, 3001], [""uint"", 10, 3], [""uint"", 12, 51], [""uint"", 15, 5300], [""uint"", 15, 4200],
+                [""uint"", 12, 101], [""uint"", 12, 7], [""uint"", 4, 0], [""uint"", 15, 5800], [""uint"", 15, 4300],
+                [""uint"", 10, 500], [""uint"", 32, 2400], [""uint"", 24, 800], [""bool"", false], [""absent""], [""present""], [""uint"", 10, 2],
+                [""uint"", 10, 1], [""uint"", 7, 100], [""uint"", 8, 57], [""uint"", 8, 43], [""absent""], [""present""], [""uint"", 16, 50002], [""present""], [""uint"", 4, 3], [""absent""],
+                [""uint"", 10, 2], [""uint"", 7, 100], [""uint"", 8, 59], [""uint"", 8, 43], [""absent"", 2], [""present""], [""uint"", 16, 250], [""absent"", 8] ] },
+              { ""type"": 50055, ""fields"": [ [""uint"", 7, 2],
+                [""uint"", 16, 3001], [""uint"", 10, 3], [""uint"", 12, 51], [""uint"", 15, 6100], [""uint"", 15, 4200],
                 [""uint"", 10, 300], [""uint"", 3, 0], [""uint"", 2, 0], [""uint"", 4, 0], [""bool"", false],
-                [""uint"", 32, 100], [""uint"", 32, 100], [""absent"", 5] ] } ] } ]
+                [""uint"", 32, 100], [""uint"", 32, 100], [""absent"", 5],
+                [""uint"", 16, 3002], [""uint"", 10, 8], [""uint"", 12, 52], [""uint"", 15, 5600], [""uint"", 15, 4600],
+                [""uint"", 10, 300], [""uint"", 3, 0], [""uint"", 2, 0], [""uint"", 4, 0], [""bool"", false],
+                [""uint"", 32, 100], [""uint"", 32, 100], [""absent"", 5] ] },
+              { ""type"": 50901, ""fields"": [ [""present""], [""uint"", 16, 1],
+                [""uint"", 32, 60], [""uint"", 32, 30001], [""str"", ""路人""], [""uint"", 16, 10], [""uint"", 4, 1], [""uint"", 2, 0], [""uint"", 4, 0],
+                [""uint"", 8, 0], [""uint"", 32, 5700], [""uint"", 32, 4100], [""uint"", 16, 500], [""int"", 32, 1000], [""int"", 32, 1000],
+                [""uint"", 32, 0], [""uint"", 8, 0], [""uint"", 8, 0], [""bool"", false], [""absent"", 2] ] } ] } ],
+          ""push"": [ { ""after"": 10, ""send"": [ { ""type"": 50056, ""fields"": [ [""uint"", 7, 1], [""uint"", 12, 51] ] } ] } ]
         }";
 
         static readonly string[] ToRoleScreen =
@@ -56,24 +68,40 @@ namespace Game.Tests
         // ===================== through the Player =====================
 
         [Fact]
-        public void CreatingARoleEntersTheMapWithMainScreenHeadNameAndMiniMap()
+        public void CreatingARoleEntersTheMapWithMainScreenHeadNamesDropsAndMiniMap()
         {
             var run = ClientRun.Start(Script, Concat(ToRoleScreen,
                 "click " + B + "/btn_create", "wait 3",
-                "dump UI Root/Camera", "dump World/ManagerControl/MonsterManager"));
+                "dump UI Root/Camera", "dump World/ManagerControl/MonsterManager",
+                "wait 8", "dump UI Root/Camera/Panel_HeadsDisplay", "dump UI Root/Camera/MiniMap"));
+            int cut = run.Out.IndexOf("\nPanel_HeadsDisplay\n", StringComparison.Ordinal);
+            Assert.True(cut > 0, run.Out);
+            string entered = run.Out.Substring(0, cut), left = run.Out.Substring(cut);
 
-            Assert.DoesNotContain("CharacterBuilder", run.Out);                 // the role scene is gone
-            Assert.Contains("  Pad_MainGUI\n", run.Out);                          // the main screen is up
-            Assert.Contains("name  [UILabel \"新人\"]", run.Out);                 // the server's role name over the player's head
-            Assert.Contains("name  [UILabel \"柳如烟\"]", run.Out);               // the map's NPC (svr_map 100) with its name
-            Assert.DoesNotMatch(@"template\(Clone\)\n(?!\s+name  )", run.Out);  // one head each, none left without its name
-            Assert.Contains("mapName  [UILabel \"长安城\"]", run.Out);            // the mini-map of map 100, player at (50,40)
-            Assert.Contains("mapPos  [UILabel \"50,40\"]", run.Out);
-            Assert.Contains("7  [UISprite sprite=icon_player]", run.Out);
-            Assert.Contains("2001  [UISprite sprite=icon_npc]", run.Out);
-            Assert.Contains("51  [UISprite sprite=icon_monster]", run.Out);     // the wolf that waited for the map change
-            Assert.Contains("monster_51", run.Out);
-            Assert.DoesNotContain("at SystemManager", run.Log);                   // entering ran through without an exception
+            Assert.DoesNotContain("CharacterBuilder", entered);                 // the role scene is gone
+            Assert.Contains("  Pad_MainGUI\n", entered);                          // the main screen is up
+            Assert.Contains("name  [UILabel \"新人\"]", entered);                 // the server's role name over the player's head
+            Assert.Contains("name  [UILabel \"王老汉\"]", entered);               // the map's NPC (svr_map 101) with its name
+            Assert.Contains("name  [UILabel \"小还丹*3\"]", entered);             // the drops: item name and count, gold with its unit
+            Assert.Contains("name  [UILabel \"金币250\"]", entered);
+            Assert.Contains("name  [UILabel \"灰狼\"]", entered);                 // monster names from the monster table
+            Assert.Contains("name  [UILabel \"山贼喽啰\"]", entered);
+            Assert.Contains("路人", entered);
+            Assert.DoesNotMatch(@"template\(Clone\)\n(?!\s+name  )", entered);  // one head each, none left without its name
+            Assert.Contains("mapName  [UILabel \"落霞村\"]", entered);            // the mini-map of map 101, player at (58,43)
+            Assert.Contains("mapPos  [UILabel \"58,43\"]", entered);
+            Assert.Contains("7  [UISprite sprite=icon_player]", entered);
+            Assert.Contains("2002  [UISprite sprite=icon_npc]", entered);
+            Assert.Contains("51  [UISprite sprite=icon_monster]", entered);     // the wolf that waited for the map change
+            Assert.Contains("60  [UISprite sprite=icon_remote]", entered);
+            Assert.Contains("monster_51", entered);
+
+            Assert.DoesNotContain("灰狼", left);                                  // the wolf left: its head and mark are gone
+            Assert.DoesNotContain("51  [UISprite", left);
+            Assert.Contains("山贼喽啰", left);
+            Assert.Contains("52  [UISprite sprite=icon_monster]", left);
+            Assert.DoesNotContain("Exception", run.Log + run.Out);               // entering ran through without an exception
+            Assert.DoesNotContain("[Error] monster", run.Log + run.Out);         // the map's cache names monsters the table holds
         }
 
         [Fact]
@@ -256,6 +284,31 @@ namespace Game.Tests
             Frames(3);
             Assert.False(_monsters.MonsterControllers.ContainsKey(52));
             Assert.Contains("monster 64999 not exist", string.Join("\n", _errors));
+        }
+
+        [Fact]
+        public void TheMapChangesMaxHpAndMpAreThePlayersAndALevelUpStartsFromThem()
+        {
+            EnterWorld();
+            uint me = PlayerManager.characterInfo.iid;
+            var w = new BitsArray();
+            foreach (uint[] f in new[] { new uint[] { 101, 12 }, new uint[] { me, 12 }, new uint[] { 0, 4 }, new uint[] { 5800, 15 }, new uint[] { 4300, 15 },
+                new uint[] { 500, 10 }, new uint[] { 2400, 32 }, new uint[] { 800, 24 }, new uint[] { 0, 3 } })
+                w.write_uint(f[0], f[1]);
+            var bytes = new byte[w.get_byte_size()];
+            Buffer.BlockCopy(w.byte_ary, 0, bytes, 0, bytes.Length);
+            MapManager.Instance.OnChangeMap((s2c_ret_map_change)Dispatcher.Decode(s2c_ret_map_change.t_msg_type, bytes));
+            Assert.Equal(2400, PlayerManager.characterInfo.max_hp);
+            Assert.Equal(800, PlayerManager.characterInfo.max_mp);
+
+            Push<s2c_lvl_up>(l =>
+            {
+                l.write_uint(me, 12); l.write_uint(2, 10); l.write_bool(true);
+                l.write_uint(0, 32); l.write_uint(2600, 32); l.write_uint(900, 24); l.write_uint(0, 32); l.write_uint(0, 16); l.write_int(0, 32);
+                l.write_bool(false);
+            });
+            Assert.Equal(2400, PlayerManager.temp_info.hp);                     // the level-up screen's "before"
+            Assert.Equal(2600, PlayerManager.characterInfo.max_hp);
         }
 
         static string[] Concat(string[] a, params string[] b)
