@@ -216,6 +216,7 @@ public class CutSceneManager : MonoBehaviour
         cutscenego = ab.objInst as GameObject;
 
         cutscene = cutscenego.GetComponentInChildren<Cutscene>();
+        cutscene.CutsceneFinished += GUIManager.CutscenePad.OnCutsceneFinished;
         cutsceneEnded = false;
 
         trigger = cutscenego.GetComponentInChildren<CutsceneTrigger>();

@@ -56,10 +56,11 @@ public class HeadsDisplay : MonoBehaviour
         public Coroutine speaking;
     }
 
+    /// <summary>所有头顶信息（名字等）的父节点：过场里隐藏名字就是隐藏它</summary>
     public UIPanel panel;
-    /// <summary>所有头顶信息的父节点</summary>
+    /// <summary>头顶说话（气泡）的父节点：名字隐藏时说话照样显示</summary>
     public GameObject mRootObj;
-    /// <summary>一个头顶信息的模板（子节点 name、vip、wuxun、title、speak 各带 UILabel）</summary>
+    /// <summary>一个头顶信息的模板（子节点 name、vip、wuxun、title、speak 各带 UILabel；speak 挪到 mRootObj 下）</summary>
     public GameObject headTemplate;
     /// <summary>头顶信息在模型上方的高度</summary>
     public float headHeight = 2.2f;
@@ -70,7 +71,7 @@ public class HeadsDisplay : MonoBehaviour
 
     private HeadInfo Create(Transform target, string name)
     {
-        GameObject go = headTemplate != null ? NGUITools.AddChild(mRootObj, headTemplate) : NGUITools.AddChild(mRootObj);
+        GameObject go = headTemplate != null ? NGUITools.AddChild(panel.gameObject, headTemplate) : NGUITools.AddChild(panel.gameObject);
         go.SetActive(true);
         HeadInfo info = new HeadInfo();
         info.index = nextIndex++;
@@ -81,6 +82,10 @@ public class HeadsDisplay : MonoBehaviour
         info.wuxun = Label(go, "wuxun");
         info.title = Label(go, "title");
         info.speak = Label(go, "speak");
+        if (info.speak != null)
+        {
+            info.speak.transform.parent = mRootObj.transform;
+        }
         SetText(info.name, name);
         SetText(info.vip, null);
         SetText(info.wuxun, null);
@@ -274,6 +279,10 @@ public class HeadsDisplay : MonoBehaviour
                 info.root.SetActive(shown);
             }
             info.root.transform.position = info.target.position + new Vector3(0f, headHeight, 0f);
+            if (info.speak != null)
+            {
+                info.speak.transform.position = info.root.transform.position;
+            }
         }
         if (gone == null)
         {
@@ -296,6 +305,10 @@ public class HeadsDisplay : MonoBehaviour
                 byOwner.Remove(owners[j]);
             }
             Destroy(info.root);
+            if (info.speak != null)
+            {
+                Destroy(info.speak.gameObject);
+            }
         }
     }
 }

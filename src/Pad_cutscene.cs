@@ -49,7 +49,7 @@ public class Pad_cutscene : PadBase
     }
 
     /// <summary>
-    /// 点跳过：停下并清掉正在播的过场（CutSceneManager.JumpCutscene、ClearRef），界面上的说话结束而不再续播过场，
+    /// 点跳过：停下并清掉正在播的过场（CutSceneManager.JumpCutscene、ClearRef），界面上的说话和 NPC 对话结束而不再续播过场，
     /// 过场里藏起的主界面、主角和头顶名字显示回来
     /// </summary>
     public void OnClickSkip(GameObject go)
@@ -62,6 +62,11 @@ public class Pad_cutscene : PadBase
             waitTalk = null;
         }
         NGUITools.SetActive(talkRoot, false);
+        // 过场里的 NPC 对话一起结束：关掉对话框（它的计时随之停下，不会到时再藏起主界面）
+        if (GUIManager.NpcPanel != null && GUIManager.NpcPanel.gameObject.activeSelf)
+        {
+            GUIManager.NpcPanel.ShowPad(false, 0);
+        }
         if (GameManager.Cutscenemgr != null)
         {
             GameManager.Cutscenemgr.JumpCutscene();
@@ -83,6 +88,12 @@ public class Pad_cutscene : PadBase
         {
             HeadTextEffectManager.Instance.CanShowHeadText = true;
         }
+    }
+
+    /// <summary>过场播完（自己结束或被停下）：跳过按钮收起</summary>
+    public void OnCutsceneFinished(object sender, CinemaDirector.CutsceneEventArgs e)
+    {
+        NGUITools.SetActive(skip, false);
     }
 
     /// <summary>回到过场开始时的样子</summary>

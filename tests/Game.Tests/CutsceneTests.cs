@@ -58,7 +58,8 @@ namespace Game.Tests
             // game time in steps of 1/3 s from here (frames are 1/30 s)
             List<string> commands = EnterCutsceneMap();
             for (int i = 0; i < 48; i++) { commands.Add("frames 10"); commands.Add("dump UI Root/Camera"); }
-            string[] dumps = Dumps(ClientRun.Start(Script, commands.ToArray()).Out);
+            ClientRun run = ClientRun.Start(Script, commands.ToArray());
+            string[] dumps = Dumps(run.Out);
 
             int dialogue = Array.FindIndex(dumps, d => d.Contains(Dialogue));
             Assert.True(dialogue >= 0, string.Join("\n=====\n", dumps));
@@ -73,21 +74,27 @@ namespace Game.Tests
             int shown = Array.FindIndex(dumps, dialogue, d => !d.Contains(Hidden));
             Assert.InRange(shown - dialogue, 32, 34);
             Assert.Contains("\n    arrow\n", dumps[shown]);
+            // the player's head speech at 3.5 s shows while the names are hidden, for its 1.5 s
+            Assert.InRange(dumps.Count(d => d.Contains("speak  [UILabel \"且看我的本事！\"]") && d.Contains(Hidden)), 4, 5);
+            Assert.DoesNotContain("Coroutine couldn't be started", run.Log + run.Out);
             Assert.DoesNotContain(Hidden, dumps[dumps.Length - 1]);
+            Assert.DoesNotContain("skip  [UISprite", dumps[dumps.Length - 1]);   // the cutscene ended by itself: no skip
         }
 
         [Fact]
-        public void SkippingTheCutsceneStopsItAndShowsTheMainUIAtOnce()
+        public void SkippingTheCutsceneDuringTheDialogueEndsBothAndShowsTheMainUIForGood()
         {
             List<string> commands = EnterCutsceneMap();
-            commands.AddRange(new[] { "frames 10", "dump UI Root/Camera", "click UI Root/Camera/Pad_CutScene/skip",
-                "dump UI Root/Camera", "frames 300", "dump UI Root/Camera" });
+            commands.AddRange(new[] { "frames 60", "dump UI Root/Camera", "click UI Root/Camera/Pad_CutScene/skip",
+                "dump UI Root/Camera", "frames 400", "dump UI Root/Camera" });
             string[] dumps = Dumps(ClientRun.Start(Script, commands.ToArray()).Out);
 
             Assert.Equal(3, dumps.Length);
             Assert.Contains(Hidden, dumps[0]);
+            Assert.Contains(Dialogue, dumps[0]);                              // skipped while the NPC speaks
             Assert.DoesNotContain(Hidden, dumps[1]);
             Assert.DoesNotContain("skip  [UISprite", dumps[1]);
+            Assert.DoesNotContain(Dialogue, dumps[1]);                       // the dialogue ends with it
             Assert.DoesNotContain(Dialogue, dumps[2]);                       // its later events never come
             Assert.DoesNotContain(Talk, dumps[2]);
             Assert.DoesNotContain(Hidden, dumps[2]);
