@@ -320,21 +320,23 @@ public class ClientGeneralConfig : BaseConfig
     }
 
     /// <summary>
-    /// 技能在技能书里的位置（bookskill 表：书id -> 技能id数组），没有返回-1
+    /// 技能在技能书里的位置（bookskill 表：书id -> [{skid,idx}]），没有返回-1
     /// </summary>
     public int GetBookSkillIdx(int bkid, int skid)
     {
         Variant book = Item("bookskill", bkid);
-        if (book == null)
+        for (int i = 0; book != null && book.isArr && i < book._arr.Count; i++)
         {
-            return -1;
+            if (Field(book._arr[i], "skid")._int == skid)
+            {
+                return Field(book._arr[i], "idx")._int;
+            }
         }
-        List<int> skills = IntList(book);
-        return skills.IndexOf(skid);
+        return -1;
     }
 
     /// <summary>
-    /// 技能书里第 idx 个技能，idx 小于0时返回整本书的技能数组
+    /// 技能书里第 idx 个技能 {skid,idx}，idx 小于0时返回整本书的技能数组
     /// </summary>
     public Variant GetBookSkillForIndex(int bkid, int idx)
     {

@@ -80,10 +80,15 @@ public class RoleInfo : BaseAttrInfo
     }
 
     /// <summary>
-    /// 选中角色进游戏时，用选角列表里的数据填好自己
+    /// 选中角色进游戏时，用选角列表里的数据填好自己（装备外观先空着；养成外观取角色数据里的，坐骑、宠物未激活）
     /// </summary>
     public void SetFromCharInfo(CharInfo ch)
     {
+        eqp = new List<EquipInfo>();
+        edu_monster = new msg_edu_monster();
+        edu_pet = new msg_edu_pet();
+        edu_equip = ch.edue == null ? new msg_edu_equip() : new msg_edu_equip { id = ch.edue.tpid, line = ch.edue.line, is_active = ch.edue.act };
+        edu_weapon = ch.eduw == null ? new msg_edu_weapon() : new msg_edu_weapon { id = ch.eduw.tpid, line = ch.eduw.line, is_active = ch.eduw.act };
         cid = (uint)ch.cid;
         name = ch.name;
         carr = ch.carr;

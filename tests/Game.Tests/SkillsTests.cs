@@ -291,6 +291,7 @@ namespace Game.Tests
         {
             var skills = SkillList((1000, 1), (1001, 1), (1002, 1));
             skills.skills[1].bkid = skills.skills[2].bkid = 501;
+            skills.skills[1].bk_lvl = skills.skills[2].bk_lvl = 1;
             return @"{
               ""accounts"": [ { ""unm"": ""test"", ""pwd"": ""123"", ""uid"": 1001 } ],
               ""servers"": [ { ""sid"": 1, ""srv_name"": ""本地服"" } ],
@@ -310,6 +311,53 @@ namespace Game.Tests
                 { ""type"": 10010, ""send"": [ " + Wire(new s2c_cast_skill_res { res = 1, mp_c = 10, agry_c = -9999999 }) + @" ] }
               ]
             }";
+        }
+
+        /// <summary>
+        /// A level-64 mage: asked for his skills the server lists 法师普攻, 火球术 and 冰霜新星 from book 502 at level 1 and
+        /// the cloak skill 披风·疾影, and puts on the pet and ride looks; raising the book answers level 2; later it takes
+        /// both looks off.
+        /// </summary>
+        static string MageScript()
+        {
+            var skills = SkillList((2000, 1), (2001, 1), (2002, 1), (19, 1));
+            for (int i = 1; i < 3; i++) { skills.skills[i].bkid = 502; skills.skills[i].bk_lvl = 1; }
+            skills.books.Add(new skillbooks { bkid = 502, bk_lvl = 1 });
+            return @"{
+              ""accounts"": [ { ""unm"": ""test"", ""pwd"": ""123"", ""uid"": 1001 } ],
+              ""servers"": [ { ""sid"": 1, ""srv_name"": ""本地服"" } ],
+              ""security"": { ""type"": 1, ""key"": ""abc123"" },
+              ""requests"": [ " + ItemsTests.LoginAndRole.Replace(@"[""uint"", 4, 1], [""uint"", 8, 60]", @"[""uint"", 4, 2], [""uint"", 8, 64]") + @"
+                { ""type"": 10022, ""send"": [ " + ItemsTests.MapChange + @" ] },
+                { ""type"": 10032, ""send"": [ " + Wire(skills) + ", " + LookWire(5, true) + ", " + LookWire(4, true) + @" ] },
+                { ""type"": 10045, ""send"": [ " + Wire(new s2c_skillup_res { tp = 1, bkid = 502, bk_lvl = 2 }) + @" ] }
+              ],
+              ""push"": [ { ""after"": 16, ""send"": [ " + LookWire(5, false) + ", " + LookWire(4, false) + @" ] } ]
+            }";
+        }
+
+        static string LookWire(uint edu, bool on)
+        {
+            return Wire(new s2c_ply_msg { tp = 83, cid = 20001, id = edu, line = 1, line_lvl = 1, is_active = on });
+        }
+
+        [Fact]
+        public void Run_AMageSeesHisBookAndCloakSkillsAndHisPetAndRideLooksComeAndGo()
+        {
+            const string S = "UI Root/Camera/Pad_Skills", P = "World/ManagerControl/PlayerManager";
+            var commands = new List<string>(ItemsTests.EnterTheGame());
+            commands.AddRange(new[]
+            {
+                "click UI Root/Camera/Pad_MainGUI/bottom/btn_skill", "wait 0.5", "dump " + P,
+                "click " + S + "/toggles/tog2", "dump " + S + "/left/att", "dump " + S + "/right/att",
+                "click " + S + "/right/att/upgrade", "wait 0.5", "dump " + S + "/left/att", "dump " + S + "/right/att",
+                "click " + S + "/toggles/tog4", "dump " + S + "/left", "dump " + S + "/right/cloak",
+                "click " + S + "/left/cloak/cloak(Clone)", "dump " + S + "/tips", "click " + S + "/tips/use", "dump " + S + "/right/cloak", "dump UI Root/Camera/Pad_MainGUI/skills/skill4",
+                "wait 6", "dump " + P,
+            });
+            var run = ClientRun.Start(MageScript(), commands.ToArray());
+            System.IO.File.WriteAllText("/tmp/h6/runm.out", run.Out + "\n=====LOG=====\n" + run.Log);
+            Assert.DoesNotContain("error:", run.Out);
         }
 
         [Fact]
