@@ -223,12 +223,10 @@ namespace Game.Tests
 
         // ===================== pets and mounts =====================
 
-        /// <summary>The looks the player wears (养成), as the role data from the server gives them: none yet.</summary>
-        static void NoLooks()
+        /// <summary>The role chosen from the role list enters: the program fills the player from the role's data (no looks on yet).</summary>
+        static void Enter()
         {
-            Me.edu_pet = new msg_edu_pet();
-            Me.edu_monster = new msg_edu_monster();
-            Me.eqp = new List<EquipInfo>();
+            Me.SetFromCharInfo(new CharInfo { cid = (int)Me.cid, name = "英雄", carr = 1, lvl = 60 });
         }
 
         static void Look(uint edu, bool on)
@@ -241,7 +239,7 @@ namespace Game.Tests
         {
             World();
             PlayController me = (PlayController)PlayerManager.Instance.PlayerController;
-            NoLooks();
+            Enter();
             Look(5, true);                                            // the pet look (养成 5): follower model 801
             ElfController pet = me.components.petMgr.elfcontroller;
             Assert.NotNull(pet);
@@ -260,7 +258,7 @@ namespace Game.Tests
         {
             World();
             PlayController me = (PlayController)PlayerManager.Instance.PlayerController;
-            NoLooks();
+            Enter();
             Look(4, true);                                            // the ride look (养成 4): mount 701
             Assert.True(me.components.mount.HasMunt());
             Assert.Equal(701, me.components.mount.currentmountid);
@@ -332,7 +330,7 @@ namespace Game.Tests
                 { ""type"": 10032, ""send"": [ " + Wire(skills) + ", " + LookWire(5, true) + ", " + LookWire(4, true) + @" ] },
                 { ""type"": 10045, ""send"": [ " + Wire(new s2c_skillup_res { tp = 1, bkid = 502, bk_lvl = 2 }) + @" ] }
               ],
-              ""push"": [ { ""after"": 16, ""send"": [ " + LookWire(5, false) + ", " + LookWire(4, false) + @" ] } ]
+              ""push"": [ { ""after"": 14, ""send"": [ " + LookWire(5, false) + ", " + LookWire(4, false) + @" ] } ]
             }";
         }
 
@@ -353,11 +351,22 @@ namespace Game.Tests
                 "click " + S + "/right/att/upgrade", "wait 0.5", "dump " + S + "/left/att", "dump " + S + "/right/att",
                 "click " + S + "/toggles/tog4", "dump " + S + "/left", "dump " + S + "/right/cloak",
                 "click " + S + "/left/cloak/cloak(Clone)", "dump " + S + "/tips", "click " + S + "/tips/use", "dump " + S + "/right/cloak", "dump UI Root/Camera/Pad_MainGUI/skills/skill4",
-                "wait 6", "dump " + P,
+                "wait 8", "dump " + P,
             });
             var run = ClientRun.Start(MageScript(), commands.ToArray());
-            System.IO.File.WriteAllText("/tmp/h6/runm.out", run.Out + "\n=====LOG=====\n" + run.Log);
-            Assert.DoesNotContain("error:", run.Out);
+            Assert.DoesNotContain("error:", run.Out);                              // every click reached an open screen
+            ItemsTests.InOrder(run.Out,
+                "pet", "elf7", "mount", "mount7", "MajorCharacter_20001",              // both looks on: he rides, the pet follows
+                "icon  [UISprite sprite=book_502]", "name  [UILabel \"法师心法\"]", "Label  [UILabel \"1/2\"]",   // the book row
+                "name  [UILabel \"火球术\"]", "name  [UILabel \"冰霜新星\"]", "name  [UILabel \"雷霆万钧\"]",
+                "needLevel  [UILabel \"[00ff00]60\"]",                                 // its upgrade: level 60 asked
+                "Label  [UILabel \"2/2\"]",                                             // raised by the server's answer
+                "cloak(Clone)", "icon  [UISprite sprite=sk_19]", "name  [UILabel \"披风·疾影\"]", "cloak2",  // learned: first grid
+                "title  [UILabel \"[ffffff]披风·疾影[-]\"]", "text  [UILabel \"披风之力化作疾影，30 秒内移动如风。\"]",
+                "name  [UILabel \"披风·疾影\"]", "skill4", "icon  [UISprite sprite=sk_19]",   // used: on the cloak slot
+                "PlayerManager", "pet\n  trap", "mount\n  MajorCharacter_20001");       // both looks off: down, no pet
+            foreach (string fault in new[] { "PlayerSkills", "BaseAttrInfo", "CloakTips", "EventDelegate", "MessageDispatch" })
+                Assert.DoesNotContain(fault, run.Log);                              // nothing on the way failed
         }
 
         [Fact]
