@@ -49,6 +49,10 @@ public class SkillChangeController : MonoBehaviour
     public void OpenChangeSKill(List<skillsInfo> sks, Action<int> onChoose)
     {
         _onChoose = onChoose;
+        if (panel != null)
+        {
+            panel.SetActive(true);      // 先打开：技能项要在打开的框里才找得到它的图标和名字
+        }
         for (int i = 0; i < _items.Count; i++)
         {
             Destroy(_items[i]);
@@ -83,10 +87,6 @@ public class SkillChangeController : MonoBehaviour
                 _items.Add(go);
             }
             grid.Reposition();
-        }
-        if (panel != null)
-        {
-            panel.SetActive(true);
         }
     }
 

@@ -166,6 +166,25 @@ namespace Game.Tests
             _client.NoErrors();
         }
 
+        [Fact]
+        public void SkillChoice_ASwipeFromTheCloakSlotListsTheCloakSkillsAndTheChosenOneTakesTheSlotAndIsSaved()
+        {
+            Open((1000, 1), (1001, 1), (19, 1));
+            _bar.OnButton4SwipeOut(1);
+            Transform box = _bar.transform.parent.Find("skillChange/panel");
+            Assert.True(box.gameObject.activeSelf);
+            Transform grid = box.Find("grid");
+            Assert.Equal(1, grid.childCount);                                // the cloak skills only
+            Assert.Equal("披风·疾影", grid.Find("19/name").GetComponent<UILabel>().text);
+            Assert.Equal("sk_19", grid.Find("19/icon").GetComponent<UISprite>().spriteName);
+
+            List<DoWorkObject> sent = _sent.During(() => EngineLoop.SendMessage(grid.Find("19").gameObject, "OnClick", null));
+            Assert.False(box.gameObject.activeSelf);
+            Assert.Equal(19, _bar.skillbutton4.skillId);
+            Assert.Contains(SentRequests.Single<c2s_set_conf>(sent).quickbar, q => q.pos == 4 && q.id == 19);
+            _client.NoErrors();
+        }
+
         // ===================== casting =====================
 
         /// <summary>The player (iid 7) at the origin and a grey wolf (iid 51) a few metres away, as in the world after entering.</summary>
