@@ -185,6 +185,41 @@ namespace Game.Tests
             _client.NoErrors();
         }
 
+        /// <summary>A part of the main screen's skill area (UI/Pad_MainGUI skillTips).</summary>
+        Transform Part(string path) { return _bar.transform.parent.Find("skillTips/" + path); }
+
+        static void Click(Transform t) { EngineLoop.SendMessage(t.gameObject, "OnClick", null); }
+
+        [Fact]
+        public void LockedSlots_TouchingThemShowsTheSkillToComeTheRageSkillShowsItsTipAndACloakSkillUnlocksTheCloakSlot()
+        {
+            Me.level = 20;
+            Click(Part("skill3"));                                          // slot 3 locked below level 30: its class skill
+            Assert.True(Part("skill3/tip").gameObject.activeSelf);
+            Assert.Equal("旋风斩", Part("skill3/tip/title").GetComponent<UILabel>().text);
+            Assert.Equal("skill_1003", Part("skill3/tip/icon").GetComponent<UISprite>().spriteName);
+            Click(Part("light"));                                           // slot 5 locked
+            Assert.Equal("sk_801", Part("light/tip/icon").GetComponent<UISprite>().spriteName);
+
+            Me.noblv = 1;                                                   // a rank with a rage skill
+            _bar.InitialAngrySKill();
+            Assert.Equal(_client.Text("newpanel", "skill0"), Part("angry/lock/Label").GetComponent<UILabel>().text);
+            Click(Part("angry"));
+            Assert.True(Part("angry/tip").gameObject.activeSelf);
+            Assert.Equal("skill_1004", Part("angry/tip/icon").GetComponent<UISprite>().spriteName);
+            Click(Part("angry/tip/close"));
+            Assert.False(Part("angry/tip").gameObject.activeSelf);
+
+            Me.level = 60;
+            Open((1000, 1));
+            Click(Part("pifeng"));                                          // the cloak slot, nothing to set yet: its tip
+            Assert.Equal("sk_19", Part("pifeng/tip/icon").GetComponent<UISprite>().spriteName);
+            Push(new s2c_skill_learn { skid = 19, sklvl = 1 });             // a cloak skill learned: the slot unlocks
+            Assert.Equal(_client.Text("newpanel", "skill0"), Part("pifeng/lock/Label").GetComponent<UILabel>().text);
+            Assert.True(skillPiFengStr.Instance.IsReadyToset);
+            _client.NoErrors();
+        }
+
         // ===================== casting =====================
 
         /// <summary>The player (iid 7) at the origin and a grey wolf (iid 51) a few metres away, as in the world after entering.</summary>
@@ -331,13 +366,13 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// A level-64 mage: asked for his skills the server lists 法师普攻, 火球术 and 冰霜新星 from book 502 at level 1 and
-        /// the cloak skill 披风·疾影, and puts on the pet and ride looks; raising the book answers level 2; later it takes
-        /// both looks off.
+        /// A level-64 mage: asked for his skills the server lists 法师普攻, 火球术 and 冰霜新星 from book 502 at level 1,
+        /// teaches the cloak skill 披风·疾影 and puts on the pet and ride looks; raising the book answers level 2; later it
+        /// takes both looks off.
         /// </summary>
         static string MageScript()
         {
-            var skills = SkillList((2000, 1), (2001, 1), (2002, 1), (19, 1));
+            var skills = SkillList((2000, 1), (2001, 1), (2002, 1));
             for (int i = 1; i < 3; i++) { skills.skills[i].bkid = 502; skills.skills[i].bk_lvl = 1; }
             skills.books.Add(new skillbooks { bkid = 502, bk_lvl = 1 });
             return @"{
@@ -346,7 +381,7 @@ namespace Game.Tests
               ""security"": { ""type"": 1, ""key"": ""abc123"" },
               ""requests"": [ " + ItemsTests.LoginAndRole.Replace(@"[""uint"", 4, 1], [""uint"", 8, 60]", @"[""uint"", 4, 2], [""uint"", 8, 64]") + @"
                 { ""type"": 10022, ""send"": [ " + ItemsTests.MapChange + @" ] },
-                { ""type"": 10032, ""send"": [ " + Wire(skills) + ", " + LookWire(5, true) + ", " + LookWire(4, true) + @" ] },
+                { ""type"": 10032, ""send"": [ " + Wire(skills) + ", " + Wire(new s2c_skill_learn { skid = 19, sklvl = 1 }) + ", " + LookWire(5, true) + ", " + LookWire(4, true) + @" ] },
                 { ""type"": 10045, ""send"": [ " + Wire(new s2c_skillup_res { tp = 1, bkid = 502, bk_lvl = 2 }) + @" ] }
               ],
               ""push"": [ { ""after"": 14, ""send"": [ " + LookWire(5, false) + ", " + LookWire(4, false) + @" ] } ]
@@ -368,7 +403,7 @@ namespace Game.Tests
                 "click UI Root/Camera/Pad_MainGUI/bottom/btn_skill", "wait 0.5", "dump " + P,
                 "click " + S + "/toggles/tog2", "dump " + S + "/left/att", "dump " + S + "/right/att",
                 "click " + S + "/right/att/upgrade", "wait 0.5", "dump " + S + "/left/att", "dump " + S + "/right/att",
-                "click " + S + "/toggles/tog4", "dump " + S + "/left", "dump " + S + "/right/cloak",
+                "click " + S + "/close", "click UI Root/Camera/Pad_MainGUI/skillTips/pifeng", "wait 0.5", "dump " + S + "/left", "dump " + S + "/right/cloak",
                 "click " + S + "/left/cloak/cloak(Clone)", "dump " + S + "/tips", "click " + S + "/tips/use", "dump " + S + "/right/cloak", "dump UI Root/Camera/Pad_MainGUI/skills/skill4",
                 "wait 8", "dump " + P,
             });
