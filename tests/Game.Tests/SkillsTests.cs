@@ -402,21 +402,23 @@ namespace Game.Tests
             {
                 "click UI Root/Camera/Pad_MainGUI/bottom/btn_skill", "wait 0.5", "dump " + P,
                 "click " + S + "/toggles/tog2", "dump " + S + "/left/att", "dump " + S + "/right/att",
+                "click " + S + "/left/att/book(Clone)/skills/s1", "dump UIToolTipManager/UIToolSkilltip",
                 "click " + S + "/right/att/upgrade", "wait 0.5", "dump " + S + "/left/att", "dump " + S + "/right/att",
                 "click " + S + "/close", "click UI Root/Camera/Pad_MainGUI/skillTips/pifeng", "wait 0.5", "dump " + S + "/left", "dump " + S + "/right/cloak",
                 "click " + S + "/left/cloak/cloak(Clone)", "dump " + S + "/tips", "click " + S + "/tips/use", "dump " + S + "/right/cloak", "dump UI Root/Camera/Pad_MainGUI/skills/skill4",
                 "wait 8", "dump " + P,
             });
-            var run = ClientRun.Start(MageScript(), commands.ToArray());
+            var run = ClientRun.Start(MageScript(), commands.ToArray()); System.IO.File.WriteAllText("/tmp/h6/runm.out", run.Out + "\n=====LOG=====\n" + run.Log);
             Assert.DoesNotContain("error:", run.Out);                              // every click reached an open screen
             ItemsTests.InOrder(run.Out,
                 "pet", "elf7", "mount", "mount7", "MajorCharacter_20001",              // both looks on: he rides, the pet follows
                 "icon  [UISprite sprite=book_502]", "name  [UILabel \"法师心法\"]", "Label  [UILabel \"1/2\"]",   // the book row
                 "name  [UILabel \"火球术\"]", "name  [UILabel \"冰霜新星\"]", "name  [UILabel \"雷霆万钧\"]",
                 "needLevel  [UILabel \"[00ff00]60\"]",                                 // its upgrade: level 60 asked
+                "UIToolSkilltip", "title  [UILabel \"冰霜新星\"]",                        // a book skill touched: its tip
                 "Label  [UILabel \"2/2\"]",                                             // raised by the server's answer
                 "cloak(Clone)", "icon  [UISprite sprite=sk_19]", "name  [UILabel \"披风·疾影\"]", "cloak2",  // learned: first grid
-                "title  [UILabel \"[ffffff]披风·疾影[-]\"]", "text  [UILabel \"披风之力化作疾影，30 秒内移动如风。\"]",
+                "title  [UILabel \"[ffffff]披风·疾影[-]\"]", "text  [UILabel \"披风之力化作疾影，30 秒内移动如风。\"]", "Label  [UILabel \"设置\"]",
                 "name  [UILabel \"披风·疾影\"]", "skill4", "icon  [UISprite sprite=sk_19]",   // used: on the cloak slot
                 "PlayerManager", "pet\n  trap", "mount\n  MajorCharacter_20001");       // both looks off: down, no pet
             foreach (string fault in new[] { "PlayerSkills", "BaseAttrInfo", "CloakTips", "EventDelegate", "MessageDispatch" })
