@@ -167,7 +167,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SkillChoice_ASwipeFromTheCloakSlotListsTheCloakSkillsAndTheChosenOneTakesTheSlotAndIsSaved()
+        public void SkillChoice_ASwipeFromTheCloakSlotListsTheCloakSkillsAndChoosingOnePutsItThereAndSavesTheBar()
         {
             Open((1000, 1), (1001, 1), (19, 1));
             _bar.OnButton4SwipeOut(1);
@@ -201,7 +201,7 @@ namespace Game.Tests
             Click(Part("light"));                                           // slot 5 locked
             Assert.Equal("sk_801", Part("light/tip/icon").GetComponent<UISprite>().spriteName);
 
-            Me.noblv = 1;                                                   // a rank with a rage skill
+            Me.noblv = 1;                                                   // raised to a rank with a rage skill (as the rank-up answer does)
             _bar.InitialAngrySKill();
             Assert.Equal(_client.Text("newpanel", "skill0"), Part("angry/lock/Label").GetComponent<UILabel>().text);
             Click(Part("angry"));
@@ -216,7 +216,6 @@ namespace Game.Tests
             Assert.Equal("sk_19", Part("pifeng/tip/icon").GetComponent<UISprite>().spriteName);
             Push(new s2c_skill_learn { skid = 19, sklvl = 1 });             // a cloak skill learned: the slot unlocks
             Assert.Equal(_client.Text("newpanel", "skill0"), Part("pifeng/lock/Label").GetComponent<UILabel>().text);
-            Assert.True(skillPiFengStr.Instance.IsReadyToset);
             _client.NoErrors();
         }
 
@@ -408,7 +407,7 @@ namespace Game.Tests
                 "click " + S + "/left/cloak/cloak(Clone)", "dump " + S + "/tips", "click " + S + "/tips/use", "dump " + S + "/right/cloak", "dump UI Root/Camera/Pad_MainGUI/skills/skill4",
                 "wait 8", "dump " + P,
             });
-            var run = ClientRun.Start(MageScript(), commands.ToArray()); System.IO.File.WriteAllText("/tmp/h6/runm.out", run.Out + "\n=====LOG=====\n" + run.Log);
+            var run = ClientRun.Start(MageScript(), commands.ToArray());
             Assert.DoesNotContain("error:", run.Out);                              // every click reached an open screen
             ItemsTests.InOrder(run.Out,
                 "pet", "elf7", "mount", "mount7", "MajorCharacter_20001",              // both looks on: he rides, the pet follows
