@@ -166,6 +166,59 @@ namespace Game.Tests
             _client.NoErrors();
         }
 
+        [Fact]
+        public void SkillChoice_ASwipeFromTheCloakSlotListsTheCloakSkillsAndChoosingOnePutsItThereAndSavesTheBar()
+        {
+            Open((1000, 1), (1001, 1), (19, 1));
+            _bar.OnButton4SwipeOut(1);
+            Transform box = _bar.transform.parent.Find("skillChange/panel");
+            Assert.True(box.gameObject.activeSelf);
+            Transform grid = box.Find("grid");
+            Assert.Equal(1, grid.childCount);                                // the cloak skills only
+            Assert.Equal("披风·疾影", grid.Find("19/name").GetComponent<UILabel>().text);
+            Assert.Equal("sk_19", grid.Find("19/icon").GetComponent<UISprite>().spriteName);
+
+            List<DoWorkObject> sent = _sent.During(() => EngineLoop.SendMessage(grid.Find("19").gameObject, "OnClick", null));
+            Assert.False(box.gameObject.activeSelf);
+            Assert.Equal(19, _bar.skillbutton4.skillId);
+            Assert.Contains(SentRequests.Single<c2s_set_conf>(sent).quickbar, q => q.pos == 4 && q.id == 19);
+            _client.NoErrors();
+        }
+
+        /// <summary>A part of the main screen's skill area (UI/Pad_MainGUI skillTips).</summary>
+        Transform Part(string path) { return _bar.transform.parent.Find("skillTips/" + path); }
+
+        static void Click(Transform t) { EngineLoop.SendMessage(t.gameObject, "OnClick", null); }
+
+        [Fact]
+        public void LockedSlots_TouchingThemShowsTheSkillToComeTheRageSkillShowsItsTipAndACloakSkillUnlocksTheCloakSlot()
+        {
+            Me.level = 20;
+            Click(Part("skill3"));                                          // slot 3 locked below level 30: its class skill
+            Assert.True(Part("skill3/tip").gameObject.activeSelf);
+            Assert.Equal("旋风斩", Part("skill3/tip/title").GetComponent<UILabel>().text);
+            Assert.Equal("skill_1003", Part("skill3/tip/icon").GetComponent<UISprite>().spriteName);
+            Click(Part("light"));                                           // slot 5 locked
+            Assert.Equal("sk_801", Part("light/tip/icon").GetComponent<UISprite>().spriteName);
+
+            Me.noblv = 1;                                                   // raised to a rank with a rage skill (as the rank-up answer does)
+            _bar.InitialAngrySKill();
+            Assert.Equal(_client.Text("newpanel", "skill0"), Part("angry/lock/Label").GetComponent<UILabel>().text);
+            Click(Part("angry"));
+            Assert.True(Part("angry/tip").gameObject.activeSelf);
+            Assert.Equal("skill_1004", Part("angry/tip/icon").GetComponent<UISprite>().spriteName);
+            Click(Part("angry/tip/close"));
+            Assert.False(Part("angry/tip").gameObject.activeSelf);
+
+            Me.level = 60;
+            Open((1000, 1));
+            Click(Part("pifeng"));                                          // the cloak slot, nothing to set yet: its tip
+            Assert.Equal("sk_19", Part("pifeng/tip/icon").GetComponent<UISprite>().spriteName);
+            Push(new s2c_skill_learn { skid = 19, sklvl = 1 });             // a cloak skill learned: the slot unlocks
+            Assert.Equal(_client.Text("newpanel", "skill0"), Part("pifeng/lock/Label").GetComponent<UILabel>().text);
+            _client.NoErrors();
+        }
+
         // ===================== casting =====================
 
         /// <summary>The player (iid 7) at the origin and a grey wolf (iid 51) a few metres away, as in the world after entering.</summary>
@@ -226,12 +279,10 @@ namespace Game.Tests
 
         // ===================== pets and mounts =====================
 
-        /// <summary>The looks the player wears (养成), as the role data from the server gives them: none yet.</summary>
-        static void NoLooks()
+        /// <summary>The role chosen from the role list enters: the program fills the player from the role's data (no looks on yet).</summary>
+        static void Enter()
         {
-            Me.edu_pet = new msg_edu_pet();
-            Me.edu_monster = new msg_edu_monster();
-            Me.eqp = new List<EquipInfo>();
+            Me.SetFromCharInfo(new CharInfo { cid = (int)Me.cid, name = "英雄", carr = 1, lvl = 60 });
         }
 
         static void Look(uint edu, bool on)
@@ -244,7 +295,7 @@ namespace Game.Tests
         {
             World();
             PlayController me = (PlayController)PlayerManager.Instance.PlayerController;
-            NoLooks();
+            Enter();
             Look(5, true);                                            // the pet look (养成 5): follower model 801
             ElfController pet = me.components.petMgr.elfcontroller;
             Assert.NotNull(pet);
@@ -263,7 +314,7 @@ namespace Game.Tests
         {
             World();
             PlayController me = (PlayController)PlayerManager.Instance.PlayerController;
-            NoLooks();
+            Enter();
             Look(4, true);                                            // the ride look (养成 4): mount 701
             Assert.True(me.components.mount.HasMunt());
             Assert.Equal(701, me.components.mount.currentmountid);
@@ -294,6 +345,7 @@ namespace Game.Tests
         {
             var skills = SkillList((1000, 1), (1001, 1), (1002, 1));
             skills.skills[1].bkid = skills.skills[2].bkid = 501;
+            skills.skills[1].bk_lvl = skills.skills[2].bk_lvl = 1;
             return @"{
               ""accounts"": [ { ""unm"": ""test"", ""pwd"": ""123"", ""uid"": 1001 } ],
               ""servers"": [ { ""sid"": 1, ""srv_name"": ""本地服"" } ],
@@ -313,6 +365,66 @@ namespace Game.Tests
                 { ""type"": 10010, ""send"": [ " + Wire(new s2c_cast_skill_res { res = 1, mp_c = 10, agry_c = -9999999 }) + @" ] }
               ]
             }";
+        }
+
+        /// <summary>
+        /// A level-64 mage: asked for his skills the server lists 法师普攻, 火球术 and 冰霜新星 from book 502 at level 1,
+        /// teaches the cloak skill 披风·疾影 and puts on the pet and ride looks; raising the book answers level 2; later it
+        /// takes both looks off.
+        /// </summary>
+        static string MageScript()
+        {
+            var skills = SkillList((2000, 1), (2001, 1), (2002, 1));
+            for (int i = 1; i < 3; i++) { skills.skills[i].bkid = 502; skills.skills[i].bk_lvl = 1; }
+            skills.books.Add(new skillbooks { bkid = 502, bk_lvl = 1 });
+            return @"{
+              ""accounts"": [ { ""unm"": ""test"", ""pwd"": ""123"", ""uid"": 1001 } ],
+              ""servers"": [ { ""sid"": 1, ""srv_name"": ""本地服"" } ],
+              ""security"": { ""type"": 1, ""key"": ""abc123"" },
+              ""requests"": [ " + ItemsTests.LoginAndRole.Replace(@"[""uint"", 4, 1], [""uint"", 8, 60]", @"[""uint"", 4, 2], [""uint"", 8, 64]") + @"
+                { ""type"": 10022, ""send"": [ " + ItemsTests.MapChange + @" ] },
+                { ""type"": 10032, ""send"": [ " + Wire(skills) + ", " + Wire(new s2c_skill_learn { skid = 19, sklvl = 1 }) + ", " + LookWire(5, true) + ", " + LookWire(4, true) + @" ] },
+                { ""type"": 10045, ""send"": [ " + Wire(new s2c_skillup_res { tp = 1, bkid = 502, bk_lvl = 2 }) + @" ] }
+              ],
+              ""push"": [ { ""after"": 14, ""send"": [ " + LookWire(5, false) + ", " + LookWire(4, false) + @" ] } ]
+            }";
+        }
+
+        static string LookWire(uint edu, bool on)
+        {
+            return Wire(new s2c_ply_msg { tp = 83, cid = 20001, id = edu, line = 1, line_lvl = 1, is_active = on });
+        }
+
+        [Fact]
+        public void Run_AMageSeesHisBookAndCloakSkillsAndHisPetAndRideLooksComeAndGo()
+        {
+            const string S = "UI Root/Camera/Pad_Skills", P = "World/ManagerControl/PlayerManager";
+            var commands = new List<string>(ItemsTests.EnterTheGame());
+            commands.AddRange(new[]
+            {
+                "click UI Root/Camera/Pad_MainGUI/bottom/btn_skill", "wait 0.5", "dump " + P,
+                "click " + S + "/toggles/tog2", "dump " + S + "/left/att", "dump " + S + "/right/att",
+                "click " + S + "/left/att/book(Clone)/skills/s1", "dump UIToolTipManager/UIToolSkilltip",
+                "click " + S + "/right/att/upgrade", "wait 0.5", "dump " + S + "/left/att", "dump " + S + "/right/att",
+                "click " + S + "/close", "click UI Root/Camera/Pad_MainGUI/skillTips/pifeng", "wait 0.5", "dump " + S + "/left", "dump " + S + "/right/cloak",
+                "click " + S + "/left/cloak/cloak(Clone)", "dump " + S + "/tips", "click " + S + "/tips/use", "dump " + S + "/right/cloak", "dump UI Root/Camera/Pad_MainGUI/skills/skill4",
+                "wait 8", "dump " + P,
+            });
+            var run = ClientRun.Start(MageScript(), commands.ToArray());
+            Assert.DoesNotContain("error:", run.Out);                              // every click reached an open screen
+            ItemsTests.InOrder(run.Out,
+                "pet", "elf7", "mount", "mount7", "MajorCharacter_20001",              // both looks on: he rides, the pet follows
+                "icon  [UISprite sprite=book_502]", "name  [UILabel \"法师心法\"]", "Label  [UILabel \"1/2\"]",   // the book row
+                "name  [UILabel \"火球术\"]", "name  [UILabel \"冰霜新星\"]", "name  [UILabel \"雷霆万钧\"]",
+                "needLevel  [UILabel \"[00ff00]60\"]",                                 // its upgrade: level 60 asked
+                "UIToolSkilltip", "title  [UILabel \"冰霜新星\"]",                        // a book skill touched: its tip
+                "Label  [UILabel \"2/2\"]",                                             // raised by the server's answer
+                "cloak(Clone)", "icon  [UISprite sprite=sk_19]", "name  [UILabel \"披风·疾影\"]", "cloak2",  // learned: first grid
+                "title  [UILabel \"[ffffff]披风·疾影[-]\"]", "text  [UILabel \"披风之力化作疾影，30 秒内移动如风。\"]", "Label  [UILabel \"设置\"]",
+                "name  [UILabel \"披风·疾影\"]", "skill4", "icon  [UISprite sprite=sk_19]",   // used: on the cloak slot
+                "PlayerManager", "pet\n  trap", "mount\n  MajorCharacter_20001");       // both looks off: down, no pet
+            foreach (string fault in new[] { "PlayerSkills", "BaseAttrInfo", "CloakTips", "EventDelegate", "MessageDispatch" })
+                Assert.DoesNotContain(fault, run.Log);                              // nothing on the way failed
         }
 
         [Fact]
