@@ -87,7 +87,7 @@ namespace Game.Tests
                 "click " + Clan + "/noClan/clans/grid/1/btn_join", "wait 1", "dump " + M + "/scroll",
                 "click " + M + "/tabs/ClanApply", "dump " + M + "/apply",
                 "click " + M + "/apply/grid/0/agree", "wait 1", "dump " + M + "/apply",
-                "click " + M + "/apply/grid/0/disagree", "wait 1",
+                "click " + M + "/apply/grid/0/disagree", "wait 3",           // the earlier tips expire (3 s)
                 "click " + M + "/tabs/ClanDonate", "dump " + D + "/leftGold", "click " + D + "/btn_gold300",
                 "click " + D + "/btn_gold100", "wait 1", "dump " + Tip, "dump " + D + "/history",
                 "click " + M + "/tabs/ClanLog", "dump " + M + "/log",
