@@ -18,6 +18,10 @@ public class Pad_Cloak : PadBase
     /// <summary>选中项的内容区（属性、激活按钮）</summary>
     public GameObject contentRoot;
 
+    /// <summary>外观项的模板（每个养成一项，生成在 itemGrid 下）</summary>
+    public CloakItemScript itemTemplate;
+    public UIGrid itemGrid;
+
     public Transform ModelParent;
     public Transform WeapenParent;
     public Transform RideParent;
@@ -52,6 +56,67 @@ public class Pad_Cloak : PadBase
     public void InitCloakContent()
     {
         NGUITools.SetActive(contentRoot, CurrentItemIndex >= 0 && CurrentItemIndex < CloakItem.Length);
+    }
+
+    public override void ShowPad(bool isShow)
+    {
+        base.ShowPad(isShow);
+        if (isShow)
+        {
+            InitCloakItems();
+        }
+    }
+
+    /// <summary>每个养成（svr_general education 表）一项：外观物品、是否已拥有（角色身上的该类养成）、是否穿戴；
+    /// 未拥有而背包里有其外观物品的为可激活</summary>
+    public void InitCloakItems()
+    {
+        Cross.Variant all = LoadConfigManager.svrGeneralConfig.GetAllEducationConf();
+        RoleInfo role = PlayerManager.characterInfo;
+        List<CloakItemScript> items = new List<CloakItemScript>(CloakItem);
+        CanActiveCloak.Clear();
+        for (int i = 0; i < all.Count; i++)
+        {
+            int id = all[i]["id"]._int;
+            int tpid = (int)LoadConfigManager.clientGeneralConfig.GetEduTpidNoChk(id, (long)Clth_group.Clth_group_custom);
+            bool active;
+            bool owned = OwnedEdu(role, all[i]["edu_tp"]._int, id, out active);
+            if (!owned && tpid > 0 && PlayerManager.bagPacks != null && PlayerManager.bagPacks.GetItemCount(tpid) > 0)
+            {
+                CanActiveCloak.Add(id);
+            }
+            if (i >= items.Count)
+            {
+                GameObject go = NGUITools.AddChild(itemGrid.gameObject, itemTemplate.gameObject);
+                go.name = i.ToString();
+                go.SetActive(true);
+                items.Add(go.GetComponent<CloakItemScript>());
+            }
+            items[i].padCloak = this;
+            items[i].gameObject.SetActive(true);
+            items[i].InitCloakItem(tpid, id, owned, active);
+        }
+        for (int i = all.Count; i < items.Count; i++)
+        {
+            items[i].gameObject.SetActive(false);
+        }
+        CloakItem = items.GetRange(0, all.Count).ToArray();
+        itemGrid.Reposition();
+        InitCloakContent();
+    }
+
+    /// <summary>角色身上 edu_tp 类的养成是否为 id，active 为是否穿戴着</summary>
+    private static bool OwnedEdu(RoleInfo role, int eduTp, int id, out bool active)
+    {
+        uint cur = 0;
+        active = false;
+        if (eduTp <= 2 && role.edu_equip != null) { cur = role.edu_equip.id; active = role.edu_equip.is_active; }
+        else if (eduTp == 3 && role.edu_weapon != null) { cur = role.edu_weapon.id; active = role.edu_weapon.is_active; }
+        else if (eduTp == EducationData.HORSE && role.edu_monster != null) { cur = role.edu_monster.id; active = role.edu_monster.is_active; }
+        else if (eduTp == EducationData.PET && role.edu_pet != null) { cur = role.edu_pet.id; active = role.edu_pet.is_active; }
+        else if (eduTp == EducationData.BAOBAO && role.edu_baobao != null) { cur = role.edu_baobao.id; active = role.edu_baobao.is_active; }
+        active = active && cur == id;
+        return cur != 0 && cur == id;
     }
 
     public void ClosePad()

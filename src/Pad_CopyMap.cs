@@ -28,11 +28,24 @@ public class Pad_CopyMap : TabPad
         if (isShow)
         {
             SelectTab(Group - 1);
+            curLtpid = GroupLtpid(Group, SmallGroup);
         }
         else
         {
             Istrans = false;
         }
+    }
+
+    /// <summary>大组 group 第 smallGroup 小组的关卡（singlelvl 表：组 -> [{ltpid:"关卡id,..."}] 中的第一个），没有为 0</summary>
+    public static uint GroupLtpid(int group, int smallGroup)
+    {
+        Variant grp = LoadConfigManager.clientGeneralConfig.GetSinglelvlInfos(group);
+        uint ltpid = 0;
+        if (grp != null && smallGroup >= 1 && smallGroup <= grp.Count && grp[smallGroup - 1].ContainsKey("ltpid"))
+        {
+            uint.TryParse(grp[smallGroup - 1]["ltpid"]._str.Split(',')[0], out ltpid);
+        }
+        return ltpid;
     }
 
     /// <summary>千层塔的客户端数据：上一层与本层的关卡任务</summary>

@@ -36,10 +36,11 @@ public class Pad_Marry : TabPad
     /// <summary>对方求婚：显示求婚页</summary>
     public void OpenAskMarryPage(s2c_marry_res msg)
     {
+        ShowPad(true, 1);
         NGUITools.SetActive(askMarryPage, true);
-        if (askMarryLabel != null && msg.mate != null)
+        if (askMarryLabel != null)
         {
-            askMarryLabel.text = msg.mate.cid.ToString();
+            askMarryLabel.text = msg.cid.ToString();
         }
     }
 
