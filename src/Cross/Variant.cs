@@ -469,7 +469,7 @@ namespace Cross
             }
         }
         public List<Variant> _dct { get { if (m_val as List<Variant> != null) { return (m_val as List<Variant>); } return null; } }
-        public List<Variant> _intDct { get { if (m_val as List<Variant> != null) { return (m_val as List<Variant>); } return null; } }
+        public List<Variant> _intDct { get { if (m_val as List<Variant> != null) { return (m_val as List<Variant>); } if (m_val as Dictionary<int, Variant> != null) { return new List<Variant>((m_val as Dictionary<int, Variant>).Values); } return null; } }
         public string _str
         {
             get

@@ -1,0 +1,220 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using MessageDispatch;
+using NetSocket.Request;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The screens of issue 18 (bound into GUIManager by the map scene, stubs/Player MapScreens) reached from their callers:
+    /// the money bar and pushed messages in the running client; the screens whose only callers are chat links
+    /// (UrlTrigger "openui_…", which needs the chat room) through GUIManager.OpenWindow on the map scene the Player builds.
+    /// </summary>
+    public class ScreensTests : IDisposable
+    {
+        readonly List<string> _log = new List<string>();
+        readonly List<GameObject> _objects = new List<GameObject>();
+
+        /// <summary>The game's managers and data as after choosing a level-50 role, and the map scene's screens.</summary>
+        public ScreensTests()
+        {
+            Application.logMessageReceived += OnLog;
+            EnginePaths.DataFolder = System.IO.Path.Combine(AppContext.BaseDirectory, "assets", "persistent");
+            GameObject dbObject = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("DataBase"));
+            _objects.Add(dbObject);
+            DataBase db = dbObject.GetComponent<DataBase>();
+            db.Initial(true);
+            var managers = new GameObject("ManagerControl");
+            managers.SetActive(false);
+            _objects.Add(managers);
+            foreach (Type t in new[] { typeof(PlatformSdkManager), typeof(Audio.AudioManager), typeof(APP), typeof(LuaPanelManager),
+                typeof(SystemManager), typeof(GUIManager), typeof(GameManager), typeof(PlayerManager), typeof(BossPushMesMgr) })
+                managers.AddComponent(t);
+            managers.GetComponent<SystemManager>().m_database = db;
+            managers.SetActive(true);
+            LoadConfigManager.Instance.LoadFromLocal();
+            LoadConfigManager.LoadClientConfig();
+            GameDataManager.Dispos();
+            PlayerManager.bagPacks = new BagPacks();
+            RoleInfo me = PlayerManager.characterInfo;
+            me.cid = 20001;
+            me.level = 50;
+            me.camp = 0;
+            Type player = Type.GetType("Program, Player");
+            player.GetMethod("BuildMapScene", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            _objects.Add(GameObject.Find("UI Root"));
+        }
+
+        public void Dispose()
+        {
+            Application.logMessageReceived -= OnLog;
+            foreach (GameObject go in _objects) UnityEngine.Object.DestroyImmediate(go);
+            PadBase.activePadBaseList.Clear();
+        }
+
+        void OnLog(string text, string stack, LogType type) { _log.Add(type + " " + text + " " + stack); }
+
+        static void Frames(int n) { for (int i = 0; i < n; i++) EngineLoop.Frame(1f / 30f); }
+
+        static Transform Node(Component pad, string path)
+        {
+            Transform t = pad.transform.Find(path);
+            Assert.True(t != null && t.gameObject.activeInHierarchy, path + " is not shown on " + pad.name);
+            return t;
+        }
+
+        static void Click(Component pad, string path)
+        {
+            Assert.True(EngineLoop.SendMessage(Node(pad, path).gameObject, "OnClick", null), "nothing on " + path + " takes a click");
+        }
+
+        static string Text(Component pad, string path) { return Node(pad, path).GetComponent<UILabel>().text; }
+
+        // ===================== 夺宝: the neutral page, a dead boss's reminder, entering =====================
+
+        [Fact]
+        public void GetTreasure_ABossPushShowsTheDeadBossWhoseAttentionSetsAReminderAndEnterAsksForTheLevel()
+        {
+            using (var sent = new SentRequests())
+            {
+                uint now = (uint)(NetSocket.Connection.cur_server_tm / 1000);       // 山贼头目 killed: back in 10 minutes
+                Dispatcher.Dispatch(new s2c_ply_msg { tp = 86, subtp = 1, boss_spawn = new List<boss_spawn> { new boss_spawn { mid = 3003, respawntm = now + 600 } } });
+                sent.During(() => { GUIManager.OpenWindow(open_window_type.Treasure, true); Frames(2); });
+                Pad_GetTreasure pad = GUIManager.GetTreasure;
+                Dispatcher.Dispatch(new s2c_ply_msg { tp = 86, subtp = 2, k_boss = new List<msg_k_boss>() });   // PlayerFunData.SetBossKiller
+                Frames(1);
+                Assert.Equal("山贼头目", Text(pad, "neutral/boss0/name"));
+                Assert.Equal("山贼营寨", Text(pad, "neutral/boss0/area"));
+                Assert.Equal("掉落：精铁、强化石", Text(pad, "neutral/boss0/drop"));
+                Assert.False(pad.transform.Find("neutral/boss1").gameObject.activeSelf);
+                Click(pad, "neutral/boss0/3003");                                 // the attention button, named after the boss
+                Assert.True(pad.transform.Find("neutral/boss0/山贼头目").gameObject.activeSelf);
+                EngineLoop.SendApplicationPause(true);
+                Assert.Contains(_log, l => l.Contains("BOSS山贼头目出现在山贼营寨速速来抢！"));
+                var enter = SentRequests.Single<c2s_check_in_lvl>(sent.During(() => Click(pad, "neutral/btn_enter")));
+                Assert.Equal(2001u, enter.ltpid);
+            }
+        }
+
+        // ===================== screens opened by chat links: copy map, cloak rows, the rest =====================
+
+        [Fact]
+        public void CopyMap_EnterAsksForTheGroupsLevelThroughTheScriptEnter()
+        {
+            using (var sent = new SentRequests())
+            {
+                GUIManager.OpenWindow(open_window_type.CopyMapPanel, true);           // group 1, small group 1: singlelvl 1 → 2001
+                var enter = SentRequests.Single<c2s_check_in_lvl>(sent.During(() => Click(GUIManager.pad_CopyMap, "story/btn_enter")));
+                Assert.Equal(2001u, enter.ltpid);
+                Assert.Equal(1u, enter.diff_lvl);
+            }
+        }
+
+        [Fact]
+        public void Cloak_OneRowPerEducationAndChoosingOneShowsItsContent()
+        {
+            GUIManager.OpenWindow(open_window_type.CloakPanel, true);
+            Frames(1);
+            Pad_Cloak pad = GUIManager.PadCloak;
+            Assert.Equal(3, pad.CloakItem.Length);                                   // educations 1, 4, 5
+            for (int i = 0; i < 3; i++)
+            {
+                Assert.Equal("[929292]未激活", Text(pad, "items/" + i + "/status"));
+                Assert.True(pad.transform.Find("items/" + i + "/lock").gameObject.activeSelf);
+            }
+            Assert.False(pad.transform.Find("content").gameObject.activeSelf);
+            Click(pad, "items/1/cont/GuiBagItem");                                  // the row's item
+            Assert.Equal(1, pad.CurrentItemIndex);
+            Assert.True(Node(pad, "items/1/frame").gameObject.activeSelf);
+            Assert.True(Node(pad, "content").gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void OpenWindow_OpensEachScreenOfTheMapScene()
+        {
+            foreach (open_window_type t in new[] { open_window_type.ForgePanel, open_window_type.ComposePanel, open_window_type.SystemPanel,
+                open_window_type.RoleInfoPanel, open_window_type.LotteryPanel, open_window_type.CloakConvertPanel, open_window_type.ExperiencePanel,
+                open_window_type.MarryPanel })
+            {
+                GUIManager.OpenWindow(t, true);
+                Frames(1);
+                Assert.True(GUIManager.Instance.GetPanelByEnum(t).activeSelf, t + " is not shown");
+            }
+            Assert.DoesNotContain(_log, l => l.StartsWith("Exception") || l.StartsWith("Error"));
+        }
+
+        /// <summary>s2c_ply_msg in wire order (u: uint, i: int, b: bool, [x]: optional, absent unless given).</summary>
+        const string PlyDoc = "tp:u8 subtp:u8 cid:u32 res:i16 noblv:u8 nobpt:u32 nobshow:b [sell] [bndsell] [clan] [hsell] [market_data] [itm] " +
+            "[cross] frm_iid:u32 [misacept] is_reset_signday:b is_reset_dmis:b [lvlshare] is_reset_level:b is_reset_rmis:b month_yb:u32 " +
+            "yb:u32 bndyb:u32 retcnt:u16 addret_isget:u16 uplvl_invest_yb:u32 [logs] start_time:u32 [retget] retday:u16 [noretbndyb] " +
+            "offline_time:i32 lvl:i16 [chessawd] [chess_awds] step:u8 tcnt:u16 add_chess_cnt:u16 pos:u8 [answer_list] [sec_answer_list] " +
+            "start_tm:u32 awd_flag:u8 id:u32 flag:u8 exp:i32 answertype:u8 cur_gate:u8 cur_step:u8 mov_to_step:u8 next_throw_tm:u32 " +
+            "bndyb_buy_cnt:u16 richman_leftcnt:u16 [richmanlog] isgot:b [ques] [ques_itm] need_marry_trans:b [app_act_data] [hf_act_data] " +
+            "[doubleexp] [dropitm] [add_probability] line:u8 line_lvl:u16 is_active:b [data_lst] exp_tp:u8 cost_tp:u8 " +
+            "[offline_robot_start_data] [boss_spawn] [k_boss]";
+
+        /// <summary>An s2c_ply_msg in the server script's form: the named fields given, everything else zero or absent.</summary>
+        static string Ply(params (string name, long value)[] given)
+        {
+            var parts = new List<string>();
+            foreach (string f in PlyDoc.Split(' '))
+            {
+                if (f.StartsWith("[")) { parts.Add(@"[""absent""]"); continue; }
+                string[] nk = f.Split(':');
+                long v = given.FirstOrDefault(g => g.name == nk[0]).value;
+                parts.Add(nk[1] == "b" ? @"[""bool"", " + (v != 0 ? "true" : "false") + "]"
+                    : @"[""" + (nk[1][0] == 'u' ? "uint" : "int") + @""", " + nk[1].Substring(1) + ", " + v + "]");
+            }
+            return @"{ ""type"": 50070, ""name"": ""s2c_ply_msg"", ""fields"": [ " + string.Join(", ", parts) + " ] }";
+        }
+
+        /// <summary>
+        /// A level-25 role; at 14 s a level-up to 56 with the offline-robot time (1 h), the taiji board (step 3), the
+        /// merged-server activities and a nobility point change; at 23 s a proposal from role 20002.
+        /// </summary>
+        static readonly string RunScript = @"{
+          ""accounts"": [ { ""unm"": ""test"", ""pwd"": ""123"", ""uid"": 1001 } ],
+          ""servers"": [ { ""sid"": 1, ""srv_name"": ""本地服"" } ],
+          ""security"": { ""type"": 1, ""key"": ""abc123"" },
+          ""requests"": [ " + ItemsTests.LoginAndRole.Replace(@"[""uint"", 8, 60]", @"[""uint"", 8, 25]") + @"
+            { ""type"": 10022, ""send"": [ " + ItemsTests.MapChange + @" ] } ],
+          ""push"": [
+            { ""after"": 14, ""send"": [ { ""type"": 50060, ""name"": ""s2c_lvl_up"", ""fields"": [ [""uint"", 12, 7], [""uint"", 10, 56], [""absent"", 2] ] },
+              " + Ply(("tp", 14), ("subtp", 1), ("offline_time", 3600)) + ", " + Ply(("tp", 48), ("subtp", 1), ("step", 3)) + @",
+              " + Ply(("tp", 78), ("subtp", 2)) + ", " + Ply(("tp", 10), ("nobpt", 100)) + @" ] },
+            { ""after"": 23, ""send"": [ { ""type"": 50167, ""name"": ""s2c_marry_res"", ""fields"": [ [""uint"", 5, 4], [""int"", 16, 1], [""uint"", 24, 20002], [""absent"", 2] ] } ] }
+          ]
+        }";
+
+        [Fact]
+        public void Run_MoneyBarOpensNewServerActiveAndTheExchangeAndPushesReachTheirScreens()
+        {
+            const string C = "UI Root/Camera", M = C + "/Pad_MainGUI/bottom/btn_bag";
+            var commands = new List<string>(ItemsTests.EnterTheGame())
+            {
+                "wait 3",                                                          // the map's name shown, then hidden
+                "click " + M, "click " + C + "/TitleShow/bndyb/add", "wait 0.5", "dump " + C + "/Pad_NewServerActive",
+                "click " + C + "/Pad_NewServerActive/btn_close", "wait 5",         // level 56 now
+                "click " + M, "click " + C + "/TitleShow/gold/add", "wait 0.5", "dump " + C,
+                "click " + C + "/Pad_PlayerShop/btn_close",
+                "dump " + C + "/Pad_System", "dump " + C + "/Pad_TaijiPan", "dump " + C + "/Pad_wuxun", "wait 5",
+                "dump " + C + "/Pad_Marry",
+            };
+            var run = ClientRun.Start(RunScript, commands.ToArray());
+            Assert.DoesNotContain("error:", run.Out);                              // every click reached an open screen
+            ItemsTests.InOrder(run.Out,
+                "  type2\n    title  [UILabel \"投資計劃\"]",                          // 绑元 +: open type 2
+                "\n  Pad_PlayerShop\n    tab_buy",                                 // 铜钱 + at level 56: the exchange
+                "offline\n    time  [UILabel \"01:00:00\"]",                     // pushes: offline robot time, taiji step, nobility
+                "step  [UILabel \"3\"]", "point  [UILabel \"100\"]",
+                "ask\n    who  [UILabel \"20002\"]");                               // the proposal asks
+            Assert.DoesNotContain("MarryS2cBack failed", run.Log);
+            foreach (string type in new[] { "Pad_", "PlayerFunData", "MarryData", "TitleShow" })
+                Assert.DoesNotContain("Exception] NullReferenceException: Object reference not set to an instance of an object.\n   at " + type, run.Log);
+        }
+    }
+}
