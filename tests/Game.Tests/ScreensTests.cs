@@ -44,6 +44,7 @@ namespace Game.Tests
             me.cid = 20001;
             me.level = 50;
             me.camp = 0;
+            me.edu_equip = null; me.edu_weapon = null; me.edu_monster = null; me.edu_pet = null; me.edu_baobao = null;   // no educations yet
             Type player = Type.GetType("Program, Player");
             player.GetMethod("BuildMapScene", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
             _objects.Add(GameObject.Find("UI Root"));
