@@ -98,6 +98,11 @@ namespace Game.Tests
                 Assert.Contains(_log, l => l.Contains("BOSS山贼头目出现在山贼营寨速速来抢！"));
                 var enter = SentRequests.Single<c2s_check_in_lvl>(sent.During(() => Click(pad, "neutral/btn_enter")));
                 Assert.Equal(2001u, enter.ltpid);
+                Click(pad, "tabs/WorldBoss");                                         // level 50: the world boss page
+                Frames(1);
+                Assert.Equal("[ff3c3c]山贼头目[-]", Text(pad, "worldboss/list/0/name"));
+                Assert.Equal("青竹林", Text(pad, "worldboss/list/0/map"));
+                Assert.True(Node(pad, "worldboss/list/0/select").gameObject.activeSelf);       // the first is chosen
             }
         }
 
