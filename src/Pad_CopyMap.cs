@@ -20,6 +20,8 @@ public class Pad_CopyMap : TabPad
 
     /// <summary>选中的关卡与千层塔关卡</summary>
     public uint curLtpid;
+    /// <summary>选中关卡的名字</summary>
+    public UILabel levelLabel;
     public uint towerLtpid;
 
     public override void ShowPad(bool isShow)
@@ -29,6 +31,10 @@ public class Pad_CopyMap : TabPad
         {
             SelectTab(Group - 1);
             curLtpid = GroupLtpid(Group, SmallGroup);
+            if (levelLabel != null)
+            {
+                levelLabel.text = SystemManager.database.GetLanguagePark("levelName", curLtpid.ToString());
+            }
         }
         else
         {

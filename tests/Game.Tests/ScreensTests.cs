@@ -114,6 +114,7 @@ namespace Game.Tests
             using (var sent = new SentRequests())
             {
                 GUIManager.OpenWindow(open_window_type.CopyMapPanel, true);           // group 1, small group 1: singlelvl 1 → 2001
+                Assert.Equal("山贼营寨", Text(GUIManager.pad_CopyMap, "story/level"));
                 var enter = SentRequests.Single<c2s_check_in_lvl>(sent.During(() => Click(GUIManager.pad_CopyMap, "story/btn_enter")));
                 Assert.Equal(2001u, enter.ltpid);
                 Assert.Equal(1u, enter.diff_lvl);
