@@ -181,7 +181,7 @@ namespace Game.Tests
 
         /// <summary>
         /// A level-25 role; at 14 s a level-up to 56 with the offline-robot time (1 h), the taiji board (step 3), the
-        /// merged-server activities and a nobility point change; at 23 s a proposal from role 20002.
+        /// merged-server activities and a nobility point change; at 21 s a proposal from role 20002.
         /// </summary>
         static readonly string RunScript = @"{
           ""accounts"": [ { ""unm"": ""test"", ""pwd"": ""123"", ""uid"": 1001 } ],
@@ -193,7 +193,7 @@ namespace Game.Tests
             { ""after"": 14, ""send"": [ { ""type"": 50060, ""name"": ""s2c_lvl_up"", ""fields"": [ [""uint"", 12, 7], [""uint"", 10, 56], [""absent"", 2] ] },
               " + Ply(("tp", 14), ("subtp", 1), ("offline_time", 3600)) + ", " + Ply(("tp", 48), ("subtp", 1), ("step", 3)) + @",
               " + Ply(("tp", 78), ("subtp", 2)) + ", " + Ply(("tp", 10), ("nobpt", 100)) + @" ] },
-            { ""after"": 23, ""send"": [ { ""type"": 50167, ""name"": ""s2c_marry_res"", ""fields"": [ [""uint"", 5, 4], [""int"", 16, 1], [""uint"", 24, 20002], [""absent"", 2] ] } ] }
+            { ""after"": 21, ""send"": [ { ""type"": 50167, ""name"": ""s2c_marry_res"", ""fields"": [ [""uint"", 5, 4], [""int"", 16, 1], [""uint"", 24, 20002], [""absent"", 2] ] } ] }
           ]
         }";
 
@@ -208,7 +208,7 @@ namespace Game.Tests
                 "click " + C + "/Pad_NewServerActive/btn_close", "wait 5",         // level 56 now
                 "click " + M, "click " + C + "/TitleShow/gold/add", "wait 0.5", "dump " + C,
                 "click " + C + "/Pad_PlayerShop/btn_close",
-                "dump " + C + "/Pad_System", "dump " + C + "/Pad_TaijiPan", "dump " + C + "/Pad_wuxun", "wait 5",
+                "dump " + C + "/Pad_System", "dump " + C + "/Pad_TaijiPan", "dump " + C + "/Pad_wuxun", "wait 8",
                 "dump " + C + "/Pad_Marry",
             };
             var run = ClientRun.Start(RunScript, commands.ToArray());
