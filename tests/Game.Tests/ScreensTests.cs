@@ -47,7 +47,7 @@ namespace Game.Tests
             me.edu_equip = null; me.edu_weapon = null; me.edu_monster = null; me.edu_pet = null; me.edu_baobao = null;   // no educations yet
             Type player = Type.GetType("Program, Player");
             player.GetMethod("BuildMapScene", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
-            _objects.Add(GameObject.Find("UI Root"));
+            _objects.Add(GUIManager.GetTreasure.transform.root.gameObject);                 // the map scene's UI Root
         }
 
         public void Dispose()
