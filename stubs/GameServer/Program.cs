@@ -264,6 +264,7 @@ namespace GameServer
             if (path == "/login") text = Login(q);
             else if (path == "/sdklogin") text = "{\"r\":\"-1\"}";
             else if (path == "/enter") text = Enter(q);
+            else if (path.EndsWith("/Anouncement.txt")) text = "{\"AnouncementUrl\":\"http://" + _httpHost + "/uploads/anouncement.txt\"}";   // the channel's: where the notice is
             else { ServeFile(ctx, path); return; }
             Reply(ctx, 200, Encoding.UTF8.GetBytes(text), "application/json");
         }

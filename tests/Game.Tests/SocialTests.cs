@@ -456,18 +456,9 @@ namespace Game.Tests
 
         // ===================== through the screens =====================
 
-        /// <summary>
-        /// The server of the run: login with one role (英雄, cid 20001), entering map 100 with VIP 1 and a clan token (軍團令)
-        /// in the bag; c2s_create_team is answered with team 42; 11.5 s after login 路人甲 joins the team, at 14.5 s
-        /// he leaves, at 15 s 隊長丙 invites me; accepting puts me in his team 7; c2s_create_clan is answered with
-        /// clan 301 "龍門", which 路人甲 then joins.
-        /// </summary>
-        const string RunScript = @"
-        {
-          ""accounts"": [ { ""unm"": ""test"", ""pwd"": ""123"", ""uid"": 1001 } ],
-          ""servers"": [ { ""sid"": 1, ""srv_name"": ""本地服"" } ],
-          ""security"": { ""type"": 1, ""key"": ""abc123"" },
-          ""requests"": [
+        /// <summary>Login with one role (英雄, cid 20001) and entering map 100: the start of both scripts below (the map change
+        /// answer is left open for what each adds).</summary>
+        const string LoginToMap100 = @"
             { ""type"": 10001, ""name"": ""c2s_login"", ""send"": [ { ""type"": 50050, ""name"": ""s2c_ret_login"", ""fields"": [
               [""int"", 8, 0],
               [""present""], [""uint"", 4, 1],
@@ -481,6 +472,20 @@ namespace Game.Tests
               { ""type"": 50058, ""name"": ""s2c_ret_map_change"", ""fields"": [
                 [""uint"", 12, 100], [""uint"", 12, 7], [""uint"", 4, 0], [""uint"", 15, 5000], [""uint"", 15, 4000],
                 [""uint"", 10, 500], [""uint"", 32, 1000], [""uint"", 24, 500], [""bool"", false], [""absent"", 2] ] },
+";
+
+        /// <summary>
+        /// The server of the run: login with one role (英雄, cid 20001), entering map 100 with VIP 1 and a clan token (軍團令)
+        /// in the bag; c2s_create_team is answered with team 42; 11.5 s after login 路人甲 joins the team, at 14.5 s
+        /// he leaves, at 15 s 隊長丙 invites me; accepting puts me in his team 7; c2s_create_clan is answered with
+        /// clan 301 "龍門", which 路人甲 then joins.
+        /// </summary>
+        const string RunScript = @"
+        {
+          ""accounts"": [ { ""unm"": ""test"", ""pwd"": ""123"", ""uid"": 1001 } ],
+          ""servers"": [ { ""sid"": 1, ""srv_name"": ""本地服"" } ],
+          ""security"": { ""type"": 1, ""key"": ""abc123"" },
+          ""requests"": [" + LoginToMap100 + @"
               { ""type"": 50091, ""name"": ""s2c_get_vip_res"", ""fields"": [ [""present""], [""uint"", 8, 1], [""uint"", 16, 0], [""absent"", 1] ] },
               { ""type"": 50065, ""name"": ""s2c_get_items_res"", ""fields"": [
                 [""bool"", false], [""uint"", 2, 0], [""present""], [""uint"", 10, 40],
@@ -527,20 +532,7 @@ namespace Game.Tests
           ""accounts"": [ { ""unm"": ""test"", ""pwd"": ""123"", ""uid"": 1001 } ],
           ""servers"": [ { ""sid"": 1, ""srv_name"": ""本地服"" } ],
           ""security"": { ""type"": 1, ""key"": ""abc123"" },
-          ""requests"": [
-            { ""type"": 10001, ""name"": ""c2s_login"", ""send"": [ { ""type"": 50050, ""name"": ""s2c_ret_login"", ""fields"": [
-              [""int"", 8, 0],
-              [""present""], [""uint"", 4, 1],
-                [""uint"", 32, 20001], [""str"", ""英雄""], [""uint"", 2, 1], [""uint"", 4, 1], [""uint"", 8, 30], [""uint"", 16, 100],
-                [""uint"", 4, 1], [""uint"", 32, 0], [""uint"", 32, 0], [""uint"", 32, 0], [""uint"", 8, 0], [""uint"", 32, 0],
-                [""bool"", false], [""bool"", false], [""uint"", 5, 0],
-              [""present""], [""now_s"", 32], [""now_ms"", 10] ] } ] },
-            { ""type"": 10044, ""name"": ""c2s_select_char"", ""send"": [
-              { ""type"": 50057, ""name"": ""s2c_begin_change_map_res"", ""fields"": [ [""int"", 16, 0] ] } ] },
-            { ""type"": 10022, ""name"": ""c2s_end_change_map"", ""send"": [
-              { ""type"": 50058, ""name"": ""s2c_ret_map_change"", ""fields"": [
-                [""uint"", 12, 100], [""uint"", 12, 7], [""uint"", 4, 0], [""uint"", 15, 5000], [""uint"", 15, 4000],
-                [""uint"", 10, 500], [""uint"", 32, 1000], [""uint"", 24, 500], [""bool"", false], [""absent"", 2] ] },
+          ""requests"": [" + LoginToMap100 + @"
               { ""type"": 50172, ""name"": ""s2c_get_buddy_res"", ""fields"": [ [""uint"", 4, 1], [""uint"", 8, 1],
                 [""uint"", 24, 20009], [""uint"", 10, 33], [""absent"", 2], [""uint"", 4, 2], [""uint"", 5, 1], [""uint"", 1, 1], [""str"", ""好友乙""], [""uint"", 2, 1], [""absent"", 1] ] } ] },
             { ""type"": 10024, ""name"": ""c2s_get_buddy_ol"", ""send"": [
