@@ -400,7 +400,6 @@ namespace Game.Tests
             using (var wire = new SentRequests())
             {
                 var pad = Pad<Pad_QA>("_qapad", "UI/Pad_QA");
-                PlayerManager.Instance.mission._content = new List<Cross.Variant>();   // the mission track known, as in the game
                 c2s_ply_msg init = SentRequests.Single<c2s_ply_msg>(wire.During(() => pad.ShowPad(true)));
                 Assert.Equal(57, init.tp);
                 Assert.Equal(1u, init.subtp);
