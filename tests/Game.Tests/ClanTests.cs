@@ -39,7 +39,8 @@ namespace Game.Tests
         /// Entering the map brings 1 500 000 gold (auction money) and two clans to join (301 龍門, 302 凌霄閣). Applying to 302 is
         /// approved; the clan's info (level 1) and members (leader 天機子, 英雄, 路人甲) come, 天機子 hands the lead to 英雄,
         /// 路人乙 and 路人丙 apply, and the log has two lines. Approving 路人乙 makes him a member; refusing 路人丙 adds a log line;
-        /// a donation is answered with 100 contribution; appointing 路人甲 makes him 長老; kicking him removes him.
+        /// a donation is answered with 100 contribution; appointing 路人甲 makes him 長老; kicking him removes him. A system
+        /// chat line comes on entering; a private line "/天機子 " is echoed back; asking for 天機子's info answers it.
         /// </summary>
         static readonly string RunScript = @"{
           ""accounts"": [ { ""unm"": ""test"", ""pwd"": ""123"", ""uid"": 1001 } ],
@@ -50,7 +51,8 @@ namespace Game.Tests
               { ""type"": 50204, ""name"": ""s2c_fetch_auc_money_res"", ""fields"": [ [""present""], [""uint"", 32, 1500000], [""absent""] ] },
               { ""type"": 50302, ""name"": ""s2c_get_clan_list_res"", ""fields"": [ [""uint"", 10, 2],
                 [""uint"", 20, 301], [""uint"", 10, 2], [""uint"", 2, 1], [""uint"", 10, 12], [""str"", ""張三""], [""str"", ""龍門""],
-                [""uint"", 20, 302], [""uint"", 10, 1], [""uint"", 2, 2], [""uint"", 10, 30], [""str"", ""天機子""], [""str"", ""凌霄閣""] ] } ] },
+                [""uint"", 20, 302], [""uint"", 10, 1], [""uint"", 2, 2], [""uint"", 10, 30], [""str"", ""天機子""], [""str"", ""凌霄閣""] ] },
+              { ""type"": 50160, ""name"": ""s2c_chat_msg"", ""fields"": [ [""uint"", 4, 6], [""absent"", 5], [""str"", ""歡迎來到墨香""] ] } ] },
             { ""type"": 10102, ""name"": ""c2s_join_clan"", ""when"": [ [""uint"", 20, 302] ], ""send"": [
               { ""type"": 50213, ""name"": ""s2c_join_clan"", ""fields"": [ [""uint"", 20, 302], [""str"", ""凌霄閣""] ] } ] },
             { ""type"": 10108, ""name"": ""c2s_get_clan_info"", ""send"": [
@@ -72,14 +74,20 @@ namespace Game.Tests
             { ""type"": 10106, ""name"": ""c2s_change_ply_clanc"", ""when"": [ [""uint"", 24, 20002], [""uint"", 3, 1] ], ""send"": [
               { ""type"": 50217, ""name"": ""s2c_change_ply_clanc"", ""fields"": [ [""uint"", 24, 20002], [""uint"", 3, 1], [""absent"", 2], [""str"", ""路人甲""] ] } ] },
             { ""type"": 10104, ""name"": ""c2s_kick_clan_ply"", ""when"": [ [""uint"", 24, 20002] ], ""send"": [
-              { ""type"": 50214, ""name"": ""s2c_pl_leave_clan"", ""fields"": [ [""uint"", 24, 20002], [""bool"", true], [""absent""] ] } ] }
+              { ""type"": 50214, ""name"": ""s2c_pl_leave_clan"", ""fields"": [ [""uint"", 24, 20002], [""bool"", true], [""absent""] ] } ] },
+            { ""type"": 10905, ""name"": ""c2s_query_ply_info"", ""when"": [ [""uint"", 32, 20009] ], ""send"": [
+              { ""type"": 50072, ""name"": ""s2c_query_ply_info_res"", ""fields"": [ [""uint"", 32, 20009], [""str"", ""天機子""], [""uint"", 16, 50], [""uint"", 4, 2],
+                [""uint"", 4, 2], [""uint"", 8, 0], [""uint"", 2, 0], [""uint"", 32, 8888], [""absent"", 4] ] } ] },
+            { ""type"": 10013, ""name"": ""c2s_chat_msg"", ""when"": [ [""uint"", 4, 7], [""str"", ""/天機子 ""] ], ""send"": [
+              { ""type"": 50160, ""name"": ""s2c_chat_msg"", ""fields"": [ [""uint"", 4, 7], [""present""], [""uint"", 24, 20001], [""uint"", 4, 1], [""uint"", 2, 1],
+                [""uint"", 2, 1], [""uint"", 4, 1], [""absent"", 5], [""str"", ""英雄""], [""absent"", 4], [""str"", ""/天機子 ""] ] } ] }
           ]
         }";
 
         [Fact]
-        public void Run_ApplyThenAsLeaderApproveRefuseDonateReadTheLogAppointAndKick()
+        public void Run_ApplyThenAsLeaderApproveRefuseDonateReadTheLogAppointKickThenChatToAndViewAMember()
         {
-            const string M = Clan + "/members", D = M + "/donate", F = M + "/fun";
+            const string M = Clan + "/members", D = M + "/donate", F = M + "/fun", Room = "UI Root/Camera/Pad_ChatRoom";
             var commands = new List<string>(ItemsTests.EnterTheGame());
             commands.AddRange(new[]
             {
@@ -94,10 +102,14 @@ namespace Game.Tests
                 "click " + M + "/tabs/ClanMember", "click " + M + "/scroll/grid/2/btn_fun", "dump " + F,
                 "click " + F + "/leader/btn_job", "click " + F + "/appoint/btn_zhanglao", "click " + Ok, "wait 1", "dump " + M + "/scroll/grid/2",
                 "click " + M + "/scroll/grid/2/btn_fun", "click " + F + "/leader/btn_kick", "click " + Ok, "wait 1", "dump " + M + "/scroll",
+                "click " + M + "/scroll/grid/0/btn_fun", "click " + F + "/leader/btn_chat", "click " + Room + "/btn_send", "wait 1", "dump " + Room,
+                "click " + Room + "/btn_close", "click UI Root/Camera/Pad_MainGUI/top/btn_clan", "click " + M + "/scroll/grid/0/btn_fun",
+                "click " + F + "/leader/btn_check", "wait 1", "dump UI Root/Camera/Pad_RoleInfo", "click UI Root/Camera/Pad_RoleInfo/btn_close",
+                "dump " + M + "/scroll",
             });
             var run = ClientRun.Start(RunScript, commands.ToArray());
             Assert.DoesNotContain("error:", run.Out);
-            Assert.DoesNotMatch(@"at (Clan|clan|applyList)\w*\.", run.Log);
+            Assert.DoesNotContain("Exception", run.Log);
             ItemsTests.InOrder(run.Out,
                 "name  [UILabel \"龍門\"]", "leader  [UILabel \"張三\"]", "count  [UILabel \"[00ff00]12/40\"]",     // two clans to join
                 "name  [UILabel \"凌霄閣\"]", "leader  [UILabel \"天機子\"]", "count  [UILabel \"[ff0000]30/30\"]",
@@ -109,7 +121,10 @@ namespace Game.Tests
                 "金幣不足300萬\\n捐獻成功，貢獻+100\"]", "history  [UILabel \"100\"]",     // 1.5M gold: 300萬 refused, 100萬 given
                 "value  [UILabel \"英雄拒絕了路人丙的申請\"]", "value  [UILabel \"天機子創建了軍團\"]",            // the log
                 "leader", "name  [UILabel \"路人甲\"]", "btn_job", "btn_kick",                                       // 路人甲's actions
-                "job  [UILabel \"長老\"]", "name  [UILabel \"路人甲\"]");                                          // appointed
+                "job  [UILabel \"長老\"]", "name  [UILabel \"路人甲\"]",                                           // appointed
+                "type  [UISprite sprite=私聊]", "我[-][/u]:[FFFFFF]/天機子 \"]", "privateName  [UILabel \"天機子\"]",   // 私聊: "/天機子 " sent on 7
+                "name  [UILabel \"天機子\"]", "level  [UILabel \"50\"]", "combpt  [UILabel \"8888\"]");             // 查看: his info
+            Assert.DoesNotContain("line1", run.Out.Substring(run.Out.IndexOf("\nPad_ChatRoom\n", StringComparison.Ordinal)));   // the private tab only
             string members = run.Out.Substring(run.Out.LastIndexOf("scroll", StringComparison.Ordinal));
             Assert.Contains("路人乙", members);                                                                   // approved
             Assert.DoesNotContain("路人甲", members);                                                             // kicked

@@ -160,54 +160,30 @@ namespace Game.Tests
         // ===================== market =====================
 
         [Fact]
-        public void MarketBuy_AStallsItemIsLookedUpShownAndBoughtOnlyWithEnoughYuanbao()
+        public void MarketBuy_AStallsItemWithoutEnoughYuanbaoIsNotBought()
         {
             const uint Seller = 20009;
-            UIToolMarketBuy tip = null;
-            Action open = () =>
+            c2s_get_ply_auc_list ask = SentRequests.Single<c2s_get_ply_auc_list>(_sent.During(() =>
+                UrlTrigger.Linkfun("buymarket_" + Seller + "_9001")));               // the link of a stall's item
+            Assert.Equal(Seller, ask.cid);
+            // the seller's stall: item 9001, three 小还丹 for 30 yb
+            InGame.Push<s2c_get_ply_auc_list_res>(w =>
             {
-                c2s_get_ply_auc_list ask = SentRequests.Single<c2s_get_ply_auc_list>(_sent.During(() =>
-                    UrlTrigger.Linkfun("buymarket_" + Seller + "_9001")));               // the link of a stall's item
-                Assert.Equal(Seller, ask.cid);
-                // the seller's stall: item 9001, three 小还丹 for 30 yb
-                InGame.Push<s2c_get_ply_auc_list_res>(w =>
-                {
-                    w.write_bool(true); w.write_uint(Seller, 24);
-                    w.write_bool(false); w.write_bool(false);
-                    w.write_uint(1, 7);
-                    w.write_uint(0, 32); w.write_bool(false); w.write_bool(false);
-                    w.write_bool(true); w.write_uint(30, 32);                 // yb
-                    w.write_bool(false); w.write_bool(false);
-                    w.write_uint(9001, 32); w.write_uint(50002, 16); w.write_bool(false); w.write_bool(true); w.write_uint(3, 10);
-                    for (int i = 0; i < 7; i++) w.write_bool(false);
-                });
-                tip = UIToolTipManager.Instance.ToolMarketBuy;
-                Assert.True(tip.gameObject.activeSelf);
-            };
-
-            open();
+                w.write_bool(true); w.write_uint(Seller, 24);
+                w.write_bool(false); w.write_bool(false);
+                w.write_uint(1, 7);
+                w.write_uint(0, 32); w.write_bool(false); w.write_bool(false);
+                w.write_bool(true); w.write_uint(30, 32);                 // yb
+                w.write_bool(false); w.write_bool(false);
+                w.write_uint(9001, 32); w.write_uint(50002, 16); w.write_bool(false); w.write_bool(true); w.write_uint(3, 10);
+                for (int i = 0; i < 7; i++) w.write_bool(false);
+            });
+            UIToolMarketBuy tip = UIToolTipManager.Instance.ToolMarketBuy;
+            Assert.True(tip.gameObject.activeSelf);
             Assert.Contains("小还丹", tip.labName.text);
-            Assert.Equal("3", tip.labCnt.text);
-            Assert.Equal("30", tip.labPrice.text);
             Me.yb = 29;
             Assert.Empty(_sent.During(tip.OnClickBuy));
             Assert.False(tip.gameObject.activeSelf);
-
-            open();
-            Me.yb = 100;
-            c2s_buy_auc_itm buy = SentRequests.Single<c2s_buy_auc_itm>(_sent.During(tip.OnClickBuy));
-            Assert.Equal(Seller, buy.cid);
-            Assert.Equal(9001u, buy.itmid);
-            Me.gold = 50;
-            InGame.Push<s2c_buy_auc_itm_res>(w =>
-            {
-                w.write_uint(0, 4); w.write_uint(Seller, 24); w.write_uint(9001, 32);
-                w.write_bool(true); w.write_uint(20, 32); w.write_bool(true); w.write_uint(30, 32);   // gld_cost, yb_cost
-                w.write_bool(true); ProtoCodec.write_ItemInfo(w, new ItemInfo { id = 9001, tpid = 50002, cnt = 3 });
-            });
-            Assert.Equal(70u, Me.yb);
-            Assert.Equal(30u, Me.gold);
-            Assert.Equal(3u, CountOf(9001));
             _client.NoErrors();
         }
 
@@ -487,7 +463,8 @@ namespace Game.Tests
         /// The server stand-in for the run: one level-60 role; entering the map brings the bag (a gold brick, 小还丹 ×7,
         /// 洗练石 ×3, a 节日礼盒); using the brick gives 500 yuanbao; the box used with its second package and three 小还丹
         /// used at once leave the bag; buying answers two 强化石 for 100 yuanbao; the temporary
-        /// warehouse holds 回气丹 ×4, and taking it out lists the bag again; selling the 洗练石 earns 30 copper.
+        /// warehouse holds 回气丹 ×4, and taking it out lists the bag again; selling the 洗练石 earns 30 copper. A chat line
+        /// links to item 9001 of 20009's stall (three 还魂丹 for 30 yuanbao); buying it costs 30 yuanbao and 20 copper.
         /// </summary>
         internal const string LoginAndRole = @"
             { ""type"": 10001, ""send"": [ { ""type"": 50050, ""fields"": [ [""int"", 8, 0], [""present""], [""uint"", 4, 1],
@@ -518,7 +495,8 @@ namespace Game.Tests
           ""servers"": [ { ""sid"": 1, ""srv_name"": ""本地服"" } ],
           ""security"": { ""type"": 1, ""key"": ""abc123"" },
           ""requests"": [ " + LoginAndRole + @"
-            { ""type"": 10022, ""send"": [ " + MapChange + ", " + BagList((501, 13038, 1), (502, 50002, 7), (503, 60002, 3), (504, 30001, 1)) + @" ] },
+            { ""type"": 10022, ""send"": [ " + MapChange + ", " + BagList((501, 13038, 1), (502, 50002, 7), (503, 60002, 3), (504, 30001, 1)) + @",
+              { ""type"": 50160, ""name"": ""s2c_chat_msg"", ""fields"": [ [""uint"", 4, 6], [""absent"", 5], [""str"", ""[url=buymarket_20009_9001]路人甲的攤位：还魂丹×3[/url]""] ] } ] },
             { ""type"": 10048, ""when"": [ [""uint"", 32, 501] ], ""send"": [ { ""type"": 50068, ""name"": ""s2c_use_uitem_res"", ""fields"": [
               [""int"", 16, 1], [""uint"", 32, 501], [""uint"", 10, 0], [""uint"", 24, 0], [""present""], [""uint"", 3, 1], [""uint"", 32, 500], [""str"", ""yb""] ] } ] },
             { ""type"": 10048, ""when"": [ [""uint"", 32, 504], [""bool"", false], [""bool"", true], [""uint"", 8, 1] ], ""send"": [ { ""type"": 50068, ""fields"": [
@@ -530,7 +508,14 @@ namespace Game.Tests
             { ""type"": 10302, ""send"": [ " + TempWarehouse((701, 50003, 4)) + @" ] },
             { ""type"": 10301, ""send"": [ " + BagList((502, 50002, 4), (503, 60002, 3), (601, 60001, 2), (701, 50003, 4)) + ", " + TempWarehouse() + @" ] },
             { ""type"": 10304, ""when"": [ [""uint"", 32, 503] ], ""send"": [ { ""type"": 50063, ""name"": ""s2c_sell_item_res"", ""fields"": [
-              [""int"", 16, 1], [""uint"", 32, 503], [""uint"", 24, 30] ] } ] }
+              [""int"", 16, 1], [""uint"", 32, 503], [""uint"", 24, 30] ] } ] },
+            { ""type"": 10028, ""name"": ""c2s_get_ply_auc_list"", ""when"": [ [""uint"", 32, 20009] ], ""send"": [ { ""type"": 50203, ""name"": ""s2c_get_ply_auc_list_res"", ""fields"": [
+              [""present""], [""uint"", 24, 20009], [""absent"", 2], [""uint"", 7, 1], [""uint"", 32, 0], [""absent"", 2], [""present""], [""uint"", 32, 30], [""absent"", 2],
+              [""uint"", 32, 9001], [""uint"", 16, 50001], [""bool"", false], [""present""], [""uint"", 10, 3], [""absent"", 7] ] } ] },
+            { ""type"": 10004, ""name"": ""c2s_buy_auc_itm"", ""when"": [ [""uint"", 32, 20009], [""uint"", 32, 9001] ], ""send"": [ { ""type"": 50202, ""name"": ""s2c_buy_auc_itm_res"", ""fields"": [
+              [""uint"", 4, 0], [""uint"", 24, 20009], [""uint"", 32, 9001], [""present""], [""uint"", 32, 20], [""present""], [""uint"", 32, 30], [""present""],
+              [""uint"", 32, 9001], [""uint"", 16, 50001], [""bool"", false], [""uint"", 10, 3], [""uint"", 5, 0], [""uint"", 30, 0], [""uint"", 22, 0], [""uint"", 22, 0], [""uint"", 24, 0],
+              [""absent""], [""uint"", 3, 0], [""absent""], [""uint"", 5, 0], [""uint"", 16, 0], [""uint"", 32, 0], [""absent""], [""uint"", 24, 0], [""uint"", 24, 0], [""bool"", false], [""uint"", 5, 0] ] } ] }
           ]
         }";
 
@@ -547,10 +532,10 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Run_UseABrickABoxAndThreeOfAStackBuyTwoTakeFromTheWarehouseAndSellOneWithTheBagAndMoneyAfterEach()
+        public void Run_UseABrickABoxAndThreeOfAStackBuyTwoTakeFromTheWarehouseSellOneAndBuyFromAChatLinksStallWithTheBagAndMoneyAfterEach()
         {
             const string C = "UI Root/Camera", B = "UI Root/Camera/Pad_Bag", M = "UI Root/Camera/Pad_MainGUI/bottom", T = "UIToolTipManager/UIToolTipShop",
-                R = "UIToolTipManager/UIToolUseRndTitem", U = "UIToolTipManager/UIToolBatchUseTip";
+                R = "UIToolTipManager/UIToolUseRndTitem", U = "UIToolTipManager/UIToolBatchUseTip", A = "UIToolTipManager/UIToolMarketBuy";
             var commands = new List<string>(EnterTheGame());
             commands.AddRange(new[]
             {
@@ -566,9 +551,12 @@ namespace Game.Tests
                 "click " + B + "/tabs/warehouse", "wait 0.5", "dump " + B + "/WareHouse", "click " + B + "/WareHouse/btn_all", "wait 0.5",
                 "dump " + B + "/bag",
                 "click " + B + "/bag/items/item1", "click " + B + "/bag/btn_sell", "wait 0.5", "dump " + B + "/bag", "dump " + C + "/TitleShow",
+                "click " + B + "/btn_close", "click " + M + "/btn_chat", "click " + C + "/Pad_ChatRoom/scroll/grid/line0/text", "wait 0.5",
+                "dump " + A, "click " + A + "/buy", "wait 0.5", "click " + M + "/btn_bag", "dump " + B + "/bag", "dump " + C + "/TitleShow",
             });
             var run = ClientRun.Start(RunScript, commands.ToArray());
             Assert.DoesNotContain("error:", run.Out);                              // every click reached an open screen
+            Assert.DoesNotContain("Exception", run.Log);
             InOrder(run.Out,
                 "count  [UILabel \"4/40\"]", "num  [UILabel \"0\"]",                // entered: four stacks, no yuanbao
                 "count  [UILabel \"3/40\"]", "num  [UILabel \"500\"]",              // the brick used up: 500 yuanbao
@@ -578,7 +566,10 @@ namespace Game.Tests
                 "num  [UILabel \"400\"]", "Icon  [UISprite sprite=60001]", "Num  [UILabel \"2\"]",   // the money bar at once
                 "numLab  [UILabel \"1/50\"]",                                        // the temporary warehouse: one stack
                 "Icon  [UISprite sprite=50003]", "Num  [UILabel \"4\"]", "count  [UILabel \"4/40\"]",
-                "count  [UILabel \"3/40\"]", "num  [UILabel \"30\"]");              // 洗练石 sold for 30 copper
+                "count  [UILabel \"3/40\"]", "num  [UILabel \"30\"]",               // 洗练石 sold for 30 copper
+                "labName  [UILabel \"[00ff00]还魂丹\"]", "labCnt  [UILabel \"3\"]", "labPrice  [UILabel \"30\"]",   // the chat line's stall item
+                "Icon  [UISprite sprite=50001]", "Num  [UILabel \"3\"]", "count  [UILabel \"4/40\"]",   // bought: in the bag
+                "num  [UILabel \"370\"]", "num  [UILabel \"10\"]");             // 30 yuanbao and 20 copper taken
             Assert.DoesNotContain("sprite=60002", run.Out.Substring(run.Out.LastIndexOf("\nbag\n", StringComparison.Ordinal)));
         }
 
