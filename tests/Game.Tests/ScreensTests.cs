@@ -11,8 +11,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// The screens of issue 18 (bound into GUIManager by the map scene, stubs/Player MapScreens) reached from their callers:
-    /// the money bar and pushed messages in the running client; the screens whose only callers are chat links
-    /// (UrlTrigger "openui_…", which needs the chat room) through GUIManager.OpenWindow on the map scene the Player builds.
+    /// the money bar, pushed messages and chat links (UrlTrigger "openui_…") in the running client; the branches those runs
+    /// do not take through GUIManager.OpenWindow on the map scene the Player builds.
     /// </summary>
     public class ScreensTests : IDisposable
     {
@@ -98,15 +98,10 @@ namespace Game.Tests
                 Assert.Contains(_log, l => l.Contains("BOSS山贼头目出现在山贼营寨速速来抢！"));
                 var enter = SentRequests.Single<c2s_check_in_lvl>(sent.During(() => Click(pad, "neutral/btn_enter")));
                 Assert.Equal(2001u, enter.ltpid);
-                Click(pad, "tabs/WorldBoss");                                         // level 50: the world boss page
-                Frames(1);
-                Assert.Equal("[ff3c3c]山贼头目[-]", Text(pad, "worldboss/list/0/name"));
-                Assert.Equal("青竹林", Text(pad, "worldboss/list/0/map"));
-                Assert.True(Node(pad, "worldboss/list/0/select").gameObject.activeSelf);       // the first is chosen
             }
         }
 
-        // ===================== screens opened by chat links: copy map, cloak rows, the rest =====================
+        // ===================== the copy map's enter, cloak rows, screens no run reaches =====================
 
         [Fact]
         public void CopyMap_EnterAsksForTheGroupsLevelThroughTheScriptEnter()
@@ -114,7 +109,6 @@ namespace Game.Tests
             using (var sent = new SentRequests())
             {
                 GUIManager.OpenWindow(open_window_type.CopyMapPanel, true);           // group 1, small group 1: singlelvl 1 → 2001
-                Assert.Equal("山贼营寨", Text(GUIManager.pad_CopyMap, "story/level"));
                 var enter = SentRequests.Single<c2s_check_in_lvl>(sent.During(() => Click(GUIManager.pad_CopyMap, "story/btn_enter")));
                 Assert.Equal(2001u, enter.ltpid);
                 Assert.Equal(1u, enter.diff_lvl);
@@ -143,15 +137,52 @@ namespace Game.Tests
         [Fact]
         public void OpenWindow_OpensEachScreenOfTheMapScene()
         {
-            foreach (open_window_type t in new[] { open_window_type.ForgePanel, open_window_type.ComposePanel, open_window_type.SystemPanel,
-                open_window_type.RoleInfoPanel, open_window_type.LotteryPanel, open_window_type.CloakConvertPanel, open_window_type.ExperiencePanel,
-                open_window_type.MarryPanel })
+            foreach (open_window_type t in new[] { open_window_type.RoleInfoPanel, open_window_type.ExperiencePanel })
             {
                 GUIManager.OpenWindow(t, true);
                 Frames(1);
                 Assert.True(GUIManager.Instance.GetPanelByEnum(t).activeSelf, t + " is not shown");
             }
             Assert.DoesNotContain(_log, l => l.StartsWith("Exception") || l.StartsWith("Error"));
+        }
+
+        /// <summary>The screens only chat links open (a level-60 role of camp 0, whose world boss is 山贼头目; the lines come on entering the map): each link, its screen and what the screen then shows (page, data).</summary>
+        static readonly string[][] Links =
+        {
+            new[] { "compose_2", "Pad_Compose", "武勳裝備\"]\n    mount\n" },                   // the mount page
+            new[] { "lottery_2", "Pad_Lottery", "tab2\n    page2\n" },
+            new[] { "cloakConvert", "Pad_CloakConvert", "    btn_close" },                          // a bare shell: no data
+            new[] { "worldboss_3", "Pad_GetTreasure", "worldboss\n      list\n        0\n          name  [UILabel \"[ff3c3c]山贼头目[-]\"]\n          lvl  [UILabel \"20\"]\n" +
+                "          map  [UILabel \"青竹林(1线)\"]\n          left  [UILabel \"已复活\"]\n          select\n" },                   // the first boss chosen
+            new[] { "CopyMap_1_1", "Pad_CopyMap", "level  [UILabel \"山贼营寨\"]" },                   // group 1, small group 1
+            new[] { "smithy_1", "Pad_Forge", "title  [UILabel \"鑲嵌\"]" },                           // the inlay page
+        };
+
+        [Fact]
+        public void Run_EachOpenuiLinkInTheChatRoomClosesItAndOpensItsScreen()
+        {
+            string lines = string.Join(", ", Links.Select(l => @"{ ""type"": 50160, ""name"": ""s2c_chat_msg"", ""fields"": [ [""uint"", 4, 6], [""absent"", 5], [""str"", ""[url=openui_" + l[0] + @"]去看看[/url]""] ] }"));
+            string script = @"{ ""accounts"": [ { ""unm"": ""test"", ""pwd"": ""123"", ""uid"": 1001 } ], ""servers"": [ { ""sid"": 1, ""srv_name"": ""本地服"" } ],
+              ""security"": { ""type"": 1, ""key"": ""abc123"" }, ""requests"": [ " + ItemsTests.LoginAndRole.Replace(@"[""uint"", 4, 1], [""uint"", 32, 0]", @"[""uint"", 4, 0], [""uint"", 32, 0]") + @"
+              { ""type"": 10022, ""send"": [ " + ItemsTests.MapChange + ", " + lines + @" ] },
+              { ""type"": 10040, ""when"": [ [""int"", 8, 86], [""uint"", 8, 1] ], ""send"": [ " + Ply(("tp", 86), ("subtp", 1)).Replace(@"[""absent""], [""absent""] ]",
+                @"[""present""], [""uint"", 16, 1], [""present""], [""uint"", 32, 3003], [""uint"", 32, 0], [""uint"", 8, 0], [""absent""] ]") + @" ] },   // 山贼头目 alive
+              { ""type"": 10040, ""when"": [ [""int"", 8, 86], [""uint"", 8, 2] ], ""send"": [ " + Ply(("tp", 86), ("subtp", 2)) + " ] } ] }";   // no killers
+            const string C = "UI Root/Camera";
+            var commands = new List<string>(ItemsTests.EnterTheGame());
+            for (int i = 0; i < Links.Length; i++)
+                commands.AddRange(new[] { "click " + C + "/Pad_MainGUI/bottom/btn_chat", "click " + C + "/Pad_ChatRoom/scroll/grid/line" + i + "/text",
+                    "wait 0.5", "dump " + C, "click " + C + "/" + Links[i][1] + "/btn_close" });
+            var run = ClientRun.Start(script, commands.ToArray());
+            Assert.DoesNotContain("error:", run.Out);                              // each screen was open to be closed
+            string[] dumps = run.Out.Split("\nCamera\n");
+            Assert.Equal(Links.Length + 1, dumps.Length);
+            for (int i = 0; i < Links.Length; i++)
+            {
+                ItemsTests.InOrder(dumps[i + 1], "\n  " + Links[i][1] + "\n", Links[i][2]);
+                Assert.DoesNotContain("\n  Pad_ChatRoom\n", dumps[i + 1]);
+            }
+            Assert.DoesNotContain("[Exception]", run.Log);
         }
 
         /// <summary>s2c_ply_msg in wire order (u: uint, i: int, b: bool, [x]: optional, absent unless given).</summary>
