@@ -154,6 +154,7 @@ namespace Game.Tests
             new[] { "cloakConvert", "Pad_CloakConvert", "    btn_close" },                          // a bare shell: no data
             new[] { "worldboss_3", "Pad_GetTreasure", "worldboss\n      list\n        0\n          name  [UILabel \"[ff3c3c]山贼头目[-]\"]\n          lvl  [UILabel \"20\"]\n" +
                 "          map  [UILabel \"青竹林(1线)\"]\n          left  [UILabel \"已复活\"]\n          select\n" },                   // the first boss chosen
+            new[] { "worldboss_1", "Pad_GetTreasure", "trusteeship\n      0\n        item\n        name  [UILabel \"玄铁剑\"]\n        map  [UILabel \"青竹林\"]\n        lvl  [UILabel \"20級\"]" },   // camp 0's drop
             new[] { "CopyMap_1_1", "Pad_CopyMap", "level  [UILabel \"山贼营寨\"]" },                   // group 1, small group 1
             new[] { "smithy_1", "Pad_Forge", "title  [UILabel \"鑲嵌\"]" },                           // the inlay page
         };
@@ -182,7 +183,7 @@ namespace Game.Tests
                 ItemsTests.InOrder(dumps[i + 1], "\n  " + Links[i][1] + "\n", Links[i][2]);
                 Assert.DoesNotContain("\n  Pad_ChatRoom\n", dumps[i + 1]);
             }
-            Assert.DoesNotContain("[Exception]", run.Log);
+            Assert.DoesNotContain("Exception", run.Log);                            // nor a handler's failure
         }
 
         /// <summary>s2c_ply_msg in wire order (u: uint, i: int, b: bool, [x]: optional, absent unless given).</summary>
