@@ -339,7 +339,8 @@ namespace Game.Tests
         /// <summary>
         /// The server stand-in for the run: one level-60 warrior. Asked for his skills it lists them (横扫千军 and 破军斩
         /// from book 501, which go on the bar), fills his mana (a level message), brings a grey wolf 3 m away, teaches
-        /// 战意冲天 and puts on the pet look; leveling 横扫千军 answers its cost and level 2; a cast answers its mana.
+        /// 战意冲天 and puts on the pet look; leveling 横扫千军 answers its cost and level 2; a cast answers its mana. (Book 501
+        /// asks the manual 1001, which he lacks.)
         /// </summary>
         static string RunScript()
         {
@@ -441,6 +442,8 @@ namespace Game.Tests
                 "dump World/ManagerControl/MonsterManager/monsters",
                 "click " + B + "/skill1", "wait 0.5", "dump " + B + "/skill1", "click " + B + "/skill1", "wait 0.75", "dump " + B,
                 "dump World/ManagerControl/PlayerManager/pet",
+                "click " + C + "/Pad_MainGUI/bottom/btn_skill", "wait 0.5", "click " + S + "/toggles/tog2", "dump " + S + "/right/att/intro/needItem",
+                "click " + S + "/right/att/intro/needItem/add", "wait 0.5", "dump " + C,
             });
             var run = ClientRun.Start(RunScript(), commands.ToArray());
             Assert.DoesNotContain("error:", run.Out);                              // every click reached an open screen
@@ -455,7 +458,8 @@ namespace Game.Tests
                 "skill1", "icon  [UISprite sprite=skill_1001]", "time  [UILabel \"4\"]",  // the second touch cast nothing (a recast would show 5)
                 "skill2", "icon  [UISprite sprite=skill_1002]",                          // the book's skills on the bar
                 "skill4", "icon  [UISprite sprite=skill_1004]",                          // 战意冲天 learned: on its place
-                "pet", "elf7");                                                       // the pet look follows the player
+                "pet", "elf7",                                                        // the pet look follows the player
+                "needItem  [UILabel \"[ff0000]武功秘籍\"]", "\n  Pad_GetTreasure\n");   // the book asks a manual: its + opens the treasure screen
         }
     }
 }
