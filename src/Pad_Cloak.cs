@@ -73,7 +73,7 @@ public class Pad_Cloak : PadBase
     {
         Cross.Variant all = LoadConfigManager.svrGeneralConfig.GetAllEducationConf();
         RoleInfo role = PlayerManager.characterInfo;
-        List<CloakItemScript> items = new List<CloakItemScript>(CloakItem);
+        CloakItem = UIRows.Fill<CloakItemScript>(itemGrid.transform, itemTemplate.gameObject, all.Count).ToArray();
         CanActiveCloak.Clear();
         for (int i = 0; i < all.Count; i++)
         {
@@ -85,22 +85,9 @@ public class Pad_Cloak : PadBase
             {
                 CanActiveCloak.Add(id);
             }
-            if (i >= items.Count)
-            {
-                GameObject go = NGUITools.AddChild(itemGrid.gameObject, itemTemplate.gameObject);
-                go.name = i.ToString();
-                go.SetActive(true);
-                items.Add(go.GetComponent<CloakItemScript>());
-            }
-            items[i].padCloak = this;
-            items[i].gameObject.SetActive(true);
-            items[i].InitCloakItem(tpid, id, owned, active);
+            CloakItem[i].padCloak = this;
+            CloakItem[i].InitCloakItem(tpid, id, owned, active);
         }
-        for (int i = all.Count; i < items.Count; i++)
-        {
-            items[i].gameObject.SetActive(false);
-        }
-        CloakItem = items.GetRange(0, all.Count).ToArray();
         itemGrid.Reposition();
         InitCloakContent();
     }

@@ -129,7 +129,7 @@ public class TaskPanel : TabPad
     /// <summary>任务列表：每条追踪内容一行（missionTemplate，由模板 missionRow 复制到 missionGrid 下）；点一行显示那个任务</summary>
     public UIGrid missionGrid;
     public GameObject missionRow;
-    public readonly List<missionTemplate> rows = new List<missionTemplate>();
+    public List<missionTemplate> rows = new List<missionTemplate>();
     private readonly List<uint> rowMisids = new List<uint>();
 
     /// <summary>任务追踪的内容（与主界面相同）；还没有任务时 content 为空</summary>
@@ -139,36 +139,18 @@ public class TaskPanel : TabPad
         {
             return;
         }
-        int n = 0;
+        List<Variant> shown = content != null ? content.FindAll(c => c.ContainsKey("str")) : new List<Variant>();
+        rows = UIRows.Fill<missionTemplate>(missionGrid.transform, missionRow, shown.Count);
         rowMisids.Clear();
-        for (int i = 0; content != null && i < content.Count; i++)
+        for (int i = 0; i < shown.Count; i++)
         {
-            if (!content[i].ContainsKey("str"))
-            {
-                continue;
-            }
-            if (n == rows.Count)
-            {
-                GameObject go = NGUITools.AddChild(missionGrid.gameObject, missionRow);
-                go.SetActive(true);
-                missionTemplate row = go.GetComponent<missionTemplate>();
-                UIEventListener.Get(go).onClick = delegate(GameObject g) { row.OnPress(); };
-                rows.Add(row);
-            }
-            missionTemplate t = rows[n];
-            t.gameObject.name = n.ToString();
-            t.desc.text = content[i]["str"]._str;
-            uint misid = content[i].ContainsKey("tp") && MisConf(content[i]["tp"]._uint) != null ? content[i]["tp"]._uint : 0;
+            missionTemplate t = rows[i];
+            UIEventListener.Get(t.gameObject).onClick = delegate(GameObject g) { t.OnPress(); };
+            t.desc.text = shown[i]["str"]._str;
+            uint misid = shown[i].ContainsKey("tp") && MisConf(shown[i]["tp"]._uint) != null ? shown[i]["tp"]._uint : 0;
             rowMisids.Add(misid);
             t.OnPress = delegate() { ShowMission(misid); };
-            NGUITools.SetActive(t.gameObject, true);
-            n++;
         }
-        for (int i = n; i < rows.Count; i++)
-        {
-            NGUITools.SetActive(rows[i].gameObject, false);
-        }
-        missionGrid.repositionNow = true;
         int first = rowMisids.FindIndex(id => id != 0);
         if (first >= 0 && (curMisid == 0 || !rowMisids.Contains(curMisid)))
         {

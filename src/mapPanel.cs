@@ -18,7 +18,6 @@ public class mapPanel : PadBase
     /// <summary>世界地图列表的父节点与行模板（mapLine）</summary>
     public UIGrid lineGrid;
     public GameObject lineTemplate;
-    public readonly List<mapLine> lines = new List<mapLine>();
 
     private uint mapid;
     private int lineCount = 1;
@@ -43,15 +42,9 @@ public class mapPanel : PadBase
         }
         List<Variant> maps = LoadConfigManager.clientGeneralConfig.getAllWorldmap();
         uint current = MapManager.Instance != null ? MapManager.Instance.currentId : 0;
+        List<mapLine> lines = UIRows.Fill<mapLine>(lineGrid.transform, lineTemplate, maps.Count);
         for (int i = 0; i < maps.Count; i++)
         {
-            if (i == lines.Count)
-            {
-                GameObject go = NGUITools.AddChild(lineGrid.gameObject, lineTemplate);
-                go.name = i.ToString();
-                go.SetActive(true);
-                lines.Add(go.GetComponent<mapLine>());
-            }
             mapLine line = lines[i];
             line.index = i;
             line._data = maps[i];
@@ -60,7 +53,6 @@ public class mapPanel : PadBase
             line.level.text = info != null ? info.NeedLevel + SystemManager.database.GetLanguagePark("newpanel", "level") : string.Empty;
             line.background.spriteName = maps[i]["mapid"]._uint == current ? "line_sel" : "line_bg";
         }
-        lineGrid.repositionNow = true;
     }
 
     /// <summary>换地图：清标记，显示地图名</summary>

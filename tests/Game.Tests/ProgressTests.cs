@@ -488,13 +488,7 @@ namespace Game.Tests
                 "click UIToolTipManager/UIToolDialogTip/queding", "wait 1",
                 "dump " + C);
             string o = run.Out;
-            int at = 0;
-            Func<string, int> next = text =>
-            {
-                int i = o.IndexOf(text, at, StringComparison.Ordinal);
-                Assert.True(i >= 0, "missing after " + at + ": " + text + "\n" + o.Substring(at) + "\n" + run.Log);
-                return at = i + text.Length;
-            };
+            Func<string, int> next = Cursor(run);
             next("remind  [UISprite sprite=red]");                                       // the level rush has a reward to take
             next("添置装备");
             next("[url=AutoMis_1004]柳如烟[/url]");                                      // take it from 柳如烟
@@ -515,6 +509,18 @@ namespace Game.Tests
             Assert.DoesNotContain("Pad_CopyGuide", o.Substring(left));
             Assert.DoesNotContain("MessageDispatch:", run.Log);
             NoException(run);
+        }
+
+        /// <summary>Finds each text in the Player's output after the one found before; returns the position just past it.</summary>
+        static Func<string, int> Cursor(ClientRun run)
+        {
+            int at = 0;
+            return text =>
+            {
+                int i = run.Out.IndexOf(text, at, StringComparison.Ordinal);
+                Assert.True(i >= 0, "missing after " + at + ": " + text + "\n" + run.Out.Substring(at) + "\n" + run.Log);
+                return at = i + text.Length;
+            };
         }
 
         /// <summary>No exception anywhere in what the Player printed or the game logged.</summary>
@@ -581,25 +587,19 @@ namespace Game.Tests
                 "click " + C + "/Pad_Task/btn_close",
                 "click " + C + "/MiniMap", "wait 1",
                 "dump " + C + "/Pad_Map/lines",
-                "click " + C + "/Pad_Map/lines/1/transport", "wait 3",
+                "click " + C + "/Pad_Map/lines/line1/transport", "wait 3",
                 "dump " + C + "/MiniMap/mapName", "wait 18",
                 "dump " + C + "/Pad_CopyGuide");
             string o = run.Out;
-            int at = 0;
-            Func<string, int> next = text =>
-            {
-                int i = o.IndexOf(text, at, StringComparison.Ordinal);
-                Assert.True(i >= 0, "missing after " + at + ": " + text + "\n" + o.Substring(at) + "\n" + run.Log);
-                return at = i + text.Length;
-            };
+            Func<string, int> next = Cursor(run);
             int icons = next("\nstates\n  101  [UISprite");                                   // 101 stays, 301 went
             next("name  [UILabel \"攻击提升\"]");
             Assert.DoesNotContain("301", o.Substring(icons, o.IndexOf("UIToolBuffTip", icons, StringComparison.Ordinal) - icons));
             next("效果：攻击力提高10%");                                                        // its tip
             next("title  [UILabel \"初出茅庐\"]");                                            // achievement 1's title over the head
-            next("0  [UISprite sprite=mission_sel]");                                          // the mission screen: a row per entry
+            next("row0  [UISprite sprite=mission_sel]");                                          // the mission screen: a row per entry
             next("[url=AutoMis_1002]");
-            next("1  [UISprite sprite=mission_bg]");
+            next("row1  [UISprite sprite=mission_bg]");
             next("title  [UILabel \"村外狼患\"]");
             next("goal  [UILabel \"击杀灰狼5只\"]");
             next("award  [UILabel \"经验 500\\n金币 800\"]");

@@ -124,13 +124,13 @@ namespace Game.Tests
             Assert.Equal(3, pad.CloakItem.Length);                                   // educations 1, 4, 5
             for (int i = 0; i < 3; i++)
             {
-                Assert.Equal("[929292]未激活", Text(pad, "items/" + i + "/status"));
-                Assert.True(pad.transform.Find("items/" + i + "/lock").gameObject.activeSelf);
+                Assert.Equal("[929292]未激活", Text(pad, "items/item" + i + "/status"));
+                Assert.True(pad.transform.Find("items/item" + i + "/lock").gameObject.activeSelf);
             }
             Assert.False(pad.transform.Find("content").gameObject.activeSelf);
-            Click(pad, "items/1/cont/GuiBagItem");                                  // the row's item
+            Click(pad, "items/item1/cont/GuiBagItem");                                  // the row's item
             Assert.Equal(1, pad.CurrentItemIndex);
-            Assert.True(Node(pad, "items/1/frame").gameObject.activeSelf);
+            Assert.True(Node(pad, "items/item1/frame").gameObject.activeSelf);
             Assert.True(Node(pad, "content").gameObject.activeSelf);
         }
 
