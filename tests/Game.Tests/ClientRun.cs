@@ -12,7 +12,7 @@ namespace Game.Tests
     /// <summary>
     /// Runs the client as a user does: the game server stand-in (stubs/GameServer) with a script, and the Player
     /// (stubs/Player, its own process) fed typed commands on stdin. Out is what the Player printed (its dumps),
-    /// Log what the game logged.
+    /// Log what the game logged. A run that threw fails.
     /// </summary>
     public sealed class ClientRun
     {
@@ -52,8 +52,19 @@ namespace Game.Tests
                 if (!p.WaitForExit(180000)) { p.Kill(true); throw new TimeoutException("the Player did not end"); }
                 var run = new ClientRun { Out = output.Result, Log = err.Result };
                 try { Directory.Delete(data, true); } catch (IOException) { }
+                run.FailOnExceptions();
                 return run;
             }
+        }
+
+        /// <summary>A run fails on an exception in either stream: an [Exception] line, or a NullReferenceException
+        /// (a handler's failure is logged as an [Error] with it).</summary>
+        void FailOnExceptions()
+        {
+            var bad = new StringBuilder();
+            foreach (string line in (Out + "\n" + Log).Split('\n'))
+                if (line.Contains("[Exception]") || line.Contains("NullReferenceException")) bad.AppendLine(line);
+            if (bad.Length > 0) throw new Exception("the Player run threw:\n" + bad + "\n--- log ---\n" + Log);
         }
 
         static int FreePort()
