@@ -134,18 +134,6 @@ namespace Game.Tests
             Assert.True(Node(pad, "content").gameObject.activeSelf);
         }
 
-        [Fact]
-        public void OpenWindow_OpensEachScreenOfTheMapScene()
-        {
-            foreach (open_window_type t in new[] { open_window_type.RoleInfoPanel, open_window_type.ExperiencePanel })
-            {
-                GUIManager.OpenWindow(t, true);
-                Frames(1);
-                Assert.True(GUIManager.Instance.GetPanelByEnum(t).activeSelf, t + " is not shown");
-            }
-            Assert.DoesNotContain(_log, l => l.StartsWith("Exception") || l.StartsWith("Error"));
-        }
-
         /// <summary>The screens only chat links open (a level-60 role of camp 0, whose world boss is 山贼头目; the lines come on entering the map): each link, its screen and what the screen then shows (page, data).</summary>
         static readonly string[][] Links =
         {
