@@ -800,12 +800,17 @@ namespace NetSocket.Request
             return v;
         }
 
+        /// <summary>id uint(32) bless bool [desc：uint(16) 行数 + 每行 str（201/202 的说明文字）] rmvid uint(32) par int(32) start_tm int(32) end_tm int(32)</summary>
         public static void write_msg_state_par(BitsArray buff, msg_state_par v)
         {
             buff.write_uint(v.id, 32);
             buff.write_bool(v.bless);
             buff.write_bool(v.desc != null);
-            if (v.desc != null) buff.write_bool(v.desc._bool);
+            if (v.desc != null)
+            {
+                buff.write_uint((uint)v.desc.Count, 16);
+                for (int i = 0; i < v.desc.Count; i++) buff.write_str(v.desc[i]._str);
+            }
             buff.write_uint(v.rmvid, 32);
             buff.write_int(v.par, 32);
             buff.write_int(v.start_tm, 32);
@@ -819,7 +824,9 @@ namespace NetSocket.Request
             v.bless = buff.read_bool();
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                v.desc = buff.read_bool();
+                v.desc = new Variant();
+                uint n = buff.read_uint(16);
+                for (uint i = 0; i < n; i++) v.desc.pushBack(buff.read_str());
             }
             v.rmvid = buff.read_uint(32);
             v.par = buff.read_int(32);
