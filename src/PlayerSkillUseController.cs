@@ -42,6 +42,7 @@ public class PlayerSkillUseController : MonoBehaviour
     private readonly List<SkillBtnContainer> _autoFightSkilList = new List<SkillBtnContainer>();
     private Vector3 _flyStartPos;
     private Coroutine _taitanTimer;
+    private Vector2 _swipeDelta;
 
     /// <summary>当前技能区是泰坦技能</summary>
     public bool IsCurSkillPadTaitanMode
@@ -64,6 +65,8 @@ public class PlayerSkillUseController : MonoBehaviour
             btns[i].index = i;
             btns[i].Clear();
         }
+        _bindSwipeOut(skillbutton4, OnButton4SwipeOut);
+        _bindSwipeOut(skillbutton5, OnButton5SwipeOut);
         if (flySkillIcon != null)
         {
             _flyStartPos = flySkillIcon.transform.position;
@@ -150,6 +153,22 @@ public class PlayerSkillUseController : MonoBehaviour
         {
             PlayerManager.Instance._shortcutBtnEventBack("showUI", 3, skillbutton5.index);
         }
+    }
+
+    /// <summary>按住技能位划出按钮：按划的方向（1 上、2 下、3 左、4 右）交给 swipeOut（原地松手是按钮的点击）</summary>
+    private void _bindSwipeOut(SkillBtnContainer btn, System.Action<int> swipeOut)
+    {
+        if (btn.skillGo == null)
+        {
+            return;
+        }
+        UIEventListener lis = UIEventListener.Get(btn.skillGo);
+        lis.onDragStart = delegate(GameObject go) { _swipeDelta = Vector2.zero; };
+        lis.onDrag = delegate(GameObject go, Vector2 delta) { _swipeDelta += delta; };
+        lis.onDragOut = delegate(GameObject go)
+        {
+            swipeOut(Mathf.Abs(_swipeDelta.x) > Mathf.Abs(_swipeDelta.y) ? (_swipeDelta.x < 0 ? 3 : 4) : (_swipeDelta.y < 0 ? 2 : 1));
+        };
     }
 
     /// <summary>怒气技能开关：开着时每次放技能都连带放爵位的怒气技能</summary>

@@ -12,17 +12,21 @@ namespace Game.Tests
     /// <summary>
     /// Runs the client as a user does: the game server stand-in (stubs/GameServer) with a script, and the Player
     /// (stubs/Player, its own process) fed typed commands on stdin. Out is what the Player printed (its dumps),
-    /// Log what the game logged. A run that threw fails.
+    /// Log what the game logged, Server the server stand-in's log (the requests it got). A run that threw fails.
     /// </summary>
     public sealed class ClientRun
     {
         public string Out;
         public string Log;
+        public string Server;
 
         public static ClientRun Start(string script, params string[] commands)
         {
             string baseDir = AppContext.BaseDirectory;
             string http = "127.0.0.1:" + FreePort(), tcp = "127.0.0.1:" + FreePort();
+            TextWriter console = Console.Out;                  // the server stand-in logs to the console
+            var serverLog = new StringWriter();
+            Console.SetOut(TextWriter.Synchronized(serverLog));
             JsonElement doc = JsonDocument.Parse(script, new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true }).RootElement;
             var server = new GameServer.Server(doc, http, tcp, Path.Combine(baseDir, "assets", "server"));
             new Thread(server.RunHttp) { IsBackground = true }.Start();
@@ -49,8 +53,9 @@ namespace Game.Tests
                 foreach (string c in commands) p.StandardInput.WriteLine(c);
                 p.StandardInput.WriteLine("quit");
                 p.StandardInput.Close();
-                if (!p.WaitForExit(180000)) { p.Kill(true); throw new TimeoutException("the Player did not end"); }
-                var run = new ClientRun { Out = output.Result, Log = err.Result };
+                if (!p.WaitForExit(180000)) { p.Kill(true); Console.SetOut(console); throw new TimeoutException("the Player did not end"); }
+                Console.SetOut(console);
+                var run = new ClientRun { Out = output.Result, Log = err.Result, Server = serverLog.ToString() };
                 try { Directory.Delete(data, true); } catch (IOException) { }
                 run.FailOnExceptions();
                 return run;

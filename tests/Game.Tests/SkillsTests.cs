@@ -166,32 +166,13 @@ namespace Game.Tests
             _client.NoErrors();
         }
 
-        [Fact]
-        public void SkillChoice_ASwipeFromTheCloakSlotListsTheCloakSkillsAndChoosingOnePutsItThereAndSavesTheBar()
-        {
-            Open((1000, 1), (1001, 1), (19, 1));
-            _bar.OnButton4SwipeOut(1);
-            Transform box = _bar.transform.parent.Find("skillChange/panel");
-            Assert.True(box.gameObject.activeSelf);
-            Transform grid = box.Find("grid");
-            Assert.Equal(1, grid.childCount);                                // the cloak skills only
-            Assert.Equal("披风·疾影", grid.Find("19/name").GetComponent<UILabel>().text);
-            Assert.Equal("sk_19", grid.Find("19/icon").GetComponent<UISprite>().spriteName);
-
-            List<DoWorkObject> sent = _sent.During(() => EngineLoop.SendMessage(grid.Find("19").gameObject, "OnClick", null));
-            Assert.False(box.gameObject.activeSelf);
-            Assert.Equal(19, _bar.skillbutton4.skillId);
-            Assert.Contains(SentRequests.Single<c2s_set_conf>(sent).quickbar, q => q.pos == 4 && q.id == 19);
-            _client.NoErrors();
-        }
-
         /// <summary>A part of the main screen's skill area (UI/Pad_MainGUI skillTips).</summary>
         Transform Part(string path) { return _bar.transform.parent.Find("skillTips/" + path); }
 
         static void Click(Transform t) { EngineLoop.SendMessage(t.gameObject, "OnClick", null); }
 
         [Fact]
-        public void LockedSlots_TouchingThemShowsTheSkillToComeTheRageSkillShowsItsTipAndACloakSkillUnlocksTheCloakSlot()
+        public void LockedSlots_TouchingThemShowsTheSkillToComeAndACloakSkillUnlocksTheCloakSlot()
         {
             Me.level = 20;
             Click(Part("skill3"));                                          // slot 3 locked below level 30: its class skill
@@ -200,15 +181,6 @@ namespace Game.Tests
             Assert.Equal("skill_1003", Part("skill3/tip/icon").GetComponent<UISprite>().spriteName);
             Click(Part("light"));                                           // slot 5 locked
             Assert.Equal("sk_801", Part("light/tip/icon").GetComponent<UISprite>().spriteName);
-
-            Me.noblv = 1;                                                   // raised to a rank with a rage skill (as the rank-up answer does)
-            _bar.InitialAngrySKill();
-            Assert.Equal(_client.Text("newpanel", "skill0"), Part("angry/lock/Label").GetComponent<UILabel>().text);
-            Click(Part("angry"));
-            Assert.True(Part("angry/tip").gameObject.activeSelf);
-            Assert.Equal("skill_1004", Part("angry/tip/icon").GetComponent<UISprite>().spriteName);
-            Click(Part("angry/tip/close"));
-            Assert.False(Part("angry/tip").gameObject.activeSelf);
 
             Me.level = 60;
             Open((1000, 1));
@@ -460,6 +432,57 @@ namespace Game.Tests
                 "skill4", "icon  [UISprite sprite=skill_1004]",                          // 战意冲天 learned: on its place
                 "pet", "elf7",                                                        // the pet look follows the player
                 "needItem  [UILabel \"[ff0000]武功秘籍\"]", "\n  Pad_GetTreasure\n");   // the book asks a manual: its + opens the treasure screen
+        }
+
+        /// <summary>
+        /// A level-60 warrior: on entering the map the server puts states 101, 301 and 201 on him (201 with two lines of
+        /// text), teaches 战意冲天 (it takes the cloak slot, its place) and then the cloak skill 披风·疾影, and raises him to
+        /// rank 1, whose rage skill is 战意冲天.
+        /// </summary>
+        static string BuffsAndSwipeScript()
+        {
+            long end = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 600;
+            Func<uint, string, string> state = (id, desc) => @"[""present""], [""uint"", 32, " + id + @"], [""bool"", false], " + desc
+                + @", [""uint"", 32, 0], [""int"", 32, 0], [""int"", 32, 0], [""int"", 32, " + end + "]";
+            return @"{
+              ""accounts"": [ { ""unm"": ""test"", ""pwd"": ""123"", ""uid"": 1001 } ],
+              ""servers"": [ { ""sid"": 1, ""srv_name"": ""本地服"" } ],
+              ""security"": { ""type"": 1, ""key"": ""abc123"" },
+              ""requests"": [ " + ItemsTests.LoginAndRole + @"
+                { ""type"": 10022, ""send"": [ " + ItemsTests.MapChange + @",
+                  { ""type"": 50087, ""name"": ""s2c_add_state"", ""fields"": [ [""uint"", 32, 7], [""present""], [""uint"", 16, 3],
+                    " + state(101, @"[""absent""]") + ", " + state(301, @"[""absent""]") + @",
+                    " + state(201, @"[""present""], [""uint"", 16, 2], [""str"", ""不能移动""], [""str"", ""不能攻击""]") + @" ] },
+                  " + Wire(new s2c_skill_learn { skid = 1004, sklvl = 1 }) + ", " + Wire(new s2c_skill_learn { skid = 19, sklvl = 1 }) + @",
+                  " + Wire(new s2c_ply_msg { tp = 10, noblv = 1 }) + @" ] }
+              ]
+            }";
+        }
+
+        [Fact]
+        public void Run_BuffIconsAndTheirTipTheRageSkillsTipAndASwipeFromTheCloakSlotChoosesItsSkill()
+        {
+            const string M = "UI Root/Camera/Pad_MainGUI";
+            var commands = new List<string>(ItemsTests.EnterTheGame())
+            {
+                "dump " + M + "/top/head/states", "click " + M + "/top/head/states/201", "dump UIToolTipManager/UIToolBuffTip",
+                "dump " + M + "/skillTips/angry", "click " + M + "/skillTips/angry", "dump " + M + "/skillTips/angry/tip",
+                "click " + M + "/skillTips/angry/tip/close", "dump " + M + "/skillTips/angry",
+                "dump " + M + "/skills/skill4", "drag " + M + "/skills/skill4 0 80", "dump " + M + "/skillChange/panel", "click " + M + "/skillChange/panel/grid/19", "wait 0.5",
+                "dump " + M + "/skillChange", "dump " + M + "/skills/skill4",
+            };
+            var run = ClientRun.Start(BuffsAndSwipeScript(), commands.ToArray());
+            Assert.DoesNotContain("error:", run.Out);                              // every touch reached an open screen
+            ItemsTests.InOrder(run.Out,
+                "101  [UISprite sprite=state_101]", "desc  [UILabel \"攻击力提高10%\"]",       // an icon per state, with its text
+                "301  [UISprite sprite=state_301]", "desc  [UILabel \"每秒损失生命\"]", "201  [UISprite sprite=state_201]",
+                "text  [UILabel \"眩晕\\n不能移动\\n不能攻击\\n\"]",                  // 201's tip: its name and the server's lines
+                "Label  [UILabel \"设置\"]", "tip", "icon  [UISprite sprite=skill_1004]",  // rank 1: the rage skill and its tip
+                "angry\n  lock  [UISprite sprite=lock]\n    Label  [UILabel \"设置\"]\nskill4",   // closed
+                "icon  [UISprite sprite=skill_1004]",                                     // the slot before the swipe
+                "19\n      icon  [UISprite sprite=sk_19]\n      name  [UILabel \"披风·疾影\"]",   // the box: the cloak skill
+                "skillChange\nskill4", "icon  [UISprite sprite=sk_19]");               // chosen: the box shut, on the slot
+            ItemsTests.InOrder(run.Server, "<- 10058 [", "<- 10058 [03-00-12-04-4C");   // the bar saved again, 19 at place 4
         }
     }
 }

@@ -592,13 +592,7 @@ namespace Game.Tests
         {
             const string L = "UI Root/Camera/LoginPanel", M = "UI Root/Camera/Pad_MainGUI", T = "UI Root/Camera/Pad_Team",
                 Tip = "UIToolTipManager/UIToolCheckInfoTip/List/CheckInfoBtn(Clone)#", Ok = "click UIToolTipManager/UIToolDialogTip/queding";
-            var server = new System.IO.StringWriter();         // the server stand-in's log: the requests it got
-            System.IO.TextWriter console = Console.Out;
-            Console.SetOut(System.IO.TextWriter.Synchronized(server));
-            ClientRun run;
-            try
-            {
-                run = ClientRun.Start(CardsScript,
+            ClientRun run = ClientRun.Start(CardsScript,
                 "wait 2", "click " + L + "/sdklogin/btn_start", "wait 1",
                 "type " + L + "/login/username test", "type " + L + "/login/password 123", "click " + L + "/login/btn_login", "wait 2",
                 "click " + L + "/agreement_confirm/agree", "click " + L + "/notice/btn_close", "wait 1",
@@ -616,11 +610,6 @@ namespace Game.Tests
                 "click " + M + "/top/btn_friend", "wait 1", "dump UI Root/Camera/Pad_Friend/scroll",
                 "click " + M + "/top/btn_rank", "wait 1", "dump UI Root/Camera/Pad_Rank",
                 "click UI Root/Camera/Pad_Rank/tab_2", "wait 1", "dump UI Root/Camera/Pad_Rank");
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
 
             InOrder(run.Out,
                 "item0", "name  [UILabel \"英雄\"]", "leader  [UISprite sprite=队长]",            // the main screen: a row per member
@@ -642,7 +631,7 @@ namespace Game.Tests
                 "003", "name  [UILabel \"英雄\"]", "myRank  [UILabel \"3\"]",
                 "001", "name  [UILabel \"英雄\"]", "value  [UILabel \"9000\"]", "操作", "002", "name  [UILabel \"乙\"]",
                 "myRank  [UILabel \"1\"]");
-            InOrder(server.ToString(), "<- 10003 [", "<- 10036 [", "<- 10012 [", "<- 10029 [", "<- 10035 [", "<- 10034 [", "<- 10035 [",
+            InOrder(run.Server, "<- 10003 [", "<- 10036 [", "<- 10012 [", "<- 10029 [", "<- 10035 [", "<- 10034 [", "<- 10035 [",
                 "<- 10023 [", "<- 10031 [", "<- 10031 [");     // add friend, kick, leader, teams, join, invite, friends, ranks
             Assert.DoesNotContain("error:", run.Out);
         }
