@@ -423,7 +423,7 @@ public class ItemData
         PlayerManager.characterInfo.UpdateEqp();
     }
 
-    /// <summary>商店/商城购买：扣掉花费（各货币的花费，正数），买到的物品进背包</summary>
+    /// <summary>商店/商城购买：扣掉花费（各货币的花费，正数），买到的物品进背包，再执行购买框等着的 buyCallback（一次）</summary>
     public void OnBuyItem(s2c_buy_item_res msg)
     {
         if (msg.res != 1)
@@ -459,6 +459,13 @@ public class ItemData
             {
                 _addOrStack(e);
             }
+        }
+        UIToolTipShop shop = UIToolTipManager.Instance.Find<UIToolTipShop>();
+        if (shop != null && shop._buyitemData.buyCallback != null)
+        {
+            Action bought = shop._buyitemData.buyCallback;
+            shop._buyitemData = new TempShop();
+            bought();
         }
     }
 

@@ -114,7 +114,7 @@ public class UIToolTipManager : MonoBehaviour
 
     #region 提示的创建
     /// <summary>已创建的提示，未创建时为 null</summary>
-    private T Find<T>() where T : MonoBehaviour
+    public T Find<T>() where T : MonoBehaviour
     {
         MonoBehaviour tip;
         if (_tips.TryGetValue(typeof(T), out tip) && tip != null)
