@@ -465,6 +465,7 @@ namespace Game.Tests
         /// used at once leave the bag; buying answers two 强化石 for 100 yuanbao; the temporary
         /// warehouse holds 回气丹 ×4, and taking it out lists the bag again; selling the 洗练石 earns 30 copper. A chat line
         /// links to item 9001 of 20009's stall (three 还魂丹 for 30 yuanbao); buying it costs 30 yuanbao and 20 copper.
+        /// Not a VIP; the VIP card (35) costs 300 yuanbao, and its use (bag id 602) is answered with VIP level 2.
         /// </summary>
         internal const string LoginAndRole = @"
             { ""type"": 10001, ""send"": [ { ""type"": 50050, ""fields"": [ [""int"", 8, 0], [""present""], [""uint"", 4, 1],
@@ -503,7 +504,7 @@ namespace Game.Tests
               [""int"", 16, 1], [""uint"", 32, 504], [""uint"", 10, 0], [""uint"", 24, 0], [""absent""] ] } ] },
             { ""type"": 10048, ""when"": [ [""uint"", 32, 502], [""bool"", true], [""uint"", 16, 3] ], ""send"": [ { ""type"": 50068, ""fields"": [
               [""int"", 16, 1], [""uint"", 32, 502], [""uint"", 10, 4], [""uint"", 24, 0], [""absent""] ] } ] },
-            { ""type"": 10906, ""send"": [ { ""type"": 50062, ""name"": ""s2c_buy_item_res"", ""fields"": [ [""int"", 16, 1], [""present""], [""int"", 32, -100],
+            { ""type"": 10906, ""when"": [ [""uint"", 32, 0], [""uint"", 32, 60001] ], ""send"": [ { ""type"": 50062, ""name"": ""s2c_buy_item_res"", ""fields"": [ [""int"", 16, 1], [""present""], [""int"", 32, -100],
               [""absent"", 10], [""uint"", 10, 1], [""uint"", 32, 601], [""uint"", 16, 60001], [""bool"", false], [""present""], [""uint"", 10, 2], [""absent"", 6] ] } ] },
             { ""type"": 10302, ""send"": [ " + TempWarehouse((701, 50003, 4)) + @" ] },
             { ""type"": 10301, ""send"": [ " + BagList((502, 50002, 4), (503, 60002, 3), (601, 60001, 2), (701, 50003, 4)) + ", " + TempWarehouse() + @" ] },
@@ -515,9 +516,21 @@ namespace Game.Tests
             { ""type"": 10004, ""name"": ""c2s_buy_auc_itm"", ""when"": [ [""uint"", 32, 20009], [""uint"", 32, 9001] ], ""send"": [ { ""type"": 50202, ""name"": ""s2c_buy_auc_itm_res"", ""fields"": [
               [""uint"", 4, 0], [""uint"", 24, 20009], [""uint"", 32, 9001], [""present""], [""uint"", 32, 20], [""present""], [""uint"", 32, 30], [""present""],
               [""uint"", 32, 9001], [""uint"", 16, 50001], [""bool"", false], [""uint"", 10, 3], [""uint"", 5, 0], [""uint"", 30, 0], [""uint"", 22, 0], [""uint"", 22, 0], [""uint"", 24, 0],
-              [""absent""], [""uint"", 3, 0], [""absent""], [""uint"", 5, 0], [""uint"", 16, 0], [""uint"", 32, 0], [""absent""], [""uint"", 24, 0], [""uint"", 24, 0], [""bool"", false], [""uint"", 5, 0] ] } ] }
+              [""absent""], [""uint"", 3, 0], [""absent""], [""uint"", 5, 0], [""uint"", 16, 0], [""uint"", 32, 0], [""absent""], [""uint"", 24, 0], [""uint"", 24, 0], [""bool"", false], [""uint"", 5, 0] ] } ] },
+            { ""type"": 10033, ""when"": [ [""int"", 8, 0] ], ""send"": [ " + Vip(0) + @" ] },
+            { ""type"": 10906, ""when"": [ [""uint"", 32, 0], [""uint"", 32, 35] ], ""send"": [ { ""type"": 50062, ""fields"": [ [""int"", 16, 1], [""present""], [""int"", 32, -300],
+              [""absent"", 10], [""uint"", 10, 1], [""uint"", 32, 602], [""uint"", 16, 35], [""bool"", false], [""present""], [""uint"", 10, 1], [""absent"", 6] ] } ] },
+            { ""type"": 10048, ""when"": [ [""uint"", 32, 602] ], ""send"": [ { ""type"": 50068, ""fields"": [
+              [""int"", 16, 1], [""uint"", 32, 602], [""uint"", 10, 0], [""uint"", 24, 0], [""absent""] ] }, " + Vip(2) + @" ] }
           ]
         }";
+
+        /// <summary>s2c_get_vip_res: VIP level lvl, the level-2 gift not taken, until 2100.</summary>
+        static string Vip(int lvl)
+        {
+            return @"{ ""type"": 50091, ""name"": ""s2c_get_vip_res"", ""fields"": [ [""present""], [""uint"", 8, " + lvl + @"], [""uint"", 16, 0], [""present""], [""uint"", 16, 1],
+              [""present""], [""uint"", 32, 2], [""uint"", 32, 1], [""uint"", 32, 4102444800], [""absent"", 1] ] }";
+        }
 
         internal static string[] EnterTheGame()
         {
@@ -544,8 +557,8 @@ namespace Game.Tests
                 "click " + B + "/bag/items/item2", "click " + B + "/bag/btn_use", "click " + R + "/items/item1", "dump " + R, "click " + R + "/use", "wait 0.5",
                 "click " + B + "/bag/items/item0", "click " + B + "/bag/btn_use", "click " + U + "/num/minus", "click " + U + "/num/minus",
                 "click " + U + "/num/minus", "click " + U + "/num/minus", "dump " + U + "/num", "click " + U + "/use", "wait 0.5", "dump " + B + "/bag",
-                "click " + B + "/btn_close",
-                "click " + M + "/btn_shop", "click " + C + "/Pad_OnlineShop/goods/grid/good0",
+                "click " + C + "/TitleShow/yb/add", "dump " + C + "/Pad_OnlineShop", "click " + C + "/Pad_OnlineShop/tabs/goods",
+                "click " + C + "/Pad_OnlineShop/btn_close", "click " + M + "/btn_shop", "click " + C + "/Pad_OnlineShop/goods/grid/good0",
                 "type " + T + "/num 0", "dump " + T + "/num", "type " + T + "/num 2", "dump " + T + "/Price", "click " + T + "/buy", "wait 0.5",
                 "dump " + C + "/TitleShow", "click " + M + "/btn_bag", "dump " + B + "/bag",
                 "click " + B + "/tabs/warehouse", "wait 0.5", "dump " + B + "/WareHouse", "click " + B + "/WareHouse/btn_all", "wait 0.5",
@@ -553,6 +566,8 @@ namespace Game.Tests
                 "click " + B + "/bag/items/item1", "click " + B + "/bag/btn_sell", "wait 0.5", "dump " + B + "/bag", "dump " + C + "/TitleShow",
                 "click " + B + "/btn_close", "click " + M + "/btn_chat", "click " + C + "/Pad_ChatRoom/scroll/grid/line0/text", "wait 0.5",
                 "dump " + A, "click " + A + "/buy", "wait 0.5", "click " + M + "/btn_bag", "dump " + B + "/bag", "dump " + C + "/TitleShow",
+                "click UI Root/Camera/Pad_MainGUI/top/btn_vip", "wait 0.5", "click " + C + "/Pad_Vip/bottom/btn_get", "dump " + T + "/itemdesc",
+                "click " + T + "/buy", "wait 0.5", "dump " + C + "/Pad_Vip/bottom/btn_get", "dump " + C + "/TitleShow",
             });
             var run = ClientRun.Start(RunScript, commands.ToArray());
             Assert.DoesNotContain("error:", run.Out);                              // every click reached an open screen
@@ -562,14 +577,15 @@ namespace Game.Tests
                 "count  [UILabel \"3/40\"]", "num  [UILabel \"500\"]",              // the brick used up: 500 yuanbao
                 "ItemName  [UILabel \"节日礼盒\"]", "name  [UILabel \"小还丹\"]",    // the box's chooser, the second package chosen
                 "labNum  [UILabel \"3\"]", "Num  [UILabel \"4\"]", "count  [UILabel \"2/40\"]",   // 3 of 7 used; the box gone
-                "Label  [UILabel \"1\"]", "Price  [UILabel \"100\"]",               // shop: 0 typed stays 1; two cost 100
+                "  recharge\n    price", "Label  [UILabel \"1\"]", "Price  [UILabel \"100\"]",   // the yuanbao +: recharge; shop: 0 typed stays 1; two cost 100
                 "num  [UILabel \"400\"]", "Icon  [UISprite sprite=60001]", "Num  [UILabel \"2\"]",   // the money bar at once
                 "numLab  [UILabel \"1/50\"]",                                        // the temporary warehouse: one stack
                 "Icon  [UISprite sprite=50003]", "Num  [UILabel \"4\"]", "count  [UILabel \"4/40\"]",
                 "count  [UILabel \"3/40\"]", "num  [UILabel \"30\"]",               // 洗练石 sold for 30 copper
                 "labName  [UILabel \"[00ff00]还魂丹\"]", "labCnt  [UILabel \"3\"]", "labPrice  [UILabel \"30\"]",   // the chat line's stall item
                 "Icon  [UISprite sprite=50001]", "Num  [UILabel \"3\"]", "count  [UILabel \"4/40\"]",   // bought: in the bag
-                "num  [UILabel \"370\"]", "num  [UILabel \"10\"]");             // 30 yuanbao and 20 copper taken
+                "num  [UILabel \"370\"]", "num  [UILabel \"10\"]",             // 30 yuanbao and 20 copper taken
+                "itemdesc  [UILabel \"使用后成为VIP\"]", "Label  [UILabel \"领取\"]", "num  [UILabel \"70\"]");   // the VIP card bought and used
             Assert.DoesNotContain("sprite=60002", run.Out.Substring(run.Out.LastIndexOf("\nbag\n", StringComparison.Ordinal)));
         }
 
