@@ -109,13 +109,17 @@ public class TerrainWorldManager : MonoBehaviour
     }
 
     /// <summary>
-    /// 地图换好后恢复主界面
+    /// 地图换好后恢复主界面，按等级与任务重新判断功能图标
     /// </summary>
     public void MapChangeInitPanel()
     {
         if (GUIManager.MainGUIPanel != null && !GUIManager.MainGUIPanel.IsShow())
         {
             GUIManager.MainGUIPanel.ShowPad(true);
+        }
+        if (GUIManager.MainGUIPanel != null)
+        {
+            GUIManager.MainGUIPanel.CheckLevelOrMission();
         }
     }
 

@@ -323,6 +323,10 @@ public class WorldManager : MonoBehaviour
                 info.hp = info.max_hp;
                 info.mp = info.max_mp;
             }
+            if (GUIManager.MainGUIPanel != null)
+            {
+                GUIManager.MainGUIPanel.CheckLevelOrMission();
+            }
             if (PlayerManager.Instance != null && PlayController.Instance != null && PlayController.Instance.IsCompInitialed_get)
             {
                 PlayController.Instance.components.health.RefreshHpShow();

@@ -266,14 +266,14 @@ namespace Game.Tests
                 "click " + M + "/btn_qa", "wait 0.5", "click " + C + "/Pad_QA/child1/btn_join",
                 "click " + C + "/Pad_QA/child2/child2_1/btn_answer1", "wait 0.5", "click " + C + "/Pad_QA/child2/child2_1/btn_answer2", "wait 0.5",
                 "dump " + C + "/Pad_QA/child2/child2_1/percent", "dump " + C + "/Pad_QA/resultList",
-                // camp, then VIP (which closes the camp screen: the main screen's icons are judged again, at level 45)
+                // the shield, whose icon the level-up to 45 showed; camp, then VIP
+                "click " + M + "/btn_sheild", "dump " + C + "/Pad_Sheild/shield_pt", "dump " + C + "/Pad_Sheild/shieldlvl_text",
+                "click " + C + "/Pad_Sheild/btn_tips", "dump " + T + "/UIToolHelpTip/scroll/texts", "click " + C + "/Pad_Sheild/btn_close",
                 "click " + M + "/btn_camp", "click " + C + "/Pad_ChoseCamp/good", "click " + C + "/Pad_ChoseCamp/good/btn_sure",
                 "dump " + C + "/EffectManager/CampParent",
                 "click " + M + "/btn_vip", "wait 0.5", "dump " + C + "/Pad_Vip/bottom/btn_get",
                 "click " + C + "/Pad_Vip/bottom/btn_get", "dump " + T + "/UIToolTipShop/Price", "click " + T + "/UIToolTipShop/buy",
                 "dump " + T + "/UIToolDialogTip/labTitle", "click " + T + "/UIToolDialogTip/quxiao", "click " + C + "/Pad_Vip/btn_close",
-                "click " + M + "/btn_sheild", "dump " + C + "/Pad_Sheild/shield_pt", "dump " + C + "/Pad_Sheild/shieldlvl_text",
-                "click " + C + "/Pad_Sheild/btn_tips", "dump " + T + "/UIToolHelpTip/scroll/texts", "click " + C + "/Pad_Sheild/btn_close",
                 "click " + M + "/btn_transfer", "dump " + C + "/Pad_Transfer/TransferTitle", "click " + C + "/Pad_Transfer/btn_close",
                 "click " + M + "/btn_taming", "dump " + C,
                 // recharge: the packs of the table; buying one asks the platform, which answers unpaid
@@ -287,9 +287,9 @@ namespace Game.Tests
             Assert.Contains("1  [UISprite sprite=答错了]", run.Out);
             Assert.Contains("CampSprite  [UISprite sprite=正]", run.Out);
             Assert.Contains("Label  [UILabel \"开通VIP\"]", run.Out);          // the server says: not a VIP
-            ItemsTests.InOrder(run.Out, "Price  [UILabel \"300\"]", "labTitle  [UILabel \"元宝不足，是否前往充值？\"]",   // no yuanbao for the VIP card
-                "shield_pt  [UILabel \"5/[47e517]10\"]", "shieldlvl_text  [UILabel \"[47e517]25\"]",          // the pushed shield at level 45
-                "texts  [UILabel \"" + "使用结界石积累结界点，点数满后提升结界等级。" + "\"]");
+            ItemsTests.InOrder(run.Out, "shield_pt  [UILabel \"5/[47e517]10\"]", "shieldlvl_text  [UILabel \"[47e517]25\"]",   // the pushed shield at level 45
+                "texts  [UILabel \"" + "使用结界石积累结界点，点数满后提升结界等级。" + "\"]",
+                "Price  [UILabel \"300\"]", "labTitle  [UILabel \"元宝不足，是否前往充值？\"]");                        // no yuanbao for the VIP card
             Assert.Contains("TransferTitle  [UILabel \"一转  狂战士\"]", run.Out);
             Assert.Contains("\n  Pad_Taming\n", run.Out);
             Assert.Contains("rmb  [UILabel \"￥30\"]", run.Out);
