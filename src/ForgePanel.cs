@@ -214,7 +214,7 @@ public class ForgePanel : TabPad
         {
             foreach (KeyValuePair<uint, BagItem> kv in PlayerManager.bagPacks.BagItemPackIndexs)
             {
-                ItemInfo info = kv.Value == null ? null : (object)kv.Value.info as ItemInfo;
+                ItemInfo info = kv.Value == null ? null : kv.Value.data;
                 if (info != null && (LoadConfigManager.svrItemConfig.getEqpPosByTpid(info.tpid) > 0) == isEquip)
                 {
                     list.Add(info);
