@@ -3,7 +3,7 @@ using NetSocket.Request;
 using UnityEngine;
 
 /// <summary>
-/// 结婚界面：求婚、婚戒、情缘积分进度、爱情与甜蜜等级、情缘任务限时、离婚、送花
+/// 结婚界面：求婚、婚戒、情缘积分、爱情与甜蜜等级、情缘任务限时、离婚、送花
 /// </summary>
 public class Pad_Marry : TabPad
 {
@@ -15,7 +15,6 @@ public class Pad_Marry : TabPad
     public GameObject askMarryPage;
     public UILabel askMarryLabel;
     public UISprite ringIcon;
-    public UISlider ptBar;
     public UILabel ptLabel;
     public UILabel lvlLabel;
     public UILabel mateLabel;
@@ -27,8 +26,6 @@ public class Pad_Marry : TabPad
     public UILabel stoneLabel;
     public GameObject sendFlowerPage;
     public GameObject marryMainIcon;
-    /// <summary>每级所需积分</summary>
-    public int ptPerLevel = 1000;
 
     private s2c_marry_res marryData;
     private int curPt;
@@ -68,10 +65,6 @@ public class Pad_Marry : TabPad
     public void changelodingbar(int add, int total)
     {
         curPt = total > 0 ? total : curPt + add;
-        if (ptBar != null)
-        {
-            ptBar.value = ptPerLevel > 0 ? (curPt % ptPerLevel) / (float)ptPerLevel : 0f;
-        }
         if (ptLabel != null)
         {
             ptLabel.text = curPt.ToString();
