@@ -476,7 +476,7 @@ namespace Game.Tests
         internal const string MapChange = @"{ ""type"": 50058, ""name"": ""s2c_ret_map_change"", ""fields"": [ [""uint"", 12, 100], [""uint"", 12, 7],
               [""uint"", 4, 0], [""uint"", 15, 5000], [""uint"", 15, 4000], [""uint"", 10, 500], [""uint"", 32, 1000], [""uint"", 24, 500], [""bool"", false], [""absent"", 2] ] }";
 
-        static string BagList(params (uint id, uint tpid, uint cnt)[] items)
+        internal static string BagList(params (uint id, uint tpid, uint cnt)[] items)
         {
             var sb = new System.Text.StringBuilder(@"{ ""type"": 50065, ""name"": ""s2c_get_items_res"", ""fields"": [ [""bool"", false], [""uint"", 2, 0], [""present""], [""uint"", 10, 40], [""uint"", 10, " + items.Length + "]");
             foreach (var i in items) sb.Append(@", [""uint"", 32, " + i.id + @"], [""uint"", 16, " + i.tpid + @"], [""uint"", 10, " + i.cnt + @"], [""bool"", false], [""absent"", 1]");

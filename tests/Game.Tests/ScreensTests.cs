@@ -101,7 +101,7 @@ namespace Game.Tests
             }
         }
 
-        // ===================== the copy map's enter, cloak rows, screens no run reaches =====================
+        // ===================== the copy map's enter =====================
 
         [Fact]
         public void CopyMap_EnterAsksForTheGroupsLevelThroughTheScriptEnter()
@@ -115,60 +115,66 @@ namespace Game.Tests
             }
         }
 
-        [Fact]
-        public void Cloak_OneRowPerEducationAndChoosingOneShowsItsContent()
-        {
-            GUIManager.OpenWindow(open_window_type.CloakPanel, true);
-            Frames(1);
-            Pad_Cloak pad = GUIManager.PadCloak;
-            Assert.Equal(3, pad.CloakItem.Length);                                   // educations 1, 4, 5
-            for (int i = 0; i < 3; i++)
-            {
-                Assert.Equal("[929292]未激活", Text(pad, "items/item" + i + "/status"));
-                Assert.True(pad.transform.Find("items/item" + i + "/lock").gameObject.activeSelf);
-            }
-            Assert.False(pad.transform.Find("content").gameObject.activeSelf);
-            Click(pad, "items/item1/cont/GuiBagItem");                                  // the row's item
-            Assert.Equal(1, pad.CurrentItemIndex);
-            Assert.True(Node(pad, "items/item1/frame").gameObject.activeSelf);
-            Assert.True(Node(pad, "content").gameObject.activeSelf);
-        }
-
-        /// <summary>The screens only chat links open (a level-60 role of camp 0, whose world boss is 山贼头目; the lines come on entering the map): each link, its screen and what the screen then shows (page, data).</summary>
+        /// <summary>The screens only chat links open (a level-60 role of camp 0, whose world boss is 山贼头目 and killer 孤鸿; the lines, the bag,
+        /// the nobility and a refused divorce come on entering the map): each link, its screen, what the screen then shows (page, data), and a
+        /// click on the screen before it is shown (| parts: in this order).</summary>
         static readonly string[][] Links =
         {
-            new[] { "compose_2", "Pad_Compose", "武勳裝備\"]\n    mount\n" },                   // the mount page
-            new[] { "lottery_2", "Pad_Lottery", "tab2\n    page2\n" },
-            new[] { "cloakConvert", "Pad_CloakConvert", "    btn_close" },                          // a bare shell: no data
-            new[] { "worldboss_3", "Pad_GetTreasure", "worldboss\n      list\n        0\n          name  [UILabel \"[ff3c3c]山贼头目[-]\"]\n          lvl  [UILabel \"20\"]\n" +
-                "          map  [UILabel \"青竹林(1线)\"]\n          left  [UILabel \"已复活\"]\n          select\n" },                   // the first boss chosen
-            new[] { "worldboss_1", "Pad_GetTreasure", "trusteeship\n      0\n        item\n        name  [UILabel \"玄铁剑\"]\n        map  [UILabel \"青竹林\"]\n        lvl  [UILabel \"20級\"]" },   // camp 0's drop
-            new[] { "CopyMap_1_1", "Pad_CopyMap", "level  [UILabel \"山贼营寨\"]" },                   // group 1, small group 1
-            new[] { "smithy_1", "Pad_Forge", "title  [UILabel \"鑲嵌\"]" },                           // the inlay page
+            new[] { "openui_compose_2", "Pad_Compose", "武勳裝備\"]\n    mount\n" },                   // the mount page
+            new[] { "openui_lottery_2", "Pad_Lottery", "tab2\n    page2\n" },
+            new[] { "openui_cloakConvert", "Pad_CloakConvert", "    btn_close" },                          // a bare shell: no data
+            new[] { "openui_worldboss_3", "Pad_GetTreasure", "worldboss\n      list\n        0\n          name  [UILabel \"[ff3c3c]山贼头目[-]\"]\n          lvl  [UILabel \"20\"]\n" +
+                "          map  [UILabel \"青竹林(1线)\"]\n          left  [UILabel \"已复活\"]\n          select\n" +
+                "      killer  [UILabel \"[e9c793]上次擊殺：[e9c793]孤鸿\"]" },                                  // the first boss chosen
+            new[] { "openui_worldboss_1", "Pad_GetTreasure", "trusteeship\n      0\n        item\n        name  [UILabel \"玄铁剑\"]\n        map  [UILabel \"青竹林\"]\n        lvl  [UILabel \"20級\"]" },   // camp 0's drop
+            new[] { "openui_CopyMap_1_1", "Pad_CopyMap", "level  [UILabel \"山贼营寨\"]" },                   // group 1, small group 1
+            new[] { "openui_smithy_1", "Pad_Forge", "title  [UILabel \"鑲嵌\"]" },                           // the inlay page
+            new[] { "openui_smithy_4", "Pad_Forge", "title  [UILabel \"附魂\"]|bag\n        GuiBagItem(Clone)|sprite=20002]\n      material|sprite=60001]\n          Num  [UILabel \"12\"]|" +
+                "sprite=60101]\n          Num  [UILabel \"3\"]" },                                       // the soul page: the bag's equipment (玄铁剑) and materials
+            new[] { "openui_spiritAnmal_1", "Pad_Cloak", "item0\n        status  [UILabel \"[929292]未激活\"]\n        lock|item1\n        status  [UILabel \"[929292]未激活\"]\n" +
+                "        frame\n        lock|item2\n        status  [UILabel \"[929292]未激活\"]\n        lock|\n    content\n",
+                "Pad_Cloak/items/item1/cont/GuiBagItem" },                                                 // a row per education (1, 4, 5); the chosen one's content
+            new[] { "openui_wuxun", "Pad_wuxun", "level  [UILabel \"3\"]\n    point  [UILabel \"120\"]" },   // the pushed nobility
+            new[] { "openui_xunshou", "Pad_Xunshou", "    btn_close" },                                     // a bare shell: no data
+            new[] { "openui_chargeback_1", "Pad_NewServerActive", "type1\n      title  [UILabel \"開服活動\"]" },
+            new[] { "openuii_level", "Pad_CopyMap", "level  [UILabel \"山贼营寨\"]" },
+            new[] { "openui_marry", "Pad_Marry", "divorce\n      state  [UILabel \"對方拒絕離婚，離婚失敗\"]" },   // the pushed refusal
+            new[] { "openui_CopyMap_2_2", "Pad_CopyGuide", "lvlName  [UILabel \"九重天关\"]", "Pad_CopyMap/tower/btn_enter" },   // the tower's enter: its level 2002 opens (the run ends in it)
         };
 
         [Fact]
         public void Run_EachOpenuiLinkInTheChatRoomClosesItAndOpensItsScreen()
         {
-            string lines = string.Join(", ", Links.Select(l => @"{ ""type"": 50160, ""name"": ""s2c_chat_msg"", ""fields"": [ [""uint"", 4, 6], [""absent"", 5], [""str"", ""[url=openui_" + l[0] + @"]去看看[/url]""] ] }"));
+            string lines = string.Join(", ", Links.Select(l => @"{ ""type"": 50160, ""name"": ""s2c_chat_msg"", ""fields"": [ [""uint"", 4, 6], [""absent"", 5], [""str"", ""[url=" + l[0] + @"]去看看[/url]""] ] }"));
             string script = @"{ ""accounts"": [ { ""unm"": ""test"", ""pwd"": ""123"", ""uid"": 1001 } ], ""servers"": [ { ""sid"": 1, ""srv_name"": ""本地服"" } ],
               ""security"": { ""type"": 1, ""key"": ""abc123"" }, ""requests"": [ " + ItemsTests.LoginAndRole.Replace(@"[""uint"", 4, 1], [""uint"", 32, 0]", @"[""uint"", 4, 0], [""uint"", 32, 0]") + @"
-              { ""type"": 10022, ""send"": [ " + ItemsTests.MapChange + ", " + lines + @" ] },
+              { ""type"": 10022, ""send"": [ " + ItemsTests.MapChange + ", " + ItemsTests.BagList((801, 60001, 12), (802, 60101, 3), (803, 20002, 1)) + ", " + Ply(("tp", 10), ("noblv", 3), ("nobpt", 120)) + @",
+                { ""type"": 50167, ""name"": ""s2c_marry_res"", ""fields"": [ [""uint"", 5, 9], [""bool"", false], [""uint"", 24, 20002] ] }, " + lines + @" ] },
               { ""type"": 10040, ""when"": [ [""int"", 8, 86], [""uint"", 8, 1] ], ""send"": [ " + Ply(("tp", 86), ("subtp", 1)).Replace(@"[""absent""], [""absent""] ]",
                 @"[""present""], [""uint"", 16, 1], [""present""], [""uint"", 32, 3003], [""uint"", 32, 0], [""uint"", 8, 0], [""absent""] ]") + @" ] },   // 山贼头目 alive
-              { ""type"": 10040, ""when"": [ [""int"", 8, 86], [""uint"", 8, 2] ], ""send"": [ " + Ply(("tp", 86), ("subtp", 2)) + " ] } ] }";   // no killers
+              { ""type"": 10040, ""when"": [ [""int"", 8, 86], [""uint"", 8, 2] ], ""send"": [ " + Ply(("tp", 86), ("subtp", 2)).Replace(@"[""absent""] ]",
+                @"[""present""], [""uint"", 16, 1], [""present""], [""uint"", 32, 3003], [""uint"", 32, 20009], [""str"", ""孤鸿""] ]") + @" ] },   // killed by 孤鸿
+              { ""type"": 10049, ""when"": [ [""uint"", 32, 2002] ], ""send"": [ { ""type"": 50220, ""name"": ""s2c_create_lvl_res"", ""fields"": [ [""uint"", 14, 78],
+                [""uint"", 12, 2002], [""uint"", 8, 1], [""uint"", 24, 20001], [""uint"", 4, 1], [""absent"", 3] ] } ] },
+              { ""type"": 10050, ""send"": [ { ""type"": 50221, ""name"": ""s2c_enter_lvl_res"", ""fields"": [ [""absent"", 2], [""uint"", 14, 78], [""uint"", 12, 2002],
+                [""uint"", 8, 1], [""uint"", 32, " + (DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 1200) + @"] ] } ] } ] }";
             const string C = "UI Root/Camera";
             var commands = new List<string>(ItemsTests.EnterTheGame());
             for (int i = 0; i < Links.Length; i++)
-                commands.AddRange(new[] { "click " + C + "/Pad_MainGUI/bottom/btn_chat", "click " + C + "/Pad_ChatRoom/scroll/grid/line" + i + "/text",
-                    "wait 0.5", "dump " + C, "click " + C + "/" + Links[i][1] + "/btn_close" });
+            {
+                commands.AddRange(new[] { "click " + C + "/Pad_MainGUI/bottom/btn_chat", "click " + C + "/Pad_ChatRoom/scroll/grid/line" + i + "/text", "wait 0.5" });
+                if (Links[i].Length > 3) commands.AddRange(new[] { "click " + C + "/" + Links[i][3], "wait 1" });
+                commands.Add("dump " + C);
+                if (i < Links.Length - 1) commands.Add("click " + C + "/" + Links[i][1] + "/btn_close");
+            }
             var run = ClientRun.Start(script, commands.ToArray());
             Assert.DoesNotContain("error:", run.Out);                              // each screen was open to be closed
             string[] dumps = run.Out.Split("\nCamera\n");
             Assert.Equal(Links.Length + 1, dumps.Length);
+            Assert.Contains("btn_sheild", dumps[1]);                                 // level 60: the 結界 icon from entering on
             for (int i = 0; i < Links.Length; i++)
             {
-                ItemsTests.InOrder(dumps[i + 1], "\n  " + Links[i][1] + "\n", Links[i][2]);
+                ItemsTests.InOrder(dumps[i + 1], new[] { "\n  " + Links[i][1] + "\n" }.Concat(Links[i][2].Split('|')).ToArray());
                 Assert.DoesNotContain("\n  Pad_ChatRoom\n", dumps[i + 1]);
             }
             Assert.DoesNotContain("Exception", run.Log);                            // nor a handler's failure
