@@ -359,12 +359,13 @@ public class UIToolTipManager : MonoBehaviour
         }
     }
 
-    /// <summary>邀请入队</summary>
+    /// <summary>邀请入队：附近玩家一页列出其他玩家的父节点（PlayerManager.remotePlayerParent）下的人</summary>
     public void ShowInvitePanelTip()
     {
         UIToolInvitePanel tip = ToolInvitePanelTip;
         if (tip != null)
         {
+            tip.remoter = PlayerManager.Instance.remotePlayerParent.transform;
             tip.Show(true);
         }
     }
