@@ -812,6 +812,7 @@ public class SystemManager : MonoBehaviour
             GameDataManager.cardData.initCardData();
 
             GameDataManager.levelData.get_ply_lvlinfo();
+            GameDataManager.buddyData.c2sGetBuddy((uint)BUDDY_TYPE.BUDDY_TYPE_FRIEND);
 
             if (BossGraveManager.Instance != null)
             {

@@ -219,6 +219,7 @@ namespace GameServer
         private readonly int _tcpPort;
         private readonly Dictionary<string, Tuple<string, uint>> _tickets = new Dictionary<string, Tuple<string, uint>>();
         private readonly Dictionary<string, uint> _tokens = new Dictionary<string, uint>();
+        private readonly HashSet<int> _answered = new HashSet<int>();   // the request rules answered once ("then" answers after)
         private readonly object _lock = new object();
 
         public Server(JsonElement script, string http, string tcp, string filesDir)
@@ -434,12 +435,16 @@ namespace GameServer
         {
             JsonElement rules = Get("requests");
             if (rules.ValueKind != JsonValueKind.Array) return;
+            int n = 0;
             foreach (JsonElement rule in rules.EnumerateArray())
             {
+                n++;
                 if (rule.GetProperty("type").GetUInt32() != type) continue;
-                JsonElement when;
+                JsonElement when, then;
                 if (!ScriptFields.Matches(rule.TryGetProperty("when", out when) ? when : default(JsonElement), bits)) continue;
-                send(rule.GetProperty("send"));
+                bool again;
+                lock (_lock) again = !_answered.Add(n);
+                send(again && rule.TryGetProperty("then", out then) ? then : rule.GetProperty("send"));
             }
         }
 
