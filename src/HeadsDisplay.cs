@@ -162,9 +162,17 @@ public class HeadsDisplay : MonoBehaviour
     /// <summary>把编号为 index 的头顶信息交给 bc（show 为 false 时只显示名字）</summary>
     public void UpdateHeadDisplay(BaseController bc, bool show, int index)
     {
-        HeadInfo info;
+        HeadInfo info, early;
         if (index != 0 && byIndex.TryGetValue(index, out info))
         {
+            // 模型建好前先到的消息（如随换图来的爵位）已给 bc 建过一个：各行交给这一个，那个去掉（每人一个头顶）
+            if (byOwner.TryGetValue(bc, out early) && early != info)
+            {
+                Carry(early.vip, info.vip);
+                Carry(early.wuxun, info.wuxun);
+                Carry(early.title, info.title);
+                early.target = null;
+            }
             byOwner[bc] = info;
         }
         else
@@ -176,6 +184,14 @@ public class HeadsDisplay : MonoBehaviour
         {
             SetText(info.vip, null);
             SetText(info.wuxun, null);
+        }
+    }
+
+    private static void Carry(UILabel from, UILabel to)
+    {
+        if (from != null && from.text.Length > 0)
+        {
+            SetText(to, from.text);
         }
     }
 
