@@ -36,8 +36,9 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Entering the map brings 1 500 000 gold (auction money) and two clans to join (301 龍門, 302 凌霄閣). Applying to 302 is
-        /// approved; the clan's info (level 1) and members (leader 天機子, 英雄, 路人甲) come, 天機子 hands the lead to 英雄,
+        /// Entering the map brings 1 500 000 gold (auction money) and three clans to join (301 龍門 level 2, 302 凌霄閣 level 1,
+        /// 303 天下會 level 3). Applying to 302 is approved; the clan's info (level 1) and members (leader 天機子, 英雄, 路人甲)
+        /// come, 天機子 hands the lead to 英雄,
         /// 路人乙 and 路人丙 apply, and the log has two lines. Approving 路人乙 makes him a member; refusing 路人丙 adds a log line;
         /// a donation is answered with 100 contribution; appointing 路人甲 makes him 長老; kicking him removes him. A system
         /// chat line comes on entering; a private line "/天機子 " is echoed back; asking for 天機子's info answers it.
@@ -49,9 +50,10 @@ namespace Game.Tests
           ""requests"": [ " + ItemsTests.LoginAndRole + @"
             { ""type"": 10022, ""send"": [ " + ItemsTests.MapChange + @",
               { ""type"": 50204, ""name"": ""s2c_fetch_auc_money_res"", ""fields"": [ [""present""], [""uint"", 32, 1500000], [""absent""] ] },
-              { ""type"": 50302, ""name"": ""s2c_get_clan_list_res"", ""fields"": [ [""uint"", 10, 2],
+              { ""type"": 50302, ""name"": ""s2c_get_clan_list_res"", ""fields"": [ [""uint"", 10, 3],
                 [""uint"", 20, 301], [""uint"", 10, 2], [""uint"", 2, 1], [""uint"", 10, 12], [""str"", ""張三""], [""str"", ""龍門""],
-                [""uint"", 20, 302], [""uint"", 10, 1], [""uint"", 2, 2], [""uint"", 10, 30], [""str"", ""天機子""], [""str"", ""凌霄閣""] ] },
+                [""uint"", 20, 302], [""uint"", 10, 1], [""uint"", 2, 2], [""uint"", 10, 30], [""str"", ""天機子""], [""str"", ""凌霄閣""],
+                [""uint"", 20, 303], [""uint"", 10, 3], [""uint"", 2, 1], [""uint"", 10, 45], [""str"", ""李四""], [""str"", ""天下會""] ] },
               { ""type"": 50160, ""name"": ""s2c_chat_msg"", ""fields"": [ [""uint"", 4, 6], [""absent"", 5], [""str"", ""歡迎來到墨香""] ] } ] },
             { ""type"": 10102, ""name"": ""c2s_join_clan"", ""when"": [ [""uint"", 20, 302] ], ""send"": [
               { ""type"": 50213, ""name"": ""s2c_join_clan"", ""fields"": [ [""uint"", 20, 302], [""str"", ""凌霄閣""] ] } ] },
@@ -111,8 +113,9 @@ namespace Game.Tests
             Assert.DoesNotContain("error:", run.Out);
             Assert.DoesNotContain("Exception", run.Log);
             ItemsTests.InOrder(run.Out,
-                "name  [UILabel \"龍門\"]", "leader  [UILabel \"張三\"]", "count  [UILabel \"[00ff00]12/40\"]",     // two clans to join
+                "name  [UILabel \"龍門\"]", "leader  [UILabel \"張三\"]", "count  [UILabel \"[00ff00]12/40\"]",     // three clans to join
                 "name  [UILabel \"凌霄閣\"]", "leader  [UILabel \"天機子\"]", "count  [UILabel \"[ff0000]30/30\"]",
+                "name  [UILabel \"天下會\"]", "leader  [UILabel \"李四\"]", "count  [UILabel \"[00ff00]45/50\"]",
                 "job  [UILabel \"成員\"]", "name  [UILabel \"天機子\"]",                                          // joined 凌霄閣: lead handed over
                 "job  [UILabel \"[ffd700]團長[-]\"]", "name  [UILabel \"英雄\"]", "name  [UILabel \"路人甲\"]",
                 "name  [UILabel \"路人乙\"]", "agree", "name  [UILabel \"路人丙\"]", "agree",                      // two applications
