@@ -185,7 +185,7 @@ namespace Game.Tests
             "[offline_robot_start_data] [boss_spawn] [k_boss]";
 
         /// <summary>An s2c_ply_msg in the server script's form: the named fields given, everything else zero or absent.</summary>
-        static string Ply(params (string name, long value)[] given)
+        internal static string Ply(params (string name, long value)[] given)
         {
             var parts = new List<string>();
             foreach (string f in PlyDoc.Split(' '))

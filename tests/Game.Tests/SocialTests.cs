@@ -521,20 +521,19 @@ namespace Game.Tests
         }";
 
         /// <summary>
-        /// The server of the card/friend/rank run: the same login and map as RunScript, with the friend list (好友乙) and its
-        /// online state pushed on entering; creating a team brings 路人甲 (hp 500/1000) and 路人丙 into it and 路人丁 into
-        /// sight; kicking answers 路人丙 leaving, promoting makes 路人甲 leader, adding a friend adds 路人甲; the friend list
-        /// asked for holds 好友乙 (online) and 路人甲 (offline); published teams: 隊長戊's team 9, whose join request he
+        /// The server of the card/friend/rank run: the same login and map as RunScript, with a nobility rank (爵位 1) coming with
+        /// the map change; creating a team brings 路人甲 (hp 500/1000) and 路人丙 into it and 路人丁 into sight; kicking answers
+        /// 路人丙 leaving, promoting makes 路人甲 leader, adding a friend adds 路人甲; the friend list asked for holds 好友乙 (online)
+        /// the first time, then 好友乙 and 路人甲 (offline); published teams: 隊長戊's team 9, whose join request he
         /// refuses, as 路人丁 refuses the invitation; rank type 1 answers three rows (me third, self_idx 3), type 2 two (me first).
         /// </summary>
-        const string CardsScript = @"
+        static readonly string CardsScript = @"
         {
           ""accounts"": [ { ""unm"": ""test"", ""pwd"": ""123"", ""uid"": 1001 } ],
           ""servers"": [ { ""sid"": 1, ""srv_name"": ""本地服"" } ],
           ""security"": { ""type"": 1, ""key"": ""abc123"" },
           ""requests"": [" + LoginToMap100 + @"
-              { ""type"": 50172, ""name"": ""s2c_get_buddy_res"", ""fields"": [ [""uint"", 4, 1], [""uint"", 8, 1],
-                [""uint"", 24, 20009], [""uint"", 10, 33], [""absent"", 2], [""uint"", 4, 2], [""uint"", 5, 1], [""uint"", 1, 1], [""str"", ""好友乙""], [""uint"", 2, 1], [""absent"", 1] ] } ] },
+              " + ScreensTests.Ply(("tp", 10), ("cid", 20001), ("noblv", 1)) + @" ] },
             { ""type"": 10024, ""name"": ""c2s_get_buddy_ol"", ""send"": [
               { ""type"": 50174, ""name"": ""s2c_get_buddy_ol_res"", ""fields"": [ [""uint"", 4, 1], [""uint"", 8, 2],
                 [""uint"", 24, 20009], [""bool"", true], [""uint"", 24, 20002], [""bool"", false] ] } ] },
@@ -560,6 +559,9 @@ namespace Game.Tests
                 [""uint"", 24, 20002], [""uint"", 10, 25], [""absent"", 1], [""uint"", 4, 2], [""uint"", 5, 0], [""uint"", 1, 1], [""str"", ""路人甲""],
                 [""uint"", 2, 1], [""absent"", 2] ] } ] },
             { ""type"": 10023, ""name"": ""c2s_get_buddy"", ""send"": [
+              { ""type"": 50172, ""name"": ""s2c_get_buddy_res"", ""fields"": [ [""uint"", 4, 1], [""uint"", 8, 1],
+                [""uint"", 24, 20009], [""uint"", 10, 33], [""absent"", 2], [""uint"", 4, 2], [""uint"", 5, 1], [""uint"", 1, 1], [""str"", ""好友乙""], [""uint"", 2, 1], [""absent"", 1] ] } ],
+              ""then"": [
               { ""type"": 50172, ""name"": ""s2c_get_buddy_res"", ""fields"": [ [""uint"", 4, 1], [""uint"", 8, 2],
                 [""uint"", 24, 20009], [""uint"", 10, 33], [""absent"", 2], [""uint"", 4, 2], [""uint"", 5, 1], [""uint"", 1, 1], [""str"", ""好友乙""], [""uint"", 2, 1], [""absent"", 1],
                 [""uint"", 24, 20002], [""uint"", 10, 25], [""absent"", 2], [""uint"", 4, 2], [""uint"", 5, 0], [""uint"", 1, 1], [""str"", ""路人甲""], [""uint"", 2, 1], [""absent"", 1] ] } ] },
@@ -591,7 +593,8 @@ namespace Game.Tests
         public void Run_TeamCardsFriendsAndRankingThroughTheScreens()
         {
             const string L = "UI Root/Camera/LoginPanel", M = "UI Root/Camera/Pad_MainGUI", T = "UI Root/Camera/Pad_Team",
-                Tip = "UIToolTipManager/UIToolCheckInfoTip/List/CheckInfoBtn(Clone)#", Ok = "click UIToolTipManager/UIToolDialogTip/queding";
+                Tip = "UIToolTipManager/UIToolCheckInfoTip/List/CheckInfoBtn(Clone)#", Ok = "click UIToolTipManager/UIToolDialogTip/queding",
+                Inv = "UIToolTipManager/UIToolInvitePanel";
             var server = new System.IO.StringWriter();         // the server stand-in's log: the requests it got
             System.IO.TextWriter console = Console.Out;
             Console.SetOut(System.IO.TextWriter.Synchronized(server));
@@ -603,9 +606,10 @@ namespace Game.Tests
                 "type " + L + "/login/username test", "type " + L + "/login/password 123", "click " + L + "/login/btn_login", "wait 2",
                 "click " + L + "/agreement_confirm/agree", "click " + L + "/notice/btn_close", "wait 1",
                 "click " + L + "/waitPanel/btn_quick", "wait 3", "click UI Root/Camera/CharacterBuilder/choose/btn_enter", "wait 5",
-                "click " + M + "/left/btn_team", "click " + M + "/left/team/noTeam/btn_create", "wait 1",
+                "dump UI Root/Camera/Panel_HeadsDisplay", "click " + M + "/left/btn_team", "click " + M + "/left/team/noTeam/btn_create", "wait 1",
                 "dump " + M + "/left/team/list", "dump " + T + "/myTeam/cards",
-                "click " + T + "/myTeam/cards/card3/add", "dump UIToolTipManager/UIToolInvitePanel", "click UIToolTipManager/UIToolInvitePanel/btn_close",
+                "click " + T + "/myTeam/cards/card3/add", "wait 0.3", "dump " + Inv, "click " + Inv + "/scroll/list/template(Clone)/btn_invite",
+                "wait 0.3", "dump UIToolTipManager/UIToolPopTip", "click " + Inv + "/btn_close",
                 "click " + T + "/myTeam/cards/card1", "dump UIToolTipManager/UIToolCheckInfoTip", "click " + Tip + "1", "wait 1",  // add 路人甲
                 "click " + T + "/myTeam/cards/card2", "click " + Tip + "2", "dump UIToolTipManager/UIToolDialogTip", Ok, "wait 1",   // kick 路人丙
                 "click " + T + "/myTeam/cards/card1", "click " + Tip + "4", Ok, "wait 1",                                              // 路人甲 leads
@@ -622,13 +626,16 @@ namespace Game.Tests
                 Console.SetOut(console);
             }
 
+            string heads = run.Out.Substring(0, run.Out.IndexOf("\nlist\n", StringComparison.Ordinal));
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(heads, "name  \\[UILabel \"英雄\"]"));   // one head, rank or not
             InOrder(run.Out,
                 "item0", "name  [UILabel \"英雄\"]", "leader  [UISprite sprite=队长]",            // the main screen: a row per member
                 "item1", "name  [UILabel \"路人甲\"]", "level  [UILabel \"25级\"]", "item2", "name  [UILabel \"路人丙\"]",
                 "card0", "name  [UILabel \"[00ff00]英雄[-]\"]", "captain  [UISprite sprite=队长]",   // the team screen: a card each
                 "card1", "name  [UILabel \"路人甲\"]", "card2", "name  [UILabel \"路人丙\"]",
                 "card3  [UISprite sprite=非选中人物底板]", "add  [UISprite sprite=加号]",
-                "toggleA", "附近玩家", "toggleB", "好友",                                                // a free place: the invite list
+                "toggleA", "附近玩家", "toggleB", "好友", "name  [UILabel \"路人丁\"]", "邀請",            // a free place: the invite list,
+                "路人丁拒絕了您的組隊邀請",                                                              // the player in sight invited
                 "Name  [UILabel \"路人甲\"]", "查看信息", "加为好友", "踢出队伍", "私聊", "提升队长",         // his card's pop-up
                 "labTitle  [UILabel \"确定要将 路人丙 踢出队伍吗？\"]",
                 "card1", "name  [UILabel \"路人甲\"]", "captain  [UISprite sprite=队长]", "card2  [UISprite sprite=非选中人物底板]",
@@ -642,8 +649,9 @@ namespace Game.Tests
                 "003", "name  [UILabel \"英雄\"]", "myRank  [UILabel \"3\"]",
                 "001", "name  [UILabel \"英雄\"]", "value  [UILabel \"9000\"]", "操作", "002", "name  [UILabel \"乙\"]",
                 "myRank  [UILabel \"1\"]");
-            InOrder(server.ToString(), "<- 10003 [", "<- 10036 [", "<- 10012 [", "<- 10029 [", "<- 10035 [", "<- 10034 [", "<- 10035 [",
-                "<- 10023 [", "<- 10031 [", "<- 10031 [");     // add friend, kick, leader, teams, join, invite, friends, ranks
+            InOrder(server.ToString(), "<- 10023 [", "<- 10034 [", "<- 10003 [", "<- 10036 [", "<- 10012 [", "<- 10029 [", "<- 10035 [",
+                "<- 10034 [", "<- 10035 [", "<- 10023 [", "<- 10031 [", "<- 10031 [");  // friends on entering, invite, add friend, kick,
+                                                                                           // leader, teams, join, invite, friends, ranks
             Assert.DoesNotContain("error:", run.Out);
         }
 
