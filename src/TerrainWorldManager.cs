@@ -113,12 +113,12 @@ public class TerrainWorldManager : MonoBehaviour
     /// </summary>
     public void MapChangeInitPanel()
     {
-        if (GUIManager.MainGUIPanel != null && !GUIManager.MainGUIPanel.IsShow())
-        {
-            GUIManager.MainGUIPanel.ShowPad(true);
-        }
         if (GUIManager.MainGUIPanel != null)
         {
+            if (!GUIManager.MainGUIPanel.IsShow())
+            {
+                GUIManager.MainGUIPanel.ShowPad(true);
+            }
             GUIManager.MainGUIPanel.CheckLevelOrMission();
         }
     }
