@@ -475,10 +475,10 @@ namespace Game.Tests
 ";
 
         /// <summary>
-        /// The server of the run: login with one role (英雄, cid 20001), entering map 100 with VIP 1 and a clan token (軍團令)
-        /// in the bag; c2s_create_team is answered with team 42; 11.5 s after login 路人甲 joins the team, at 14.5 s
-        /// he leaves, at 15 s 隊長丙 invites me; accepting puts me in his team 7; c2s_create_clan is answered with
-        /// clan 301 "龍門", which 路人甲 then joins.
+        /// The server of the run: login with one role (英雄, cid 20001), entering map 100 not a VIP, with 500 yuanbao and a clan
+        /// token (軍團令) in the bag; buying the VIP card (80) answers VIP 1 and 300 yuanbao spent; c2s_create_team is answered
+        /// with team 42; 11.5 s after login 路人甲 joins the team, at 14.5 s he leaves, at 15 s 隊長丙 invites me; accepting puts
+        /// me in his team 7; c2s_create_clan is answered with clan 301 "龍門", which 路人甲 then joins.
         /// </summary>
         const string RunScript = @"
         {
@@ -486,13 +486,17 @@ namespace Game.Tests
           ""servers"": [ { ""sid"": 1, ""srv_name"": ""本地服"" } ],
           ""security"": { ""type"": 1, ""key"": ""abc123"" },
           ""requests"": [" + LoginToMap100 + @"
-              { ""type"": 50091, ""name"": ""s2c_get_vip_res"", ""fields"": [ [""present""], [""uint"", 8, 1], [""uint"", 16, 0], [""absent"", 1] ] },
+              { ""type"": 50091, ""name"": ""s2c_get_vip_res"", ""fields"": [ [""present""], [""uint"", 8, 0], [""uint"", 16, 0], [""absent"", 1] ] },
+              { ""type"": 50204, ""name"": ""s2c_fetch_auc_money_res"", ""fields"": [ [""absent""], [""present""], [""uint"", 32, 500] ] },
               { ""type"": 50065, ""name"": ""s2c_get_items_res"", ""fields"": [
                 [""bool"", false], [""uint"", 2, 0], [""present""], [""uint"", 10, 40],
                 [""uint"", 10, 1], [""uint"", 32, 801], [""uint"", 16, 60201], [""uint"", 10, 1], [""bool"", false], [""absent"", 1],
                 [""uint"", 10, 0], [""uint"", 10, 0] ] } ] },
             { ""type"": 10019, ""name"": ""c2s_create_team"", ""when"": [[""int"", 8, 1]], ""send"": [
               { ""type"": 50120, ""name"": ""s2c_create_team_res"", ""fields"": [ [""uint"", 4, 1], [""uint"", 12, 42] ] } ] },
+            { ""type"": 10906, ""name"": ""c2s_buy_item"", ""when"": [ [""uint"", 32, 0], [""uint"", 32, 80] ], ""send"": [
+              { ""type"": 50091, ""name"": ""s2c_get_vip_res"", ""fields"": [ [""present""], [""uint"", 8, 1], [""uint"", 16, 0], [""absent"", 1] ] },
+              { ""type"": 50062, ""name"": ""s2c_buy_item_res"", ""fields"": [ [""int"", 16, 1], [""present""], [""int"", 32, -300], [""absent"", 10], [""uint"", 10, 0] ] } ] },
             { ""type"": 10015, ""name"": ""c2s_cofirm_invite_join_team"", ""send"": [
               { ""type"": 50124, ""name"": ""s2c_leave_team"", ""fields"": [ [""uint"", 24, 20001], [""bool"", false] ] },
               { ""type"": 50133, ""name"": ""s2c_join_team_res"", ""fields"": [
@@ -672,6 +676,9 @@ namespace Game.Tests
                 "dump UIToolTipManager/UIToolTeamTip/InvitePage", "click UIToolTipManager/UIToolTeamTip/InvitePage/btn_agree", "wait 1",
                 "dump " + M + "/left/team",
                 "click " + M + "/top/btn_clan", "click " + Clan + "/noClan/btn_create", "click " + Clan + "/creat/btn_ok",
+                "dump UIToolTipManager/UIToolDialogTip", "click UIToolTipManager/UIToolDialogTip/queding", "dump " + Clan + "/creat",
+                "click " + Clan + "/creat/btn_buyvip", "dump UIToolTipManager/UIToolTipShop", "click UIToolTipManager/UIToolTipShop/buy", "wait 1",
+                "dump " + Clan + "/creat", "click " + Clan + "/creat/btn_ok",
                 "dump UIToolTipManager/UIToolDialogTip", "click UIToolTipManager/UIToolDialogTip/queding",
                 "type " + Clan + "/creat/name 龍門", "click " + Clan + "/creat/btn_ok",
                 "dump UIToolTipManager/UIToolDialogTip", "click UIToolTipManager/UIToolDialogTip/queding", "wait 1",
@@ -682,11 +689,14 @@ namespace Game.Tests
                 "item0", "name  [UILabel \"英雄\"]",
                 "label  [UILabel \"[00ff00]隊長丙[-]邀請您加入隊伍\"]",
                 "item0", "name  [UILabel \"隊長丙\"]", "leader  [UISprite sprite=队长]", "item1", "name  [UILabel \"英雄\"]",
+                "labTitle  [UILabel \"VIP玩家才能創建軍團\"]", "vip  [UILabel \"[F90808]您是否VIP：否\"]", "btn_buyvip",   // not a VIP: refused
+                "ItemName  [UILabel \"VIP卡\"]", "Price  [UILabel \"300\"]", "vip  [UILabel \"[5bff2f]您是否VIP：是\"]",   // 購買VIP: item 80 bought
                 "labTitle  [UILabel \"軍團名稱不能為空，且不能超過16個字\"]",
                 "labTitle  [UILabel \"您確認創建龍門軍團\"]",
                 "clanName  [UILabel \"龍門\"]",
                 "job  [UILabel \"[ffd700]團長[-]\"]", "name  [UILabel \"英雄\"]",
                 "job  [UILabel \"成員\"]", "name  [UILabel \"路人甲\"]");
+            Assert.Contains("<- 10906 [00-00-00-00-50-00-00-00-01", run.Server);   // c2s_buy_item: npc 0, item 80, one
             Assert.DoesNotContain("error:", run.Out);
         }
     }
