@@ -293,7 +293,7 @@ public class UIToolTipManager : MonoBehaviour
         }
         Cross.Variant conf = LoadConfigManager.svrItemConfig.get_item_conf(item.info.tpid);
         Cross.Variant itemConf = conf != null && conf.ContainsKey("conf") ? conf["conf"] : null;
-        string desc = UIUtility.createItemDescData(itemConf, null);
+        string desc = UIUtility.createItemDescData(itemConf, null).Replace("\\n", "\n");
         UIToolInfoTip tip = ToolInfoTip;
         if (tip != null)
         {

@@ -461,8 +461,8 @@ namespace Game.Tests
 
         /// <summary>
         /// The server stand-in for the run: one level-60 role; entering the map brings the bag (a gold brick, 小还丹 ×7,
-        /// 洗练石 ×3, a 节日礼盒); using the brick gives 500 yuanbao; the box used with its second package and three 小还丹
-        /// used at once leave the bag; buying answers two 强化石 for 100 yuanbao; the temporary
+        /// 洗练石 ×3, a 节日礼盒, 披风·疾影 needing level 30); using the brick gives 500 yuanbao; the box used with its second
+        /// package and three 小还丹 used at once leave the bag; buying answers two 强化石 for 100 yuanbao; the temporary
         /// warehouse holds 回气丹 ×4, and taking it out lists the bag again; selling the 洗练石 earns 30 copper. A chat line
         /// links to item 9001 of 20009's stall (three 还魂丹 for 30 yuanbao); buying it costs 30 yuanbao and 20 copper.
         /// Not a VIP; the VIP card (35) costs 300 yuanbao, and its use (bag id 602) is answered with VIP level 2.
@@ -496,7 +496,7 @@ namespace Game.Tests
           ""servers"": [ { ""sid"": 1, ""srv_name"": ""本地服"" } ],
           ""security"": { ""type"": 1, ""key"": ""abc123"" },
           ""requests"": [ " + LoginAndRole + @"
-            { ""type"": 10022, ""send"": [ " + MapChange + ", " + BagList((501, 13038, 1), (502, 50002, 7), (503, 60002, 3), (504, 30001, 1)) + @",
+            { ""type"": 10022, ""send"": [ " + MapChange + ", " + BagList((501, 13038, 1), (502, 50002, 7), (503, 60002, 3), (504, 30001, 1), (505, 19, 1)) + @",
               { ""type"": 50160, ""name"": ""s2c_chat_msg"", ""fields"": [ [""uint"", 4, 6], [""absent"", 5], [""str"", ""[url=buymarket_20009_9001]路人甲的攤位：还魂丹×3[/url]""] ] } ] },
             { ""type"": 10048, ""when"": [ [""uint"", 32, 501] ], ""send"": [ { ""type"": 50068, ""name"": ""s2c_use_uitem_res"", ""fields"": [
               [""int"", 16, 1], [""uint"", 32, 501], [""uint"", 10, 0], [""uint"", 24, 0], [""present""], [""uint"", 3, 1], [""uint"", 32, 500], [""str"", ""yb""] ] } ] },
@@ -553,6 +553,7 @@ namespace Game.Tests
             commands.AddRange(new[]
             {
                 "click " + M + "/btn_bag", "dump " + B + "/bag", "dump " + C + "/TitleShow",
+                "click " + B + "/bag/items/item4", "dump UIToolTipManager/UIToolInfoTip/labExplane",
                 "click " + B + "/bag/items/item0", "click " + B + "/bag/btn_use", "wait 0.5", "dump " + B + "/bag", "dump " + C + "/TitleShow",
                 "click " + B + "/bag/items/item2", "click " + B + "/bag/btn_use", "click " + R + "/items/item1", "dump " + R, "click " + R + "/use", "wait 0.5",
                 "click " + B + "/bag/items/item0", "click " + B + "/bag/btn_use", "click " + U + "/num/minus", "click " + U + "/num/minus",
@@ -573,10 +574,11 @@ namespace Game.Tests
             Assert.DoesNotContain("error:", run.Out);                              // every click reached an open screen
             Assert.DoesNotContain("Exception", run.Log);
             InOrder(run.Out,
-                "count  [UILabel \"4/40\"]", "num  [UILabel \"0\"]",                // entered: four stacks, no yuanbao
-                "count  [UILabel \"3/40\"]", "num  [UILabel \"500\"]",              // the brick used up: 500 yuanbao
+                "count  [UILabel \"5/40\"]", "num  [UILabel \"0\"]",                // entered: five stacks, no yuanbao
+                "labExplane  [UILabel \"穿戴后获得披风技能疾影\\n需要等级：30\"]",          // 披风·疾影's tip: two lines
+                "count  [UILabel \"4/40\"]", "num  [UILabel \"500\"]",              // the brick used up: 500 yuanbao
                 "ItemName  [UILabel \"节日礼盒\"]", "name  [UILabel \"小还丹\"]",    // the box's chooser, the second package chosen
-                "labNum  [UILabel \"3\"]", "Num  [UILabel \"4\"]", "count  [UILabel \"2/40\"]",   // 3 of 7 used; the box gone
+                "labNum  [UILabel \"3\"]", "Num  [UILabel \"4\"]", "count  [UILabel \"3/40\"]",   // 3 of 7 used; the box gone
                 "  recharge\n    price", "Label  [UILabel \"1\"]", "Price  [UILabel \"100\"]",   // the yuanbao +: recharge; shop: 0 typed stays 1; two cost 100
                 "num  [UILabel \"400\"]", "Icon  [UISprite sprite=60001]", "Num  [UILabel \"2\"]",   // the money bar at once
                 "numLab  [UILabel \"1/50\"]",                                        // the temporary warehouse: one stack
