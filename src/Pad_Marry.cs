@@ -76,6 +76,8 @@ public class Pad_Marry : TabPad
         marryData = data;
         if (data == null)
         {
+            if (lvlLabel != null) lvlLabel.text = string.Empty;
+            if (mateLabel != null) mateLabel.text = string.Empty;
             return;
         }
         if (data.pt >= 0)

@@ -91,6 +91,7 @@ public class RoleInfo : BaseAttrInfo
         eqp = new List<EquipInfo>();
         edu_monster = new msg_edu_monster();
         edu_pet = new msg_edu_pet();
+        edu_baobao = new msg_edu_baobao();
         edu_equip = ch.edue == null ? new msg_edu_equip() : new msg_edu_equip { id = ch.edue.tpid, line = ch.edue.line, is_active = ch.edue.act };
         edu_weapon = ch.eduw == null ? new msg_edu_weapon() : new msg_edu_weapon { id = ch.eduw.tpid, line = ch.eduw.line, is_active = ch.eduw.act };
         cid = (uint)ch.cid;

@@ -131,24 +131,30 @@ namespace Game.Tests
             new[] { "openui_smithy_1", "Pad_Forge", "title  [UILabel \"鑲嵌\"]" },                           // the inlay page
             new[] { "openui_smithy_4", "Pad_Forge", "title  [UILabel \"附魂\"]|bag\n        GuiBagItem(Clone)|sprite=20002]\n      material|sprite=60001]\n          Num  [UILabel \"12\"]|" +
                 "sprite=60101]\n          Num  [UILabel \"3\"]" },                                       // the soul page: the bag's equipment (玄铁剑) and materials
-            new[] { "openui_spiritAnmal_1", "Pad_Cloak", "item0\n        status  [UILabel \"[929292]未激活\"]\n        lock|item1\n        status  [UILabel \"[929292]未激活\"]\n" +
+            new[] { "openui_spiritAnmal_1", "Pad_Cloak", "item0\n        status  [UILabel \"[fffa64]已激活\"]\n        cont\n|item1\n        status  [UILabel \"[929292]未激活\"]\n" +
                 "        frame\n        lock|item2\n        status  [UILabel \"[929292]未激活\"]\n        lock|\n    content\n",
-                "Pad_Cloak/items/item1/cont/GuiBagItem" },                                                 // a row per education (1, 4, 5); the chosen one's content
+                "Pad_Cloak/items/item1/cont/GuiBagItem" },                                                 // a row per education (1 owned, unworn; 4, 5); the chosen one's content
             new[] { "openui_wuxun", "Pad_wuxun", "level  [UILabel \"3\"]\n    point  [UILabel \"120\"]" },   // the pushed nobility
             new[] { "openui_xunshou", "Pad_Xunshou", "    btn_close" },                                     // a bare shell: no data
             new[] { "openui_chargeback_1", "Pad_NewServerActive", "type1\n      title  [UILabel \"開服活動\"]" },
             new[] { "openuii_level", "Pad_CopyMap", "level  [UILabel \"山贼营寨\"]" },
-            new[] { "openui_marry", "Pad_Marry", "divorce\n      state  [UILabel \"對方拒絕離婚，離婚失敗\"]" },   // the pushed refusal
+            new[] { "openui_marry", "Pad_Marry", "lvl  [UILabel \"\"]\n    mate  [UILabel \"\"]|divorce\n      state  [UILabel \"對方拒絕離婚，離婚失敗\"]" },   // divorced: no level, no mate; the pushed refusal
             new[] { "openui_CopyMap_2_2", "Pad_CopyGuide", "lvlName  [UILabel \"九重天关\"]", "Pad_CopyMap/tower/btn_enter" },   // the tower's enter: its level 2002 opens (the run ends in it)
         };
+
+        /// <summary>s2c_marry_res tp 6: married at love level 3 with 100 points, no dialogues, to 20002.</summary>
+        const string Marry = @"{ ""type"": 50167, ""name"": ""s2c_marry_res"", ""fields"": [ [""uint"", 5, 6], [""present""], [""int"", 8, 3], [""absent""], [""uint"", 24, 100], " +
+            @"[""absent""], [""absent""], [""absent""], [""uint"", 4, 0], [""absent""], [""present""], [""bool"", false], [""uint"", 24, 20002], [""absent""] ] }";
 
         [Fact]
         public void Run_EachOpenuiLinkInTheChatRoomClosesItAndOpensItsScreen()
         {
             string lines = string.Join(", ", Links.Select(l => @"{ ""type"": 50160, ""name"": ""s2c_chat_msg"", ""fields"": [ [""uint"", 4, 6], [""absent"", 5], [""str"", ""[url=" + l[0] + @"]去看看[/url]""] ] }"));
             string script = @"{ ""accounts"": [ { ""unm"": ""test"", ""pwd"": ""123"", ""uid"": 1001 } ], ""servers"": [ { ""sid"": 1, ""srv_name"": ""本地服"" } ],
-              ""security"": { ""type"": 1, ""key"": ""abc123"" }, ""requests"": [ " + ItemsTests.LoginAndRole.Replace(@"[""uint"", 4, 1], [""uint"", 32, 0]", @"[""uint"", 4, 0], [""uint"", 32, 0]") + @"
+              ""security"": { ""type"": 1, ""key"": ""abc123"" }, ""requests"": [ " + ItemsTests.LoginAndRole.Replace(@"[""uint"", 4, 1], [""uint"", 32, 0]", @"[""uint"", 4, 0], [""uint"", 32, 0]")
+                .Replace(@"[""bool"", false], [""bool"", false]", @"[""bool"", true], [""uint"", 8, 1], [""uint"", 32, 1], [""bool"", false], [""bool"", false]") + @"   // owns look 1, unworn
               { ""type"": 10022, ""send"": [ " + ItemsTests.MapChange + ", " + ItemsTests.BagList((801, 60001, 12), (802, 60101, 3), (803, 20002, 1)) + ", " + Ply(("tp", 10), ("noblv", 3), ("nobpt", 120)) + @",
+                " + Marry + @", { ""type"": 50167, ""name"": ""s2c_marry_res"", ""fields"": [ [""uint"", 5, 9], [""bool"", true], [""uint"", 24, 20002] ] },   // married, then divorced
                 { ""type"": 50167, ""name"": ""s2c_marry_res"", ""fields"": [ [""uint"", 5, 9], [""bool"", false], [""uint"", 24, 20002] ] }, " + lines + @" ] },
               { ""type"": 10040, ""when"": [ [""int"", 8, 86], [""uint"", 8, 1] ], ""send"": [ " + Ply(("tp", 86), ("subtp", 1)).Replace(@"[""absent""], [""absent""] ]",
                 @"[""present""], [""uint"", 16, 1], [""present""], [""uint"", 32, 3003], [""uint"", 32, 0], [""uint"", 8, 0], [""absent""] ]") + @" ] },   // 山贼头目 alive
@@ -157,7 +163,9 @@ namespace Game.Tests
               { ""type"": 10049, ""when"": [ [""uint"", 32, 2002] ], ""send"": [ { ""type"": 50220, ""name"": ""s2c_create_lvl_res"", ""fields"": [ [""uint"", 14, 78],
                 [""uint"", 12, 2002], [""uint"", 8, 1], [""uint"", 24, 20001], [""uint"", 4, 1], [""absent"", 3] ] } ] },
               { ""type"": 10050, ""send"": [ { ""type"": 50221, ""name"": ""s2c_enter_lvl_res"", ""fields"": [ [""absent"", 2], [""uint"", 14, 78], [""uint"", 12, 2002],
-                [""uint"", 8, 1], [""uint"", 32, " + (DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 1200) + @"] ] } ] } ] }";
+                [""uint"", 8, 1], [""uint"", 32, " + (DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 1200) + @"] ] }, " + Marry + ", " + Marry.Replace("100], [\"absent\"], [\"absent\"], [\"absent\"], [\"uint\", 4, 0]",
+                    "150], [\"absent\"], [\"absent\"], [\"absent\"], [\"uint\", 4, 1], [\"uint\", 4, 1], [\"uint\", 32, 0], [\"uint\", 22, 50], [\"uint\", 22, 50], [\"bool\", false]") + @",   // 50 points gained
+                { ""type"": 50167, ""name"": ""s2c_marry_res"", ""fields"": [ [""uint"", 5, 5], [""uint"", 24, 20001], [""absent""], [""present""], [""bool"", false], [""absent"", 3] ] } ] } ] }";   // a proposal refused
             const string C = "UI Root/Camera";
             var commands = new List<string>(ItemsTests.EnterTheGame());
             for (int i = 0; i < Links.Length; i++)
@@ -167,6 +175,7 @@ namespace Game.Tests
                 commands.Add("dump " + C);
                 if (i < Links.Length - 1) commands.Add("click " + C + "/" + Links[i][1] + "/btn_close");
             }
+            commands.Add("dump UIToolTipManager/UIToolPopTip");
             var run = ClientRun.Start(script, commands.ToArray());
             Assert.DoesNotContain("error:", run.Out);                              // each screen was open to be closed
             string[] dumps = run.Out.Split("\nCamera\n");
@@ -177,6 +186,7 @@ namespace Game.Tests
                 ItemsTests.InOrder(dumps[i + 1], new[] { "\n  " + Links[i][1] + "\n" }.Concat(Links[i][2].Split('|')).ToArray());
                 Assert.DoesNotContain("\n  Pad_ChatRoom\n", dumps[i + 1]);
             }
+            Assert.Contains("labInfo  [UILabel \"獲得情緣值50\\n情緣積分增加50\\n對方拒絕了您的求婚\"]", dumps[Links.Length]);   // pushed points, refusal
             Assert.DoesNotContain("Exception", run.Log);                            // nor a handler's failure
         }
 
