@@ -353,6 +353,7 @@ public class RemotePlayerManager : MonoBehaviour
                 act(msg.cid, msg);
             }
         }
+        MsgManager.instance.RunFunRefresh();
     }
 
     #endregion

@@ -813,6 +813,8 @@ public class SystemManager : MonoBehaviour
 
             GameDataManager.levelData.get_ply_lvlinfo();
             GameDataManager.buddyData.c2sGetBuddy((uint)BUDDY_TYPE.BUDDY_TYPE_FRIEND);
+            GameDataManager.buddyData.c2sGetBuddy((uint)BUDDY_TYPE.BUDDY_TYPE_ENEMY);
+            GameDataManager.buddyData.c2sGetBuddy((uint)BUDDY_TYPE.BUDDY_TYPE_BLACKLIST);
 
             if (BossGraveManager.Instance != null)
             {

@@ -522,10 +522,11 @@ namespace Game.Tests
 
         /// <summary>
         /// The server of the card/friend/rank run: the same login and map as RunScript, with a nobility rank (爵位 1) coming with
-        /// the map change; creating a team brings 路人甲 (hp 500/1000) and 路人丙 into it and 路人丁 into sight; kicking answers
-        /// 路人丙 leaving, promoting makes 路人甲 leader, adding a friend adds 路人甲; the friend list asked for holds 好友乙 (online)
-        /// the first time, then 好友乙 and 路人甲 (offline); published teams: 隊長戊's team 9, whose join request he
-        /// refuses, as 路人丁 refuses the invitation; rank type 1 answers three rows (me third, self_idx 3), type 2 two (me first).
+        /// the map change, and a chat line of 路人丁's; creating a team brings 路人甲 (hp 500/1000) and 路人丙 into it and 路人丁 and
+        /// 隊長戊 (team 9) into sight, whose info is answered; kicking answers 路人丙 leaving, promoting makes 路人甲 leader, adding a
+        /// friend adds 路人甲, blacklisting 路人丁 adds him and pushes 路人丙 as an enemy; the friend list asked for holds 好友乙 (online)
+        /// the first time, then 好友乙 and 路人甲 (offline), the enemy list and blacklist are empty; published teams: 隊長戊's
+        /// team 9, whose join request he refuses, as 路人丁 refuses the invitation; rank type 1 answers three rows (me third, self_idx 3), type 2 two (me first).
         /// </summary>
         static readonly string CardsScript = @"
         {
@@ -533,7 +534,9 @@ namespace Game.Tests
           ""servers"": [ { ""sid"": 1, ""srv_name"": ""本地服"" } ],
           ""security"": { ""type"": 1, ""key"": ""abc123"" },
           ""requests"": [" + LoginToMap100 + @"
-              " + ScreensTests.Ply(("tp", 10), ("cid", 20001), ("noblv", 1)) + @" ] },
+              " + ScreensTests.Ply(("tp", 10), ("cid", 20001), ("noblv", 1)) + @",
+              { ""type"": 50160, ""name"": ""s2c_chat_msg"", ""fields"": [ [""uint"", 4, 1], [""present""], [""uint"", 24, 20004], [""uint"", 4, 1], [""uint"", 2, 1],
+                [""uint"", 2, 1], [""uint"", 4, 1], [""absent"", 5], [""str"", ""路人丁""], [""absent"", 4], [""str"", ""組隊嗎""] ] } ] },
             { ""type"": 10024, ""name"": ""c2s_get_buddy_ol"", ""send"": [
               { ""type"": 50174, ""name"": ""s2c_get_buddy_ol_res"", ""fields"": [ [""uint"", 4, 1], [""uint"", 8, 2],
                 [""uint"", 24, 20009], [""bool"", true], [""uint"", 24, 20002], [""bool"", false] ] } ] },
@@ -546,25 +549,43 @@ namespace Game.Tests
               { ""type"": 50138, ""name"": ""s2c_member_att_change"", ""fields"": [
                 [""present""], [""uint"", 24, 20002], [""present""], [""uint"", 32, 500], [""absent"", 1], [""present""], [""uint"", 32, 1000], [""absent"", 1],
                 [""present""], [""uint"", 10, 25], [""absent"", 1] ] },
-              { ""type"": 50901, ""name"": ""s2c_player_enter_zone"", ""fields"": [ [""present""], [""uint"", 16, 1],
+              { ""type"": 50901, ""name"": ""s2c_player_enter_zone"", ""fields"": [ [""present""], [""uint"", 16, 2],
                 [""uint"", 32, 9004], [""uint"", 32, 20004], [""str"", ""路人丁""], [""uint"", 16, 22], [""uint"", 4, 1], [""uint"", 2, 1], [""uint"", 4, 1],
                 [""uint"", 8, 0], [""uint"", 32, 5100], [""uint"", 32, 4000], [""uint"", 16, 300], [""int"", 32, 800], [""int"", 32, 800],
-                [""uint"", 32, 0], [""uint"", 8, 0], [""uint"", 8, 0], [""bool"", false], [""absent"", 2] ] } ] },
+                [""uint"", 32, 0], [""uint"", 8, 0], [""uint"", 8, 0], [""bool"", false], [""absent"", 2],
+                [""uint"", 32, 9005], [""uint"", 32, 20005], [""str"", ""隊長戊""], [""uint"", 16, 35], [""uint"", 4, 1], [""uint"", 2, 1], [""uint"", 4, 1],
+                [""uint"", 8, 0], [""uint"", 32, 5200], [""uint"", 32, 4000], [""uint"", 16, 300], [""int"", 32, 800], [""int"", 32, 800],
+                [""uint"", 32, 9], [""uint"", 8, 0], [""uint"", 8, 0], [""bool"", false], [""absent"", 2] ] } ] },
             { ""type"": 10036, ""name"": ""c2s_kick_team_member"", ""send"": [
               { ""type"": 50124, ""name"": ""s2c_leave_team"", ""fields"": [ [""uint"", 24, 20003], [""bool"", true] ] } ] },
             { ""type"": 10012, ""name"": ""c2s_change_team_leader"", ""send"": [
               { ""type"": 50130, ""name"": ""s2c_change_team_leader"", ""fields"": [ [""uint"", 24, 20002] ] } ] },
-            { ""type"": 10003, ""name"": ""c2s_add_buddy"", ""send"": [
+            { ""type"": 10003, ""name"": ""c2s_add_buddy"", ""when"": [[""uint"", 32, 20002]], ""send"": [
               { ""type"": 50170, ""name"": ""s2c_add_buddy_res"", ""fields"": [ [""int"", 16, 1], [""uint"", 4, 1], [""present""],
                 [""uint"", 24, 20002], [""uint"", 10, 25], [""absent"", 1], [""uint"", 4, 2], [""uint"", 5, 0], [""uint"", 1, 1], [""str"", ""路人甲""],
                 [""uint"", 2, 1], [""absent"", 2] ] } ] },
-            { ""type"": 10023, ""name"": ""c2s_get_buddy"", ""send"": [
+            { ""type"": 10003, ""name"": ""c2s_add_buddy"", ""when"": [[""uint"", 32, 20004], [""uint"", 4, 3]], ""send"": [
+              { ""type"": 50170, ""name"": ""s2c_add_buddy_res"", ""fields"": [ [""int"", 16, 1], [""uint"", 4, 3], [""present""],
+                [""uint"", 24, 20004], [""uint"", 10, 22], [""absent"", 1], [""uint"", 4, 1], [""uint"", 5, 0], [""uint"", 1, 1], [""str"", ""路人丁""], [""uint"", 2, 1], [""absent"", 2] ] },
+              { ""type"": 50170, ""name"": ""s2c_add_buddy_res"", ""fields"": [ [""int"", 16, 1], [""uint"", 4, 2], [""present""],
+                [""uint"", 24, 20003], [""uint"", 10, 28], [""absent"", 1], [""uint"", 4, 3], [""uint"", 5, 0], [""uint"", 1, 1], [""str"", ""路人丙""], [""uint"", 2, 1], [""absent"", 2] ] } ] },
+            { ""type"": 10023, ""name"": ""c2s_get_buddy"", ""when"": [[""uint"", 4, 1]], ""send"": [
               { ""type"": 50172, ""name"": ""s2c_get_buddy_res"", ""fields"": [ [""uint"", 4, 1], [""uint"", 8, 1],
                 [""uint"", 24, 20009], [""uint"", 10, 33], [""absent"", 2], [""uint"", 4, 2], [""uint"", 5, 1], [""uint"", 1, 1], [""str"", ""好友乙""], [""uint"", 2, 1], [""absent"", 1] ] } ],
               ""then"": [
               { ""type"": 50172, ""name"": ""s2c_get_buddy_res"", ""fields"": [ [""uint"", 4, 1], [""uint"", 8, 2],
                 [""uint"", 24, 20009], [""uint"", 10, 33], [""absent"", 2], [""uint"", 4, 2], [""uint"", 5, 1], [""uint"", 1, 1], [""str"", ""好友乙""], [""uint"", 2, 1], [""absent"", 1],
                 [""uint"", 24, 20002], [""uint"", 10, 25], [""absent"", 2], [""uint"", 4, 2], [""uint"", 5, 0], [""uint"", 1, 1], [""str"", ""路人甲""], [""uint"", 2, 1], [""absent"", 1] ] } ] },
+            { ""type"": 10023, ""name"": ""c2s_get_buddy"", ""when"": [[""uint"", 4, 2]], ""send"": [
+              { ""type"": 50172, ""name"": ""s2c_get_buddy_res"", ""fields"": [ [""uint"", 4, 2], [""uint"", 8, 0] ] } ] },
+            { ""type"": 10023, ""name"": ""c2s_get_buddy"", ""when"": [[""uint"", 4, 3]], ""send"": [
+              { ""type"": 50172, ""name"": ""s2c_get_buddy_res"", ""fields"": [ [""uint"", 4, 3], [""uint"", 8, 0] ] } ] },
+            { ""type"": 10905, ""name"": ""c2s_query_ply_info"", ""when"": [[""uint"", 32, 20004]], ""send"": [
+              { ""type"": 50072, ""name"": ""s2c_query_ply_info_res"", ""fields"": [ [""uint"", 32, 20004], [""str"", ""路人丁""], [""uint"", 16, 22], [""uint"", 4, 1],
+                [""uint"", 4, 1], [""uint"", 8, 0], [""uint"", 2, 1], [""uint"", 32, 900], [""absent"", 4] ] } ] },
+            { ""type"": 10905, ""name"": ""c2s_query_ply_info"", ""when"": [[""uint"", 32, 20005]], ""send"": [
+              { ""type"": 50072, ""name"": ""s2c_query_ply_info_res"", ""fields"": [ [""uint"", 32, 20005], [""str"", ""隊長戊""], [""uint"", 16, 35], [""uint"", 4, 1],
+                [""uint"", 4, 1], [""uint"", 8, 0], [""uint"", 2, 1], [""uint"", 32, 1500], [""absent"", 4] ] } ] },
             { ""type"": 10029, ""name"": ""c2s_get_pubed_team"", ""send"": [
               { ""type"": 50131, ""name"": ""s2c_get_pubed_team_res"", ""fields"": [ [""uint"", 8, 1], [""uint"", 8, 0], [""absent"", 1], [""uint"", 8, 1],
                 [""uint"", 12, 9], [""uint"", 8, 2], [""uint"", 8, 5], [""uint"", 4, 1], [""uint"", 2, 1], [""uint"", 4, 0], [""uint"", 10, 1],
@@ -603,7 +624,8 @@ namespace Game.Tests
                 "dump UI Root/Camera/Panel_HeadsDisplay", "click " + M + "/left/btn_team", "click " + M + "/left/team/noTeam/btn_create", "wait 1",
                 "dump " + M + "/left/team/list", "dump " + T + "/myTeam/cards",
                 "click " + T + "/myTeam/cards/card3/add", "wait 0.3", "dump " + Inv, "click " + Inv + "/scroll/list/template(Clone)/btn_invite",
-                "wait 0.3", "dump UIToolTipManager/UIToolPopTip", "click " + Inv + "/btn_close",
+                "wait 0.3", "dump UIToolTipManager/UIToolPopTip", "click " + Inv + "/tabs/toggleB", "click " + Inv + "/btn_close",
+                "click " + T + "/myTeam/cards/card4/add", "wait 0.3", "dump " + Inv + "/scroll", "click " + Inv + "/btn_close",  // reopened
                 "click " + T + "/myTeam/cards/card1", "dump UIToolTipManager/UIToolCheckInfoTip", "click " + Tip + "1", "wait 1",  // add 路人甲
                 "click " + T + "/myTeam/cards/card2", "click " + Tip + "2", "dump UIToolTipManager/UIToolDialogTip", Ok, "wait 1",   // kick 路人丙
                 "click " + T + "/myTeam/cards/card1", "click " + Tip + "4", Ok, "wait 1",                                              // 路人甲 leads
@@ -613,7 +635,9 @@ namespace Game.Tests
                 "dump UIToolTipManager/UIToolPopTip",
                 "click " + M + "/top/btn_friend", "wait 1", "dump UI Root/Camera/Pad_Friend/scroll",
                 "click " + M + "/top/btn_rank", "wait 1", "dump UI Root/Camera/Pad_Rank",
-                "click UI Root/Camera/Pad_Rank/tab_2", "wait 1", "dump UI Root/Camera/Pad_Rank");
+                "click UI Root/Camera/Pad_Rank/tab_2", "wait 1", "dump UI Root/Camera/Pad_Rank",
+                "click " + M + "/bottom/btn_chat", "click UI Root/Camera/Pad_ChatRoom/scroll/grid/line0/text", "wait 0.5",
+                "dump UIToolTipManager/UIToolCheckInfoTip", "click " + Tip + "3", "wait 0.5");     // 路人丁's name link: blacklisted
 
             string heads = run.Out.Substring(0, run.Out.IndexOf("\nlist\n", StringComparison.Ordinal));
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(heads, "name  \\[UILabel \"英雄\"]"));   // one head, rank or not
@@ -625,6 +649,8 @@ namespace Game.Tests
                 "card3  [UISprite sprite=非选中人物底板]", "add  [UISprite sprite=加号]",
                 "toggleA", "附近玩家", "toggleB", "好友", "name  [UILabel \"路人丁\"]", "邀請",            // a free place: the invite list,
                 "路人丁拒絕了您的組隊邀請",                                                              // the player in sight invited
+                "\nscroll\n  list\n    template(Clone)\n      name  [UILabel \"路人丁\"]", "邀請",          // reopened after the friend tab:
+                "name  [UILabel \"隊長戊\"]", "已組隊",                                                   // the players in sight again
                 "Name  [UILabel \"路人甲\"]", "查看信息", "加为好友", "踢出队伍", "私聊", "提升队长",         // his card's pop-up
                 "labTitle  [UILabel \"确定要将 路人丙 踢出队伍吗？\"]",
                 "card1", "name  [UILabel \"路人甲\"]", "captain  [UISprite sprite=队长]", "card2  [UISprite sprite=非选中人物底板]",
@@ -637,10 +663,11 @@ namespace Game.Tests
                 "001", "medal  [UISprite sprite=第一名]", "name  [UILabel \"甲\"]", "value  [UILabel \"80\"]", "時裝詳情",
                 "003", "name  [UILabel \"英雄\"]", "myRank  [UILabel \"3\"]",
                 "001", "name  [UILabel \"英雄\"]", "value  [UILabel \"9000\"]", "操作", "002", "name  [UILabel \"乙\"]",
-                "myRank  [UILabel \"1\"]");
-            InOrder(run.Server, "<- 10023 [", "<- 10034 [", "<- 10003 [", "<- 10036 [", "<- 10012 [", "<- 10029 [", "<- 10035 [",
-                "<- 10034 [", "<- 10035 [", "<- 10023 [", "<- 10031 [", "<- 10031 [");  // friends on entering, invite, add friend, kick,
-                                                                                           // leader, teams, join, invite, friends, ranks
+                "myRank  [UILabel \"1\"]", "Name  [UILabel \"路人丁\"]", "加入黑名单");
+            InOrder(run.Server, "<- 10023 [01]", "<- 10023 [02]", "<- 10023 [03]", "<- 10034 [", "<- 10905 [24-4E-00-00-00", "<- 10003 [",
+                "<- 10036 [", "<- 10012 [", "<- 10029 [", "<- 10035 [",
+                "<- 10034 [", "<- 10035 [", "<- 10023 [", "<- 10031 [", "<- 10031 [", "<- 10003 [24-4E-00-00-03]");  // the three lists on entering,
+                                                   // invite, 路人丁 asked again, add friend, kick, leader, teams, join, invite, friends, ranks, blacklist
             Assert.DoesNotContain("error:", run.Out);
         }
 
