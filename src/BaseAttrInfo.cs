@@ -199,7 +199,7 @@ public class BaseAttrInfo
                 }
 
  
-                if(state_par.id != 201)
+                if(state_par.id != 201 && state_par.id != 202)
                     state_par.desc = desc;
 
                 if (desc.ContainsKey("notshow"))
