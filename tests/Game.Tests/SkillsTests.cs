@@ -437,7 +437,7 @@ namespace Game.Tests
         /// <summary>
         /// A level-60 warrior: on entering the map the server puts states 101, 202 and 201 on him (202 with a line, 201 with
         /// two lines of text), teaches 战意冲天 (it takes the cloak slot, its place), the cloak skill 披风·疾影 and the fifth-slot
-        /// skills 流光·闪现 and 流光·护体, and raises him to rank 1, whose rage skill is 战意冲天; later it adds state 301.
+        /// skills 流光·闪现 and 流光·护体, and raises him to rank 1, whose rage skill is 战意冲天; it answers the saved bar with state 301.
         /// </summary>
         static string BuffsAndSwipeScript()
         {
@@ -455,9 +455,9 @@ namespace Game.Tests
                     " + state(201, @"[""present""], [""uint"", 16, 2], [""str"", ""不能移动""], [""str"", ""不能攻击""]") + @" ] },
                   " + Wire(new s2c_skill_learn { skid = 1004, sklvl = 1 }) + ", " + Wire(new s2c_skill_learn { skid = 19, sklvl = 1 }) + @",
                   " + Wire(new s2c_skill_learn { skid = 801, sklvl = 1 }) + ", " + Wire(new s2c_skill_learn { skid = 802, sklvl = 1 }) + @",
-                  " + Wire(new s2c_ply_msg { tp = 10, noblv = 1 }) + @" ] }
-              ],
-              ""push"": [ { ""after"": 6, ""send"": [ { ""type"": 50087, ""name"": ""s2c_add_state"", ""fields"": [ [""uint"", 32, 7], [""present""], [""uint"", 16, 1], " + state(301, @"[""absent""]") + @" ] } ] } ]
+                  " + Wire(new s2c_ply_msg { tp = 10, noblv = 1 }) + @" ] },
+                { ""type"": 10058, ""send"": [], ""then"": [ { ""type"": 50087, ""name"": ""s2c_add_state"", ""fields"": [ [""uint"", 32, 7], [""present""], [""uint"", 16, 1], " + state(301, @"[""absent""]") + @" ] } ] }
+              ]
             }";
         }
 
@@ -471,7 +471,7 @@ namespace Game.Tests
                 "dump " + M + "/skillTips/angry", "click " + M + "/skillTips/angry", "dump " + M + "/skillTips/angry/tip",
                 "click " + M + "/skillTips/angry/tip/close", "dump " + M + "/skillTips/angry",
                 "dump " + M + "/skills/skill4", "drag " + M + "/skills/skill4 0 80", "dump " + M + "/skillChange/panel", "click " + M + "/skillChange/panel/grid/19", "wait 0.5",
-                "dump " + M + "/skillChange", "dump " + M + "/skills/skill4", "click " + M + "/top/head/states/202", "dump UIToolTipManager/UIToolBuffTip",
+                "dump " + M + "/skillChange", "dump " + M + "/skills/skill4", "dump " + M + "/top/head/states", "click " + M + "/top/head/states/202", "dump UIToolTipManager/UIToolBuffTip",
                 "dump " + M + "/skills/skill5", "drag " + M + "/skills/skill5 0 80", "frames 1", "dump " + M + "/skillChange/panel", "click " + M + "/skillChange/panel/grid/802", "wait 0.5",
                 "dump " + M + "/skills/skill5",
             };
@@ -480,13 +480,13 @@ namespace Game.Tests
             ItemsTests.InOrder(run.Out,
                 "101  [UISprite sprite=state_101]", "desc  [UILabel \"攻击力提高10%\"]",       // an icon per state, with its text
                 "202  [UISprite sprite=state_202]", "name  [UILabel \"骑兽（增益）\"]", "201  [UISprite sprite=state_201]",
-                "301  [UISprite sprite=state_301]", "desc  [UILabel \"每秒损失生命\"]",          // pushed later: joins them
                 "text  [UILabel \"眩晕\\n不能移动\\n不能攻击\\n\"]",                  // 201's tip: its name and the server's lines
                 "Label  [UILabel \"设置\"]", "tip", "icon  [UISprite sprite=skill_1004]",  // rank 1: the rage skill and its tip
                 "angry\n  lock  [UISprite sprite=lock]\n    Label  [UILabel \"设置\"]\nskill4",   // closed
                 "icon  [UISprite sprite=skill_1004]",                                     // the slot before the swipe
                 "19\n      icon  [UISprite sprite=sk_19]\n      name  [UILabel \"披风·疾影\"]",   // the box: the cloak skill
                 "skillChange\nskill4", "icon  [UISprite sprite=sk_19]",               // chosen: the box shut, on the slot
+                "201  [UISprite sprite=state_201]", "301  [UISprite sprite=state_301]", "desc  [UILabel \"每秒损失生命\"]",   // 301 added later: joins them
                 "text  [UILabel \"骑兽\\n骑着熊猫\\n\"]",                                // 202's tip: its name and the server's line
                 "skill5  [UISprite sprite=]\n  icon  [UISprite sprite=]\n  lock",          // the fifth slot, empty; its box: the learned two
                 "801\n      icon  [UISprite sprite=sk_801]\n      name  [UILabel \"流光·闪现\"]\n    802\n      icon  [UISprite sprite=sk_802]\n      name  [UILabel \"流光·护体\"]",
