@@ -552,7 +552,6 @@ public class AIActDoMission : AIActBase
 
     public override void Start(AImgr mgr)
     {
-        planned = false;
     }
 
     public override bool Update(AImgr mgr)
@@ -641,7 +640,6 @@ public class AIActDoMisLine : AIActBase
 
     public override void Start(AImgr mgr)
     {
-        planned = false;
     }
 
     public override bool Update(AImgr mgr)
