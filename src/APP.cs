@@ -58,6 +58,8 @@ public class APP : MonoBehaviour
 
     public static int mPar = 1;
 
+	private static readonly System.Random _rand = new System.Random();
+
 	void Awake()
 	{
 		_instance = GetComponent<APP>();
@@ -105,7 +107,7 @@ public class APP : MonoBehaviour
 	public static T pop_priority_queue<T>(List<T> queue, Func<T, T, bool> comp)
 	{
 		int hole = queue.Count -1;
-		if (hole > 1) { // more than one element in the queue
+		if (hole > 0) { // more than one element in the queue
 			// percolate down :
 			int topIndex = 0;
 			int secondChild = 2 * topIndex + 2;
@@ -661,14 +663,14 @@ public class APP : MonoBehaviour
 	//根据随机种子获得随机0~9.999的float
 	public static float Random()
 	{
-		System.Random r = new System.Random();
+		System.Random r = _rand;
 		float ran = r.Next (0, 10000)/1000f;
 		return ran;
 	}
 
 	public static int Random(int startIndex,int endIndex)
 	{
-		System.Random r = new System.Random();
+		System.Random r = _rand;
 		int ran = r.Next (startIndex, endIndex);
 		return ran;
 	}
