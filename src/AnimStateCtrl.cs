@@ -89,7 +89,7 @@ public class AnimStateCtrl
             return true;
         }
         AnimatorStateInfo info = animator.GetCurrentAnimatorStateInfo(0);
-        return info.fullPathHash != curStateHash || info.normalizedTime >= 1f;
+        return info.shortNameHash != curStateHash || info.normalizedTime >= 1f;
     }
 
     public void SetAction(int actionId)
