@@ -461,6 +461,14 @@ namespace AssetBundles
                 else
                 {
                     asset = Resources.Load(info.assetName, info.placeholderType);
+                    if (asset == null && info.placeholderType == typeof(Texture2D))
+                    {
+                        asset = new Texture2D(1, 1);
+                    }
+                    else if (asset == null && info.placeholderType == typeof(AudioClip))
+                    {
+                        asset = AudioClip.Create(info.assetName, 1, 1, 44100, false);
+                    }
                 }
             }
             if (asset == null)
