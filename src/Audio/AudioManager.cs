@@ -22,6 +22,9 @@ namespace Audio
         private readonly List<AudioSource> playingSounds = new List<AudioSource>();
         /// <summary>正在加载声音的音源</summary>
         private readonly HashSet<AudioSource> loadingSources = new HashSet<AudioSource>();
+        /// <summary>音源 → 最近一次加载请求的序号</summary>
+        private readonly Dictionary<AudioSource, int> loadVersions = new Dictionary<AudioSource, int>();
+        private int loadSerial;
 
         private AudioSource musicSource;
         private readonly List<string> mapMusics = new List<string>();
@@ -112,6 +115,8 @@ namespace Audio
 
         private IEnumerator LoadAndPlay(AudioSource src, string audioName)
         {
+            int version = ++loadSerial;
+            loadVersions[src] = version;
             loadingSources.Add(src);
             AudioClip clip = null;
             AssetBundleManagerNew ab = GameManager.assetBundleNew;
@@ -124,6 +129,12 @@ namespace Audio
                 }
                 clip = info.objInst as AudioClip;
             }
+            int current;
+            if (!loadVersions.TryGetValue(src, out current) || current != version)
+            {
+                yield break;
+            }
+            loadVersions.Remove(src);
             loadingSources.Remove(src);
             if (src == null)
             {
@@ -156,6 +167,8 @@ namespace Audio
             AudioSource src;
             if (persistSources.TryGetValue(key, out src) && src != null)
             {
+                loadVersions.Remove(src);
+                loadingSources.Remove(src);
                 src.Stop();
             }
         }
