@@ -53,25 +53,25 @@ public class AutoRunGame : MonoBehaviour {
             return;
         }
 
-        if (!GUIManager.MainGUIPanel._taskTrack.activeSelf)
+        if (GUIManager.MainGUIPanel == null || !GUIManager.MainGUIPanel._taskTrack.activeSelf)
         {
             return;
         }
-        if (GUIManager.PadGiftBad != null && GUIManager.PadGiftBad.gameObject.activeSelf&&!GUIManager.TutorialPad.gameObject.activeSelf)
+        if (GUIManager.PadGiftBad != null && GUIManager.PadGiftBad.gameObject.activeSelf&&(GUIManager.TutorialPad == null || !GUIManager.TutorialPad.gameObject.activeSelf))
         {
             GUIManager.PadGiftBad.Closed(); return;
 
         }
-        if (GUIManager.SkillPanel != null && GUIManager.SkillPanel.gameObject.activeSelf&&!GUIManager.TutorialPad.gameObject.activeSelf)
+        if (GUIManager.SkillPanel != null && GUIManager.SkillPanel.gameObject.activeSelf&&(GUIManager.TutorialPad == null || !GUIManager.TutorialPad.gameObject.activeSelf))
         {
             GUIManager.SkillPanel.closebtn(); return;
         }
-        if (GUIManager.PadCloak != null && GUIManager.PadCloak.gameObject.activeSelf && !GUIManager.TutorialPad.gameObject.activeSelf)
+        if (GUIManager.PadCloak != null && GUIManager.PadCloak.gameObject.activeSelf && (GUIManager.TutorialPad == null || !GUIManager.TutorialPad.gameObject.activeSelf))
         {
             GUIManager.PadCloak.ClosePad();
             return;
         }
-        if (GUIManager.TranferPad != null && GUIManager.TranferPad.gameObject.activeSelf && !GUIManager.TutorialPad.gameObject.activeSelf)
+        if (GUIManager.TranferPad != null && GUIManager.TranferPad.gameObject.activeSelf && (GUIManager.TutorialPad == null || !GUIManager.TutorialPad.gameObject.activeSelf))
         {
             GUIManager.TranferPad.ClosePad();
             return;
