@@ -489,7 +489,7 @@ public class BaseAttrInfo
                     lineConf = chaConf;
                     break;
                 }
-                if (PlayerManager.chks.attchk(PlayerManager.characterInfo, chaConf["attchk"]._arr[0]))
+                if (PlayerManager.chks.attchk(this, chaConf["attchk"]._arr[0]))
                 {
                     lineConf = chaConf;
                     break;
@@ -573,7 +573,7 @@ public class BaseAttrInfo
                     lineConf = chaConf;
                     break;
                 }
-                if (PlayerManager.chks.attchk(PlayerManager.characterInfo, chaConf["attchk"]._arr[0]))
+                if (PlayerManager.chks.attchk(this, chaConf["attchk"]._arr[0]))
                 {
                     lineConf = chaConf;
                     break;
