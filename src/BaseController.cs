@@ -434,8 +434,14 @@ public class BaseController : MonoBehaviour
         ObState = ObjectState.Dead;
         if (components != null)
         {
-            components.locomotor.StopWithoutDone();
-            components.aiMgr.stop();
+            if (components.locomotor != null)
+            {
+                components.locomotor.StopWithoutDone();
+            }
+            if (components.aiMgr != null)
+            {
+                components.aiMgr.stop();
+            }
         }
         if (AnimState != null)
         {
