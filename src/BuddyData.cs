@@ -57,13 +57,13 @@ public class BuddyData {
 		}
 		switch(buddyData.type){
 		case 1:
-			buddy_friend_list.Add (buddyData.buddy);
+			if(buddy_friend_list != null) buddy_friend_list.Add (buddyData.buddy);
 			break;
 		case 2:
-			buddy_enemy_list.Add (buddyData.buddy);
+			if(buddy_enemy_list != null) buddy_enemy_list.Add (buddyData.buddy);
 			break;
 		case 3:
-			buddy_badFriend_list.Add (buddyData.buddy);
+			if(buddy_badFriend_list != null) buddy_badFriend_list.Add (buddyData.buddy);
 			break;
 		}
 		if(becomeBuddy_list != null){
