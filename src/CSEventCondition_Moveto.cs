@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -15,11 +16,11 @@ public class CSEventCondition_Moveto : CSEventCondition
             Debug.LogError("CSEventCondition_Moveto param not correct");
             return;
         }
-        float.TryParse((string)param[0], out targetPos.x);
-        float.TryParse((string)param[1], out targetPos.y);
+        float.TryParse((string)param[0], NumberStyles.Float, CultureInfo.InvariantCulture, out targetPos.x);
+        float.TryParse((string)param[1], NumberStyles.Float, CultureInfo.InvariantCulture, out targetPos.y);
         if (param.Length > 2)
         {
-            float.TryParse((string)param[2], out arrivedis);
+            float.TryParse((string)param[2], NumberStyles.Float, CultureInfo.InvariantCulture, out arrivedis);
         }
         if (WorldManager.Instance != null)
             WorldManager.Instance.ShowJoyStick(true);
