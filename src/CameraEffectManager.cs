@@ -73,6 +73,10 @@ namespace CameraEffect
         private float endTime = -1f;
         private Action onDone;
         private bool lockedWhileTutorial;
+        private bool hasPendingLock;
+        private uint pendingLockMid;
+        private Action pendingLockDone;
+        private bool pendingLockTutorial;
 
         public bool IsShowing
         {
@@ -89,7 +93,18 @@ namespace CameraEffect
                 {
                     MonsterManager.Instance.AddLockBossAction(mid, animId);
                 }
+                hasPendingLock = done != null || forTutorial;
+                pendingLockMid = mid;
+                pendingLockDone = done;
+                pendingLockTutorial = forTutorial;
                 return;
+            }
+            if (hasPendingLock && pendingLockMid == mid && done == null)
+            {
+                done = pendingLockDone;
+                forTutorial = pendingLockTutorial;
+                hasPendingLock = false;
+                pendingLockDone = null;
             }
             if (boss.AnimState != null)
             {
