@@ -110,6 +110,11 @@ public class CharacterGene
 
             if (destroy)
             {
+                GameObject lateObj = abinfo.objInst as GameObject;
+                if (lateObj != null)
+                {
+                    UnityEngine.Object.Destroy(lateObj);
+                }
                 yield break;
             }
 
