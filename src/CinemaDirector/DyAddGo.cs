@@ -61,6 +61,11 @@ namespace CinemaDirector
             }
             if (loadinfo == null)
             {
+                dycount--;
+                if (dycount == 0)
+                {
+                    cutscene.Play();
+                }
                 yield break;
             }
             while (!loadinfo.IsDone)
