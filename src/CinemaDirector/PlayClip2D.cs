@@ -25,6 +25,7 @@ namespace CinemaDirector
                 source.volume = VolumeScale;
                 source.Play();
 
+                Destroy(go, Clip.length);
                 Invoke("DestroySelf", Clip.length);
             }
             else if(!string.IsNullOrEmpty(AudioClipName))
