@@ -77,7 +77,7 @@ public class ClanData
     /// <summary>当天的捐献记录；服务器未给过（或不是今天的）时今天尚未捐献</summary>
     public day_recordC GetClanDayRecord()
     {
-        if (_dayRecord != null)
+        if (_dayRecord != null && _dayRecord.mon == (uint)DateTime.Now.Month && _dayRecord.d == (uint)DateTime.Now.Day)
         {
             return _dayRecord;
         }
