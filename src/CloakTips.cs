@@ -192,8 +192,14 @@ public class CloakTips : MonoBehaviour
         {
             list.Add(data3);
         }
-        list.Add(data);
-        list.Add(data2);
+        if (data != null)
+        {
+            list.Add(data);
+        }
+        if (data2 != null)
+        {
+            list.Add(data2);
+        }
         return list;
     }
 
