@@ -403,6 +403,7 @@ public class EquipModelMgr
         uint cur;
         if (shownEquips.TryGetValue(pos, out cur) && (modelid == 0 || cur == modelid))
         {
+            modelid = cur;
             shownEquips.Remove(pos);
         }
         BaseModelTemplate modelInfo = SystemManager.database.GetModle((int)modelid);
