@@ -418,9 +418,9 @@ public class CopyGuidePanel : PadBase
 
             if (data.km != null && data.sidekm != null)
             {
-                for (int i = 0; i < data.km.Count; i++)
+                for (int i = 0; i < data.sidekm.Count; i++)
                 {
-                    data.km = data.sidekm[i].km;
+                    data.km.AddRange(data.sidekm[i].km);
                 }
             }
             if (levelmis != null)
