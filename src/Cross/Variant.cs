@@ -654,22 +654,24 @@ namespace Cross
             Variant v0 = this;
             if (v0.isDct && v1.isDct)
             {
-                Dictionary<string, Variant> dct0 = v0.m_val as Dictionary<string, Variant>;
-                Dictionary<string, Variant> dct1 = v1.m_val as Dictionary<string, Variant>;
+                List<Variant> dct0 = v0.m_val as List<Variant>;
+                List<Variant> dct1 = v1.m_val as List<Variant>;
                 if (dct0.Count != dct1.Count) return false;
-                foreach (string key in dct0.Keys)
+                for (int i = 0; i < dct0.Count; i++)
                 {
-                    if (!dct0[key].deepEqual(dct1[key])) return false;
+                    int idx = v1._strKey.IndexOf(v0._strKey[i]);
+                    if (idx < 0 || !itemEqual(dct0[i], dct1[idx])) return false;
                 }
             }
             else if (v0.isIntkeyDct && v1.isIntkeyDct)
             {
-                Dictionary<int, Variant> dct0 = v0.m_val as Dictionary<int, Variant>;
-                Dictionary<int, Variant> dct1 = v1.m_val as Dictionary<int, Variant>;
+                List<Variant> dct0 = v0.m_val as List<Variant>;
+                List<Variant> dct1 = v1.m_val as List<Variant>;
                 if (dct0.Count != dct1.Count) return false;
-                foreach (int key in dct0.Keys)
+                for (int i = 0; i < dct0.Count; i++)
                 {
-                    if (!dct0[key].deepEqual(dct1[key])) return false;
+                    int idx = v1._intKey.IndexOf(v0._intKey[i]);
+                    if (idx < 0 || !itemEqual(dct0[i], dct1[idx])) return false;
                 }
             }
             else if (v0.isArr && v1.isArr)
@@ -678,7 +680,7 @@ namespace Cross
                 List<Variant> arr1 = v1.m_val as List<Variant>;
                 if (arr0.Count != arr1.Count) return false;
                 for (int i = 0; i < arr0.Count; i++)
-                    if (!arr0[i].deepEqual(arr1[i])) return false;
+                    if (!itemEqual(arr0[i], arr1[i])) return false;
             }
             else
             {
@@ -687,6 +689,12 @@ namespace Cross
                 return false;
             }
             return true;
+        }
+
+        private static bool itemEqual(Variant a, Variant b)
+        {
+            if (a == null) return b == null;
+            return a.deepEqual(b);
         }
 
         public List<int> IntKeys { get { return _intKey; } }
