@@ -43,6 +43,8 @@ public class CustomPopupList : MonoBehaviour
 
 	public Vector2 itemRect = new Vector2(0f, 0f);
 	private float mBgBorder = 0f;
+	private float mAboveShift = 0f;
+	private Vector3 mShiftedPos = Vector3.zero;
 	
 	public bool isAnimated = true;
 	public float animSpeed = 0.15f;
@@ -449,8 +451,10 @@ public class CustomPopupList : MonoBehaviour
 				labels.Add(textLabel);
 			}
 			
-			if (placeAbove)
-				t.localPosition = new Vector3(t.localPosition.x, t.localPosition.y - y + dy * 0.5f + padding.y, t.localPosition.z);
+			Vector3 basePos = (t.localPosition == mShiftedPos) ? t.localPosition - new Vector3(0f, mAboveShift, 0f) : t.localPosition;
+			mAboveShift = (placeAbove) ? (-y + dy * 0.5f + padding.y) : 0f;
+			t.localPosition = basePos + new Vector3(0f, mAboveShift, 0f);
+			mShiftedPos = t.localPosition;
 
 			
 			UICamera.selectedObject = gameObject;
