@@ -162,14 +162,14 @@ public class EffectManager : PadBase
 				ShowPad(true);
 
         parent.SetActive(true);
-        CancelInvoke();
+        CancelEffectInvokes();
         animationSprite.cachedTransform.localPosition = new Vector3(-90f, 80f, 0);
         animationSprite.alpha=1f;
         if (EffectName == "完成任务")
         {
 			ShowPad(true);
             parent.SetActive(true);
-            CancelInvoke();
+            CancelEffectInvokes();
             animationSprite.cachedTransform.localPosition = new Vector3(0f, 80f, 0);
             animationSprite.alpha=1f;
         }
@@ -190,6 +190,16 @@ public class EffectManager : PadBase
             if(!IsEquip)
                 isTransfer = true;
         }
+    }
+
+    private void CancelEffectInvokes()
+    {
+        CancelInvoke("Star1Effect");
+        CancelInvoke("Star2Effect");
+        CancelInvoke("StarEffect1False");
+        CancelInvoke("StarEffect2False");
+        CancelInvoke("FailedAnim");
+        CancelInvoke("Close");
     }
 
     void BeginAnimation1()
