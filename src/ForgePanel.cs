@@ -263,9 +263,9 @@ public class ForgePanel : TabPad
             case PageInlay:
                 return listNo == 1 ? (System.Action<GuiBagItem>)OnClickInlayBagItems1 : OnClickInlayBagItems2;
             case PageAttached:
-                return listNo == 1 ? (System.Action<GuiBagItem>)OnClickAttachedBagItems1 : OnClickAttachedBagItems2;
+                return listNo == 3 ? (System.Action<GuiBagItem>)(g => curMaterial = ItemOf(g)) : listNo == 1 ? (System.Action<GuiBagItem>)OnClickAttachedBagItems1 : OnClickAttachedBagItems2;
             case PagePetChange:
-                return listNo == 1 ? (System.Action<GuiBagItem>)OnClickPetBagItems1 : OnClickPetBagItems2;
+                return listNo == 3 ? (System.Action<GuiBagItem>)(g => curMaterial = ItemOf(g)) : listNo == 1 ? (System.Action<GuiBagItem>)OnClickPetBagItems1 : OnClickPetBagItems2;
             case PageAttSoul:
                 return listNo == 3 ? (System.Action<GuiBagItem>)OnClickFHItem : listNo == 1 ? (System.Action<GuiBagItem>)OnClickEquipmentAttSoulBagItems1 : OnClickEquipmentAttSoulBagItems2;
             case PageRecoverySoul:
