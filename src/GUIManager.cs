@@ -891,7 +891,7 @@ public class GUIManager : MonoBehaviour
                 PadPlayCraps.ShowPad(isShow);
                 break;
             case open_window_type.MarryPanel:
-                MarryPanel.ShowPad(true, 1);
+                MarryPanel.ShowPad(isShow, 1);
                 break;
             default:
                 {
