@@ -182,6 +182,7 @@ public class GameManager : MonoBehaviour
         else
         {
             Destroy(gameObject);
+            return;
         }
 
         _audio = gameObject.GetComponent<Audio.AudioManager>();
