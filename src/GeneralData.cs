@@ -71,10 +71,10 @@ public class GeneralData
     public void OnGetConfRes(s2c_get_conf_res msg)
     {
         _savedConf = msg.quickbar ?? new List<msg_quickbar>();
-        SetClientConf(_savedConf);
+        SetClientConf(new List<msg_quickbar>(_savedConf));
         if (PlayerManager.Instance != null)
         {
-            PlayerManager.Instance.setClientConfig(_savedConf);
+            PlayerManager.Instance.setClientConfig(_clientConf);
         }
     }
 
