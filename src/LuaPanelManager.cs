@@ -265,6 +265,11 @@ public class LuaPanelManager : MonoBehaviour
                             Instance.StartCoroutine(Instance.LoadAtlas<UIAtlas>(atlas.name.ToLower(),
                                 delegate(UIAtlas obj)
                                 {
+                                    if (obj == null)
+                                    {
+                                        SetCompleted(ref allCompleted);
+                                        return;
+                                    }
                                     for (int j = 0; j < allAtlas.Length; j++)
                                     {
                                         UIAtlas a = allAtlas[j];
@@ -299,10 +304,15 @@ public class LuaPanelManager : MonoBehaviour
                     {
                         Instance.StartCoroutine(Instance.LoadAtlas<UIFont>(font.name.ToLower(), delegate(UIFont obj)
                         {
+                            if (obj == null)
+                            {
+                                SetCompleted(ref allCompleted);
+                                return;
+                            }
                             for (int j = 0; j < allFonts.Length; j++)
                             {
                                 UIFont l = allFonts[j];
-                                if (obj.name == l.name)
+                                if (l != null && obj.name == l.name)
                                 {
                                     l.replacement = obj;
                                     SetCompleted(ref allCompleted);
