@@ -155,13 +155,13 @@ public class MarryData
 				
                 if (_marryData.dlglog != null && _marryData.dlglog.Count > 0)//前面标识集合有记录
                 {
-                    _marryData.dlglog = _marryData.dlglog.Concat(msg.dlglog).ToList<msg_marry_dlglog>();
+                    _marryData.dlglog = _marryData.dlglog.Concat(msg.dlglog ?? new List<msg_marry_dlglog>()).ToList<msg_marry_dlglog>();
                 }
                 else//无记录
                 {
                     _marryData.dlglog = msg.dlglog;
                 }
-				if(msg.dlglog.Count>0)
+				if(msg.dlglog != null && msg.dlglog.Count>0)
 				{
 					pt = msg.pt-pre_pt;
 					if (pt > 0)
@@ -293,7 +293,7 @@ public class MarryData
                 }
             }
 			
-			for(int i = 0; i < _marryLevelInfo.Count; ++i)	{//移除到期副本			
+			for(int i = 0; _marryLevelInfo != null && i < _marryLevelInfo.Count; ++i)	{//移除到期副本			
                 msg_marry_marry_levels t = _marryLevelInfo[i];
                 int t1 = (int)(NetSocket.Connection.cur_server_tm / 1000);
                 int tcreatetm = (int)t.createtm;
