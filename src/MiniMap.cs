@@ -126,14 +126,10 @@ public class MiniMap : MonoBehaviour {
                 }
                 else if (type == ObjectType.Monster)
                 {
-                    if (GUIManager.MapPanel.IsShow())
-                        GUIManager.MapPanel.UpdateMonsterPos(id, pos);
                     sprite = Instantiate(MonsterIcon) as UISprite;
                 }
                 else if (type == ObjectType.RemoteCharacter)
                 {
-                    if (GUIManager.MapPanel.IsShow())
-                        GUIManager.MapPanel.UpdateRemoterPos(id, pos);
                     sprite = Instantiate(RemoteIcon) as UISprite;
                 }
                 else if (type == ObjectType.Npc)
@@ -155,6 +151,10 @@ public class MiniMap : MonoBehaviour {
             }
             if (mList.ContainsKey(id))
             {
+                if (type == ObjectType.Monster && GUIManager.MapPanel.IsShow())
+                    GUIManager.MapPanel.UpdateMonsterPos(id, pos);
+                else if (type == ObjectType.RemoteCharacter && GUIManager.MapPanel.IsShow())
+                    GUIManager.MapPanel.UpdateRemoterPos(id, pos);
                 if (type == ObjectType.MajorCharacter)
                     mList[id].transform.localEulerAngles = new Vector3(0, 0, -PlayController.Instance.GetReadyBc().CacheTrans.localEulerAngles.y);
                 mList[id].transform.localPosition = new Vector3(pos.x * Scale, pos.z * Scale, 0);
@@ -166,7 +166,7 @@ public class MiniMap : MonoBehaviour {
     {
         if (mList.ContainsKey(id))
         {
-            Destroy(mList[id]);
+            Destroy(mList[id].gameObject);
             mList.Remove(id);
         }
     }
