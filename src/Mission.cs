@@ -602,7 +602,7 @@ public class Mission
         List<Variant> content = new List<Variant>();
         content = getMissionContent();
         GUIManager.MainGUIPanel.SetTaskTrack(content);
-        GUIManager.TaskPanel.SetTaskContent(_content);
+        GUIManager.TaskPanel.SetTaskContent(content);
     }
 
     public void on_mouse_clk_mission_track_btn_goto()
@@ -1093,7 +1093,7 @@ public class Mission
                         sb.Append(LevelMisList((int)mis["id"], (int)attchk_Reseverdata[_i]["min"]));
                         _can_show = false;
                     }
-                    else if ((string)attchk_Reseverdata[_i]["name"] == "joblvl" && (string)attchk_Reseverdata[_i]["name"] == "level" && PlayerManager.characterInfo.joblvl < (int)attchk_Reseverdata[_i]["min"])
+                    else if ((string)attchk_Reseverdata[_i]["name"] == "joblvl" && PlayerManager.characterInfo.joblvl < (int)attchk_Reseverdata[_i]["min"])
                     {
                         sb.Append(LevelMisList((int)mis["id"], (int)attchk_Reseverdata[_i]["min"]));
                         _can_show = false;
@@ -2231,7 +2231,14 @@ public class Mission
 
                     if (isaccept)
                     {
-                        col_cnt = (int)accept["data"]["colm"][j]["cnt"];
+                        col_cnt = 0;
+                        foreach (Variant colm in accept["data"]["colm"]._arr)
+                        {
+                            if (colm["monid"]._uint == colmonItem["monid"]._uint)
+                            {
+                                col_cnt = colm["cnt"]._int;
+                            }
+                        }
                     }
                 }
 
@@ -3263,7 +3270,7 @@ public class Mission
             if (talkNpcInfo != null)
             {
                 goal_str = goal_str + title_str;
-                goal_str = goal_str + dailyOpenUIColor + "[url=AutoMis_" + mis["id"]._str + "]" + (string)npcInfo["name"] + "[/url][-]";
+                goal_str = goal_str + dailyOpenUIColor + "[url=AutoMis_" + mis["id"]._str + "]" + npc_str + "[/url][-]";
             }
             if (onClkNm != "notrans")
             {
@@ -3584,7 +3591,7 @@ public class Mission
                 continue;
             }
             string text1 = SystemManager.database.GetLanguagePark("UI_Class_mission_track", "misTitle_type_6");
-            text = DebugTrace.Printf(text, new string[] { text1 });
+            text = DebugTrace.Printf(string.Empty, new string[] { text1 });
 
             string str_param = SystemManager.database.GetLanguagePark("leveldesc", (string)curVar["id"]);
             Variant desc = GameDataManager.playerEnterData.get_lvl_cnt_str((uint)curVar["id"]);
