@@ -311,7 +311,7 @@ public class MissionData
             List<Variant> colmon = goal["colmon"]._arr;
             for (int j = 0; j < colmon.Count; j++)
             {
-                uint has = data.ContainsKey("colm") && data["colm"][j] != null ? data["colm"][j]["cnt"]._uint : 0u;
+                uint has = _getCnt(data, "colm", colmon[j]["monid"]._uint);
                 if (has < colmon[j]["cnt"]._uint)
                 {
                     return false;
