@@ -250,7 +250,6 @@ public class MovCharacterController : BaseController
                 MoveVector = endpos - startPos;
                 CacheTrans.LookAt(new Vector3(endpos.x, CacheTrans.position.y, endpos.y));
                 verticleSpeed = (float)cross["cross"]["up_height"]._int / totaltime;
-                verticleSpeed = verticleSpeed * Time.deltaTime;
 
             }
             else
@@ -271,7 +270,7 @@ public class MovCharacterController : BaseController
                     MoveVector = endpos - startPos;
                     CacheTrans.LookAt(new Vector3(endpos.x, CacheTrans.position.y, endpos.y));
                     verticleSpeed = (float)cross["cross"]["up_height"]._int / totaltime;
-                    verticleSpeed = -verticleSpeed * Time.deltaTime;
+                    verticleSpeed = -verticleSpeed;
                 }
             }
         }
@@ -280,6 +279,10 @@ public class MovCharacterController : BaseController
             if (currenJumpAction == null)
             {
                 SetJumpAction(JumpActionType.Up);
+                if (currenJumpAction == null)
+                {
+                    return;
+                }
                 currentJumpState = JumpingState.JumpUp;
                 AnimState.CanUpdateJumpMove = true;
                 startTime = Time.time;
