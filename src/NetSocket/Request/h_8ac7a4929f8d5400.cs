@@ -654,8 +654,8 @@ namespace NetSocket.Request
       }
        mis_append_.goal = new goal();
       if(buff.read_bits_available() > 1 && buff.read_bool()){
-       mis_append_.awd.id= buff.read_uint(2);
-       mis_append_.awd.qual= buff.read_uint(3);
+       mis_append_.goal.id= buff.read_uint(2);
+       mis_append_.goal.qual= buff.read_uint(3);
       }
      this.mis_append.Add(mis_append_);
      }
