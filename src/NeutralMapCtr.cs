@@ -49,6 +49,10 @@ public class NeutralMapCtr : MonoBehaviour {
 				string lastStr = string.Empty;
 				foreach (string key in msg["attchk"][0]._udct.Keys)
 				{
+					if (key == "showcnt" || key == "itm" || key == "cnt")
+					{
+						continue;
+					}
 					lastStr = key;
 					break;
 				}
@@ -73,7 +77,7 @@ public class NeutralMapCtr : MonoBehaviour {
 				{
 					if (CurrentBtn != null)
 					{
-						if (PlayerManager.characterInfo.carrlvl < (int)msg["attchk"][0][lastStr])
+						if (lastStr.Length > 0 && PlayerManager.characterInfo.carrlvl < (int)msg["attchk"][0][lastStr])
 						{
 							CurrentBtn.isEnabled = false;
 							Condition.text = "[ff0000]轉職" + (int)msg["attchk"][0][lastStr] + "\n開啟";
