@@ -139,7 +139,7 @@ public partial class NewActivityData
             GameDataManager.lguiNewKfActivityData.OnGetAwdInfo();
 
             //领奖成功后重新请求下奖励信息
-            GetChargeRankInfo(1);
+            GetChargeRankInfo(msgData.ractid);
         }//节日
         else if (msgData.tp == 12)
         {//获取节日数据
@@ -660,6 +660,7 @@ public partial class NewActivityData
         {
             Cross.Variant target = svrconf["target"]._arr[i];
             selfgot = false;
+            hasRestCnt = true;
             bool tmpbool = false;
             if (!svrconf.ContainsKey("fin_get_awd") || svrconf["fin_get_awd"]._uint != 1
                 || (awdtardata != null && awdtardata.tar != null && awdtardata.tar[idx].can_get_awd)
@@ -870,8 +871,8 @@ public partial class NewActivityData
                 tar r = d.tar[i];
                 if (r.tid == msgData.tid)
                 {
-                    if (r.leftcnt > 0 && msgData.leftcnt > 0) r.leftcnt = msgData.leftcnt;
-                    if (r.selfgot == true && msgData.selfgot == true) r.selfgot = msgData.selfgot;
+                    if (r.leftcnt > 0 && msgData.leftcnt >= 0) r.leftcnt = msgData.leftcnt;
+                    if (msgData.selfgot == true) r.selfgot = msgData.selfgot;
                     break;
                 }
             }
@@ -1090,10 +1091,7 @@ public partial class NewActivityData
         int lvl = 0;
         if (attchk.ContainsKey("min"))
         {
-            for (int i = 2; i <= attchk["min"].Count; i++)
-            {
-                lvl += i;
-            }
+            lvl = attchk["min"]._int;
             if (lvl <= val && val != 0)
             {
                 return true;
