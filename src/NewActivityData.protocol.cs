@@ -145,7 +145,7 @@ public partial class NewActivityData
         bool isBuyedCount = false;
         if (isFinishBuyCount && data != null)
         {
-            isBuyedCount = data.buycnt >= actClientData["item"][tpid]["buycnt"]._uint;
+            isBuyedCount = data.buycnt >= getShopItemConfByTpid(actClientData, tpid)["buycnt"]._uint;
         }
 
         bool isFinishMaxPly = false;
@@ -165,7 +165,7 @@ public partial class NewActivityData
         bool isBuyedMaxPly = false;
         if (isFinishMaxPly)
         {
-            isBuyedMaxPly = mply.buycnt >= actClientData["item"][tpid]["maxply"]._uint;
+            isBuyedMaxPly = mply.buycnt >= getShopItemConfByTpid(actClientData, tpid)["maxply"]._uint;
         }
 
         int showState = 1;
@@ -205,6 +205,19 @@ public partial class NewActivityData
         }
 
         return sortTable[idx]["tpid"]._int;
+    }
+
+    private Variant getShopItemConfByTpid(Variant actClientData, int tpid)
+    {
+        for (int i = 0; i < actClientData["item"]._arr.Count; i++)
+        {
+            Variant shopItm = actClientData["item"]._arr[i];
+            if (shopItm["tpid"]._int == tpid)
+            {
+                return shopItm;
+            }
+        }
+        return null;
     }
 
     public void _refershFirMode(awdacts data, string type, int id)
