@@ -76,6 +76,8 @@ namespace Nordarix
             if(elfcontroller != null)
             {
                 elfcontroller.OnLeave();
+                elfcontroller = null;
+                currentElfModelId = 0;
             }
 
             if (modelId > 0)
@@ -110,6 +112,8 @@ namespace Nordarix
             if(baobaocontroller != null)
             {
                baobaocontroller.OnLeave();
+               baobaocontroller = null;
+               currentBaobaoModelId = 0;
             }
             
             if (bbmodelID > 0)
