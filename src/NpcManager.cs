@@ -13,6 +13,7 @@ public class NpcManager : MonoBehaviour
     public List<NPCController> NpcControllers = new List<NPCController>();
     private Dictionary<uint, NPCInfo> waitingSpawnNpc = new Dictionary<uint, NPCInfo>(30);  //标记过距离以后远处生成的npc
     private List<uint> toremove = new List<uint>(30);  //标记移除waitingSpawnNpc的
+    private HashSet<uint> waitingFakeNpc = new HashSet<uint>();
 
     public static NpcManager Instance
     {
@@ -35,7 +36,10 @@ public class NpcManager : MonoBehaviour
             if (CheckNpcCanSpawn(info.pos))
                 Spawn(info, null, npc.isVir);
             else
+            {
                 waitingSpawnNpc[info.nid] = info;
+                if (npc.isVir) waitingFakeNpc.Add(info.nid); else waitingFakeNpc.Remove(info.nid);
+            }
         }
     }
 
@@ -49,7 +53,7 @@ public class NpcManager : MonoBehaviour
         {
             if (CheckNpcCanSpawn(it.Current.Value.pos))
             {
-                Spawn(it.Current.Value);
+                Spawn(it.Current.Value, null, waitingFakeNpc.Remove(it.Current.Value.nid));
                 toremove.Add(it.Current.Value.nid);
             }
         }
@@ -160,6 +164,7 @@ public class NpcManager : MonoBehaviour
         }
         it.Dispose();
         waitingSpawnNpc.Clear();
+        waitingFakeNpc.Clear();
         toremove.Clear();
         NpcControllers.Clear();
     }
