@@ -170,7 +170,7 @@ public class ObjectCacheManager : MonoBehaviour {
             if (dygameObjectCaches[type].Count >= maxnum)
             {
                 //清除数量大于缓存最大数量
-                int needclearnum = dygameObjectCaches[type].Count - maxnum + 1;
+                int needclearnum = Math.Min(dygameObjectCaches[type].Count, dygameObjectCaches[type].Count - maxnum + 1);
                 for (int i = 0; i < needclearnum; i++)
                 {
                     var gocache = dygameObjectCaches[type][i];
@@ -422,7 +422,7 @@ public class ObjectCacheManager : MonoBehaviour {
             despawn = false;
         }
 			ABLoadInfo abloadinfo=GameManager.assetBundleNew.CreatParticleAB(particleName, false, true,despawn);
-			while(!abloadinfo.IsDone)
+			while(abloadinfo != null && !abloadinfo.IsDone)
 			{
 				yield return null;
 			}
