@@ -372,9 +372,12 @@ public class Pad_QA : PadBase {
                         keylist.Add(q);
                     }
                 }
-                int index1 = UnityEngine.Random.Range(0, keylist.Count);
-                currentQuestion = (Questions)keylist[index1];
-                readyanswer.Add(currentQuestion.id);
+                if (keylist.Count > 0)
+                {
+                    int index1 = UnityEngine.Random.Range(0, keylist.Count);
+                    currentQuestion = (Questions)keylist[index1];
+                    readyanswer.Add(currentQuestion.id);
+                }
             }
         }
         UpdateQuestion();
