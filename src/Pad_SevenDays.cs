@@ -245,10 +245,10 @@ public class Pad_SevenDays : PadBase
         DateTime loginTime = APP.Instance.timer.ConvertIntDateTime(PlayerManager.characterInfo.crttm);
         string timeStr = loginTime.GetDateTimeFormats('t')[0].ToString();
         string[] aStr = timeStr.split(":");
-        int hour = aStr[0].ToInt();
+        int hour = loginTime.Hour;
         Debug.Log(timeStr);
 
-        if (timeStr.IndexOf("P") > -1)
+        if (timeStr.IndexOf("P") > -1 && hour < 12)
         {
             hour += 12;
         }
