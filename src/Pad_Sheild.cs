@@ -145,7 +145,7 @@ public class Pad_Sheild : PadBase
         {
             shield_pt.text = "已满";
         }
-        shield_pt_progress.value = (float)info["pt"] / (float)info["need_pt"];
+        if (info.ContainsKey("need_pt")) shield_pt_progress.value = (float)info["pt"] / (float)info["need_pt"];
     }
 
     
