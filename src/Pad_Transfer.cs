@@ -945,8 +945,9 @@ public class Pad_Transfer : PadBase
 
                     string tmp = SystemManager.database.GetLanguagePark("transfer", "pkinfo");
                     _misgoalTemp = "[e5dec6]" + tmp + "[-]";
-                    if (_killCnt != _needCnt)
+                    if (_kpNow < _kpNeed)
                     {
+                        complete = false;
                         _misgoalTemp += "[e64c2e]" + _kpNow + "/" + _kpNeed + "[-]";
                     }
                     else
@@ -954,8 +955,8 @@ public class Pad_Transfer : PadBase
                         _misgoalTemp += "[00ff00]" + _kpNow + "/" + _kpNeed + "[-]";
                     }
 
+                    _misDatas.Add(_misgoalTemp + _newline);
                 }
-                _misDatas.Add(_misgoalTemp + _newline);
             }
 
             {//击杀怪物
@@ -979,11 +980,7 @@ public class Pad_Transfer : PadBase
                             if (_misAccept != null && _misAccept["data"] != null && isaccept != false)
                             {
                                 Cross.Variant com_goal = _misAccept["data"]["km"];
-                                if (com_goal == null)
-                                {
-                                    continue;
-                                }
-                                for (int i = 0; i < com_goal.Length; i++)
+                                for (int i = 0; com_goal != null && i < com_goal.Length; i++)
                                 {
                                     Cross.Variant goal = com_goal[i];
                                     if (goal["monid"]._int == _tVar["monid"]._int)
