@@ -479,7 +479,7 @@ public class Pad_Tutorial : PadBase
                 {
                     WXSkill();
                 }
-                else if (Data.TaskName == "披風技能")
+                else if (Data.TaskName == "披风技能")
                 {
                     PFSkill();
                 }
