@@ -357,7 +357,7 @@ public class ParticleManager : UnityEngine.MonoBehaviour
 
     IEnumerator _PlayBulletParticleWithNameEx(BaseController srcInst, BaseController tarInst, Transform particleBindPoint, GameObject targetObj, int skillId, SkillEffect eff, float delayTime, int level = 3)
     {
-        GameObject particleObj = GameManager.objectCacheMgr.SpawnByName(CacheType.ResName_Particle, eff.particleName, false);
+        GameObject particleObj = null;
 
         if (dyCacheParticle)
         {
