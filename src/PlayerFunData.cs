@@ -556,7 +556,7 @@ public class PlayerFunData
 		}
 		
 		bool hasawd = false;
-		for(int i=0;i<data.retget.Count;i++){
+		for(int i=0;data.retget!=null && i<data.retget.Count;i++){
 			if(data.retget[i] == day){
 				hasawd = true;
 			}
