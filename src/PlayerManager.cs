@@ -779,7 +779,7 @@ public class PlayerManager : MonoBehaviour
 	{
 		if (WaitingRemoveStates.Count > 0) {
 			for (int i = 0; i < WaitingRemoveStates.Count; ++i) {
-				RemoveCharStates (WaitingRemoveStates [i]);
+				removeCharStates (WaitingRemoveStates [i]);
 			}
 		}
 		WaitingRemoveStates.Clear ();
