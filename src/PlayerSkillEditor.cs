@@ -25,6 +25,18 @@ public class PlayerSkillEditor : MonoBehaviour
     bool ShowCameraInfo = false;
     bool showSkillinfo = false;
 
+    private static int ParseInt(string text, int fallback)
+    {
+        int value;
+        return int.TryParse(text, out value) ? value : fallback;
+    }
+
+    private static float ParseFloat(string text, float fallback)
+    {
+        float value;
+        return float.TryParse(text, out value) ? value : fallback;
+    }
+
     private void DrawGUIArea1()
     {
 
@@ -38,8 +50,8 @@ public class PlayerSkillEditor : MonoBehaviour
         GUILayout.EndHorizontal();
 
         GUILayout.BeginHorizontal();
-        skillid = int.Parse(GUILayout.TextField(skillid + "", GUILayout.Width(100)));
-        curShakeIndex = int.Parse(GUILayout.TextField(curShakeIndex + "", GUILayout.Width(100)));
+        skillid = ParseInt(GUILayout.TextField(skillid + "", GUILayout.Width(100)), skillid);
+        curShakeIndex = ParseInt(GUILayout.TextField(curShakeIndex + "", GUILayout.Width(100)), curShakeIndex);
         GUILayout.EndHorizontal();
 
         GUILayout.BeginHorizontal();
@@ -141,17 +153,17 @@ public class PlayerSkillEditor : MonoBehaviour
         GUILayout.Label("Decay: " + tar.Decay.ToString("0.00%"));
         tar.Decay = GUILayout.HorizontalSlider(tar.Decay, 0, 1);
 
-        tar.ShakeDelay = int.Parse(GUILayout.TextField(tar.ShakeDelay + "", GUILayout.Width(100)));
+        tar.ShakeDelay = ParseInt(GUILayout.TextField(tar.ShakeDelay + "", GUILayout.Width(100)), tar.ShakeDelay);
         GUILayout.Space(5);
         if (cameraviewInfo != null)
         {
             GUILayout.BeginVertical();
             GUILayout.Label("camera view id " +cameraviewInfo.CameraMoveID, GUILayout.Width(100));
-            cameraviewInfo.TargetView = int.Parse(GUILayout.TextField(cameraviewInfo.TargetView + "", GUILayout.Width(100)));
-            cameraviewInfo.ToSpeed = float.Parse(GUILayout.TextField(cameraviewInfo.ToSpeed + "", GUILayout.Width(100)));
-            cameraviewInfo.BackSpeed = float.Parse(GUILayout.TextField(cameraviewInfo.BackSpeed + "", GUILayout.Width(100)));
-            cameraviewInfo.ArriveStay = float.Parse(GUILayout.TextField(cameraviewInfo.ArriveStay + "", GUILayout.Width(100)));
-            cameraviewInfo.StartDelay = int.Parse(GUILayout.TextField(cameraviewInfo.StartDelay + "", GUILayout.Width(100)));
+            cameraviewInfo.TargetView = ParseInt(GUILayout.TextField(cameraviewInfo.TargetView + "", GUILayout.Width(100)), cameraviewInfo.TargetView);
+            cameraviewInfo.ToSpeed = ParseFloat(GUILayout.TextField(cameraviewInfo.ToSpeed + "", GUILayout.Width(100)), cameraviewInfo.ToSpeed);
+            cameraviewInfo.BackSpeed = ParseFloat(GUILayout.TextField(cameraviewInfo.BackSpeed + "", GUILayout.Width(100)), cameraviewInfo.BackSpeed);
+            cameraviewInfo.ArriveStay = ParseFloat(GUILayout.TextField(cameraviewInfo.ArriveStay + "", GUILayout.Width(100)), cameraviewInfo.ArriveStay);
+            cameraviewInfo.StartDelay = ParseInt(GUILayout.TextField(cameraviewInfo.StartDelay + "", GUILayout.Width(100)), cameraviewInfo.StartDelay);
             GUILayout.EndVertical();
         }
         GUILayout.EndVertical();
@@ -168,11 +180,13 @@ public class PlayerSkillEditor : MonoBehaviour
         
         if (skillinfo == null)
         {
+            GUILayout.EndArea();
             return;
         }
 
         GUILayout.BeginVertical();
         GUILayout.EndVertical();
+        GUILayout.EndArea();
     }
     public void ReadSkillInfo()
     {
