@@ -312,6 +312,10 @@ public class PlayerSkills : PadBase
         {
             for (int i = 0; i < attbook.Count; i++)
             {
+                if (i >= attSkill.Count)
+                {
+                    attSkill.Add(Creatattack_Skills());
+                }
                 List<cur_process> curProcess = getCurProcessBarValue(getBookSkillForBkid(attbook[i]));
                 attSkill[i].SetBookSkill(attbook[i], curProcess);
                 if (attbook[i].islearn)
@@ -353,6 +357,10 @@ public class PlayerSkills : PadBase
         {
             for (int i = 0; i < attbook.Count; i++)
             {
+                if (i >= assisSkill.Count)
+                {
+                    assisSkill.Add(Creatassis_Skills());
+                }
                 List<cur_process> curProcess = getCurProcessBarValue(getBookSkillForBkid(attbook[i]));
                 assisSkill[i].SetBookSkill(attbook[i], curProcess);
                 if (attbook[i].islearn)
@@ -773,7 +781,7 @@ public class PlayerSkills : PadBase
         }
 
         sysdata = SystemManager.database.getOpenSystemPageDataById(1, 2);
-        if (PlayerManager.characterInfo.level < sysdata.OpenLevel)
+        if (PlayerManager.characterInfo.level < sysdata.OpenLevel || !LeftTog1.gameObject.activeSelf)
         {
 
             LeftTog1.gameObject.SetActive(false);
@@ -893,11 +901,11 @@ public class PlayerSkills : PadBase
         {
             Variant bookConf = LoadConfigManager.svrSkillConfig.get_book_conf((int)bookList[key].bkid);
 
-            bookList[key].carr_lvl = bookConf["carr_lvl"]._uint;
             if (bookConf == null)
             {
                 continue;
             }
+            bookList[key].carr_lvl = bookConf["carr_lvl"]._uint;
             if (bookConf.ContainsKey("bk_type"))
             {
                 if (bookConf["bk_type"]._uint == 1)
