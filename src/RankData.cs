@@ -65,7 +65,7 @@ public class RankData
     {
         uint type = data.rnk_tp;
         uint begin_idx = data.begin_idx;
-        uint end_idx = 0;
+        uint end_idx = begin_idx + data.rnk_cnt;
         c2s_get_rank_info msgdata = new c2s_get_rank_info();
         msgdata.rnk_tp = type;
         msgdata.begin_idx = begin_idx;
@@ -121,7 +121,7 @@ public class RankData
             }
             temp.carr = tempMsgData.ldr[i].carr;
             temp.camp = tempMsgData.ldr[i].camp;
-            temp.isMon = tempMsgData.ldr[i].ismon.Value;
+            temp.isMon = tempMsgData.ldr[i].ismon == true;
             temp.carrlvl = tempMsgData.ldr[i].carrlv;
             a.infos.Add(temp);
         }
@@ -190,8 +190,8 @@ public class RankData
             return true;
         }
 
-        uint expire_tm = _rankData[type].expire_tm * 1000;
-        uint now_ms_tm = Convert.ToUInt32(Connection.cur_server_tm);
+        ulong expire_tm = (ulong)_rankData[type].expire_tm * 1000;
+        ulong now_ms_tm = Convert.ToUInt64(Connection.cur_server_tm);
         if (now_ms_tm > expire_tm) {
             return true;
         }
