@@ -231,6 +231,7 @@ public class RemotePlayerManager : MonoBehaviour
                 rpc.OnLeave();
             }
         }
+        waitingSpawn.RemoveAll(w => w.iid == iid);
         if (PlayerManager.Instance != null)
         {
             PlayerManager.Instance.Recipients.Remove(iid);
