@@ -83,6 +83,10 @@ public class SheildData
                 "cost",
                 variant3["line_cost"][0]["itm"][0]
             });
+            this._curData = variant4;
+            this._nxtData = null;
+            this.setShieldPanelInfo();
+            this.NowAttNum();
             return;
         }
         else
