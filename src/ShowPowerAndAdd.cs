@@ -56,7 +56,7 @@ public class ShowPowerAndAdd : MonoBehaviour {
 
 		while (currentNum < goalNum)
 		{
-			currentNum = currentNum + addNum;
+			currentNum = Mathf.Min(currentNum + addNum, goalNum);
 			
 			PowerLabel.text = currentNum.ToString();
 			
