@@ -55,6 +55,7 @@ public class SkillChangeController : MonoBehaviour
         }
         for (int i = 0; i < _items.Count; i++)
         {
+            _items[i].transform.parent = null;
             Destroy(_items[i]);
         }
         _items.Clear();
