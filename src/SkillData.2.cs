@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Cross;
 using NetSocket;
@@ -85,6 +86,7 @@ public class SkillData
         _book_skill_list.Clear();
         _eqp_add_list.Clear();
         _stone_add_list.Clear();
+        cloakSkillList = null;
 
 
         c2s_get_skill_info data = new c2s_get_skill_info();
@@ -164,9 +166,15 @@ public class SkillData
         }
     }
 
+    private static T ShallowCopy<T>(T src) where T : class
+    {
+        return (T)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(src, null);
+    }
+
     private void RefreshAllSkillList()
     {
         _all_skill_list = new Dictionary<uint, skillsInfo>();
+        cloakSkillList = null;
         var add_skill_list = get_eqpAndstone_add_skill_data();
         foreach (var one in _skill_list)
         {
@@ -175,6 +183,7 @@ public class SkillData
             {
                 if (one.Value.sklvl != 0)
                 {
+                    _all_skill_list[one.Value.skid] = ShallowCopy(one.Value);
                     _all_skill_list[one.Value.skid].sklvl = one.Value.sklvl + add_skill_list[one.Value.skid].sklvl;
                 }
             }
@@ -189,12 +198,10 @@ public class SkillData
             _all_skill_list[one.Key] = one.Value;
             if (add_skill_list.ContainsKey(one.Value.skid))
             {
-                if (id == one.Value.skid)
+                if (one.Value.sklvl != 0)
                 {
-                    if (one.Value.sklvl != 0)
-                    {
-                        _all_skill_list[one.Value.skid].sklvl = one.Value.sklvl + add_skill_list[one.Value.skid].sklvl;
-                    }
+                    _all_skill_list[one.Value.skid] = ShallowCopy(one.Value);
+                    _all_skill_list[one.Value.skid].sklvl = one.Value.sklvl + add_skill_list[one.Value.skid].sklvl;
                 }
             }
         }
@@ -210,6 +217,7 @@ public class SkillData
         {
             if (current_skill_data.ContainsKey(one.Value.skid))
             {
+                current_skill_data[one.Value.skid] = ShallowCopy(current_skill_data[one.Value.skid]);
                 current_skill_data[one.Value.skid].sklvl += one.Value.sklvl;
             }
             else
@@ -486,10 +494,12 @@ public class SkillData
                 {
                     var start_tm = icd["start_tm"]._int;
                     _skill.Value.cd = start_tm+ icd["cd_tm"]._int * 100;
+                    if (_all_skill_list != null && _all_skill_list.ContainsKey(_skill.Key)) _all_skill_list[_skill.Key].cd = _skill.Value.cd;
                 }
                 else//all skill used one cdtm
                 {
                     _skill.Value.cd = (int)skillCD_end_tm;
+                    if (_all_skill_list != null && _all_skill_list.ContainsKey(_skill.Key)) _all_skill_list[_skill.Key].cd = _skill.Value.cd;
                 } 
             }
         }
