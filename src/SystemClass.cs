@@ -150,6 +150,10 @@ public class SystemClass : MonoBehaviour
     void OnDestroy()
     {
         Debug.Log("systemclass destroy");
+        if (!object.ReferenceEquals(s_instance, this))
+        {
+            return;
+        }
         SystemClass.database = null;
         if (s_instance == null)
         {
