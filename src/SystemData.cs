@@ -155,6 +155,10 @@ public class SystemData
             ItemInfo info = dpitm.itm;
             Variant extV;
             extV = LoadConfigManager.svrItemConfig.get_item_conf(info.id);
+            if (extV == null)
+            {
+                return false;
+            }
             if (_autoData.ContainsKey("autoPickStone") && (bool)_autoData["autoPickStone"] && extV != null)
             {
                 int type = extV["conf"]["type"];
