@@ -1067,6 +1067,8 @@ public class SystemManager : MonoBehaviour
         }
     }
 
+    private bool doEnterRetried = false;
+
     public IEnumerator DoEnter(string url)
     {
         checkTime = Time.realtimeSinceStartup;
@@ -1151,7 +1153,12 @@ public class SystemManager : MonoBehaviour
                 }
                 //错误处理，重试一次
                 PlatformSdkManager.Instance.SDKEventPoint("Game_Login_JSONError");
-                StartCoroutine(DoEnter(serverList[sid]));
+                if (!doEnterRetried)
+                {
+                    doEnterRetried = true;
+                    yield return StartCoroutine(DoEnter(serverList[sid]));
+                    doEnterRetried = false;
+                }
             }
             if (www.assetBundle != null)
                 www.assetBundle.Unload(false);
@@ -1366,7 +1373,9 @@ public class SystemManager : MonoBehaviour
                     if (LoginPanel.Instance != null)
                     {
                         LoginPanel.Instance.ShowTips("伺服器正在維護", 3);
+                        LoginPanel.Instance.sdklogin.SetActive(true);
                     }
+                    yield break;
                 }
 
                 if (json["r"] != null)
