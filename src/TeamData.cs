@@ -834,10 +834,10 @@ public class TeamData
         }
         else if (msgData.tp == 6)
         {
-            tmpList = _roomData[_selfRoom.room];
-            if (tmpList.Count > 0)
+            _roomData.TryGetValue(_selfRoom.room, out tmpList);
+            if (tmpList != null && tmpList.Count > 0)
             {
-                info = tmpList[_selfRoom.rid];
+                tmpList.TryGetValue(_selfRoom.rid, out info);
                 if (info != null)
                 {
                     if ((--info.cnt) <= 0)
@@ -882,10 +882,10 @@ public class TeamData
             _selfRoom.ready = msgData.ready;
             if (_selfRoom.room > 0)
             {
-                tmpList = _roomData[_selfRoom.room];
-                if (tmpList.Count > 0)
+                _roomData.TryGetValue(_selfRoom.room, out tmpList);
+                if (tmpList != null && tmpList.Count > 0)
                 {
-                    info = tmpList[_selfRoom.rid];
+                    tmpList.TryGetValue(_selfRoom.rid, out info);
                     if (info != null)
                     {
                         info.ready = msgData.ready;
@@ -908,10 +908,10 @@ public class TeamData
         else if (msgData.tp == 8)
         {
             _selfRoom.owner = msgData.cid;
-            tmpList = _roomData[_selfRoom.room];
-            if (tmpList.Count > 0)
+            _roomData.TryGetValue(_selfRoom.room, out tmpList);
+            if (tmpList != null && tmpList.Count > 0)
             {
-                info = tmpList[_selfRoom.rid];
+                tmpList.TryGetValue(_selfRoom.rid, out info);
                 if (info != null)
                 {
                     info.owner = msgData.cid;
