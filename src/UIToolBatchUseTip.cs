@@ -191,6 +191,8 @@ public  class  UIToolBatchUseTip  :  MonoBehaviour
                 _list.Add((int)id);
                 _list.Add(usenum);
                 _list.Add(t);
+                uint useId = id;
+                int useTpid = (int)PlayerManager.bagPacks.BagItemPackIndexs[id].info.tpid;
                 if (!data["conf"].ContainsKey("itempkg"))
                 {
                     flag = GameDataManager.itemData._realUseItem((int)id, (int)PlayerManager.bagPacks.BagItemPackIndexs[id].info.tpid, -9999999, usenum);
@@ -208,7 +210,7 @@ public  class  UIToolBatchUseTip  :  MonoBehaviour
 
                         else
                         {
-                            flag = GameDataManager.itemData._realUseItem((int)id, (int)PlayerManager.bagPacks.BagItemPackIndexs[id].info.tpid, -9999999, -9999999);
+                            flag = GameDataManager.itemData._realUseItem((int)useId, useTpid, -9999999, -9999999);
                             curmum++;
                         }
 
