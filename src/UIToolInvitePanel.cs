@@ -130,7 +130,7 @@ public class UIToolInvitePanel : MonoBehaviour
             {
                 if (p.teamid == GameDataManager.teamData.team_id)
                 {
-                    return;
+                    continue;
                 }
                 pload.sameteam = 1;
             }
