@@ -84,11 +84,11 @@ public class UIToolPopTip : MonoBehaviour
 
                 if (i == strList.Count - 1)
                 {
-                    cachestr = string.Format(cachestr + "{0}", strList[i].str);
+                    cachestr = cachestr + strList[i].str;
                 }
                 else
                 {
-                    cachestr = string.Format(cachestr + "{0}\n", strList[i].str);
+                    cachestr = cachestr + strList[i].str + "\n";
                 }
             }
             for (int i = 0; i < (3 - strList.Count); i++)
