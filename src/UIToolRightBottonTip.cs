@@ -130,9 +130,14 @@ public class UIToolRightBottonTip : MonoBehaviour
     {
         if (_type == "batchuse")
         {
-            if (Convert.ToInt32(Num.value)  <= curMaxNum)
+            int inputNum;
+            if (!int.TryParse(Num.value, out inputNum))
             {
-                curNum = Convert.ToInt32(Num.value);
+                inputNum = curNum;
+            }
+            if (inputNum <= curMaxNum)
+            {
+                curNum = inputNum;
             }
             else
             {
