@@ -149,11 +149,11 @@ public class UIToolTipShop : MonoBehaviour
                     {
                         if (_buyitemData.mktp == 1)
                         {
-                            _buyitemMax = (uint)(PlayerManager.characterInfo.yb / _buyitemPrice);
+                            _buyitemMax = _buyitemPrice > 0 ? (uint)(PlayerManager.characterInfo.yb / _buyitemPrice) : (uint)itemConf["conf"]["mul"];
                         }
                         else if (_buyitemData.mktp == 7)
                         {
-                            _buyitemMax = (uint)(PlayerManager.characterInfo.bndyb / _buyitemPrice);
+                            _buyitemMax = _buyitemPrice > 0 ? (uint)(PlayerManager.characterInfo.bndyb / _buyitemPrice) : (uint)itemConf["conf"]["mul"];
                         }
                         if (_buyitemMax > (uint)itemConf["conf"]["mul"])
                         {
@@ -176,7 +176,7 @@ public class UIToolTipShop : MonoBehaviour
             }
             else if (_buyitemData.usegold)
             {
-                _buyitemMax = (uint)(PlayerManager.characterInfo.gold / _buyitemPrice);
+                _buyitemMax = _buyitemPrice > 0 ? (uint)(PlayerManager.characterInfo.gold / _buyitemPrice) : (uint)itemConf["conf"]["mul"];
                 if (_buyitemMax > (uint)itemConf["conf"]["mul"])
                 {
                     _buyitemMax = (uint)itemConf["conf"]["mul"];
@@ -197,11 +197,11 @@ public class UIToolTipShop : MonoBehaviour
             _buyitemPrice = getItemPrice();
             if (_buyitemData.mktp == 1)
             {
-                _buyitemMax = (uint)(PlayerManager.characterInfo.yb / _buyitemPrice);
+                _buyitemMax = _buyitemPrice > 0 ? (uint)(PlayerManager.characterInfo.yb / _buyitemPrice) : 1;
             }
             else if (_buyitemData.mktp == 7)
             {
-                _buyitemMax = (uint)(PlayerManager.characterInfo.bndyb / _buyitemPrice);
+                _buyitemMax = _buyitemPrice > 0 ? (uint)(PlayerManager.characterInfo.bndyb / _buyitemPrice) : 1;
             }
 
             uint min_mul = (uint)GameDataManager.playerFunData.GetItemLeftCanBuyCnt(_buyitemData.tpid, (int)_buyitemData.mktp);
@@ -227,8 +227,9 @@ public class UIToolTipShop : MonoBehaviour
         }
         else if (_buyitemData.buydata != null && _buyitemData.buydata.ContainsKey("discnt") && _buyitemData.mktp != 7 && _buyitemData.mktp != 8 && _buyitemData.mktp != 9)
         {
-            item_price = itemConf["conf"]["yb"]._uint * _buyitemData.buydata["discnt"]._uint;
-            if (item_price > 0 && item_price < 1) {
+            float discnt_price = itemConf["conf"]["yb"]._uint * _buyitemData.buydata["discnt"]._float;
+            item_price = (uint)discnt_price;
+            if (discnt_price > 0 && discnt_price < 1) {
               item_price = 1;
             }
             if (_buyitemData.buydata) _buyitemData.buydata["tpid"] = _buyitemData.tpid;
