@@ -240,11 +240,13 @@ public class UIToolWareHouse : MonoBehaviour
     public void temp_mod_item_data(uint item_id, ItemInfo item)
     {
         ItemInfo sp = null;
+        int idx = -1;
         for (int i = 0; i < _showTempWarehouseItems.Count; i++)
         {
             if (_showTempWarehouseItems[i].id == item_id)
             {
                 sp = _showTempWarehouseItems[i];
+                idx = i;
             }
         }
         if (sp == null)
@@ -252,10 +254,10 @@ public class UIToolWareHouse : MonoBehaviour
             return;
         }
         //数据需替换
-        sp = item;
+        _showTempWarehouseItems[idx] = item;
         if (shouldSetTempWarehouseInfo())
         {
-            setTempWarehouseInfo();
+            setTempWarehouseTileList();
         }
     }
 
