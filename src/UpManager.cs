@@ -109,7 +109,7 @@ public class UpManager :MonoBehaviour
         str = str.Replace(SystemManager.instance.VerHead, string.Empty);
         string[] arr = str.Split(new string[]{ "," ,"\n",  "\r"}, System.StringSplitOptions.RemoveEmptyEntries);
         int len = GameFileVersionConfig.Length;
-        int count = arr.Length / 3 - 1;
+        int count = arr.Length / 3;
 
         List<GameFileVersionConfig> tl = new List<GameFileVersionConfig>();
         if (count > 0)
