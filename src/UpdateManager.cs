@@ -529,14 +529,21 @@ public class UpdateManager : MonoBehaviour
         www1.Dispose();
         www1 = null;
 
-        JsonData urlText = JsonMapper.ToObject(text);
-        if (UtilityTools.JsonDataContainsKey(urlText, "AnouncementUrl"))
+        try
         {
-            anounceMentPath = (string)urlText["AnouncementUrl"];
+            JsonData urlText = JsonMapper.ToObject(text);
+            if (UtilityTools.JsonDataContainsKey(urlText, "AnouncementUrl"))
+            {
+                anounceMentPath = (string)urlText["AnouncementUrl"];
+            }
+            else
+            {
+                UnityEngine.Debug.LogError("AnouncementUrl IsNot Exist " + url);
+            }
         }
-        else
+        catch (Exception ex)
         {
-            UnityEngine.Debug.LogError("AnouncementUrl IsNot Exist " + url);
+            LoggerHelper.Except(ex);
         }
 
         if (doneaction != null)
