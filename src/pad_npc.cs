@@ -363,12 +363,15 @@ protected string _notCreat = string.Empty;
 
 	private bool canSkip = false;
 	private System.Action endAction = null;
+	private Coroutine dialogueCoroutine = null;
 	
 	private void OnSkip(GameObject go)
 	{
 		if(!canSkip)
 			return;
-		StopCoroutine(ShowDialogue(null, null, 0f));
+		if (dialogueCoroutine != null)
+			StopCoroutine(dialogueCoroutine);
+		dialogueCoroutine = null;
 		OnEnd();
 	}
 
@@ -438,7 +441,7 @@ protected string _notCreat = string.Empty;
 			btn_next.SetActive(true);
 			UIEventListener.Get(btn_next).onClick = OnSkip;
 		}
-		StartCoroutine(ShowDialogue(showWords, speakName, showtime));
+		dialogueCoroutine = StartCoroutine(ShowDialogue(showWords, speakName, showtime));
 	}
 	public void SetUpRenderQueue()
 	{
@@ -693,6 +696,7 @@ protected string _notCreat = string.Empty;
 			ie_lvls = npc_conf["lentry"]._arr;
 		}
 		uint lvl_tpid = 0;
+		uint enter_tpid = 0;
 
 		for (int i = 0; i < ie_lvls.Count; i++)
 		{
@@ -741,6 +745,7 @@ protected string _notCreat = string.Empty;
                 continue;
             }             
 
+			enter_tpid = lvl_tpid;
 			msg_lvls lvl_info = GameDataManager.levelData.get_lvl_llid(lvl_tpid);
 			resultStr = DebugTrace.Printf(msg, new string[] { 
 					          SystemManager.database.GetLanguagePark("levelName", (string)lvl_conf["tpid"]) 
@@ -788,7 +793,7 @@ protected string _notCreat = string.Empty;
 
 		_funData = APP.createGroup(new object[] { 
 				"npcid", npcid,  
-				"par", lvl_tpid,
+				"par", enter_tpid,
 			});
 		_desc.text = resultStr;
 		_desc2.text = resultStr;
