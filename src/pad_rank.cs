@@ -72,7 +72,8 @@ public class pad_rank : TabPad
     {
         if (scrollView != null)
         {
-            scrollView.transform.localPosition += new Vector3(0f, delta.y, 0f);
+            scrollView.MoveRelative(new Vector3(0f, delta.y, 0f));
+            scrollView.RestrictWithinBounds(true);
         }
     }
 
