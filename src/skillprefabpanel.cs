@@ -38,6 +38,7 @@ public class skillprefabpanel : MonoBehaviour
 
     private baseSkillInfo CurSkillinfo;     // 当前武功属性
     private int _check = 0;                 // 检测属性
+    private uint _needqexp = 0;             // 需要修为
 
 	public void Awake ()
 	{
@@ -56,6 +57,7 @@ public class skillprefabpanel : MonoBehaviour
         _setCurSkillTip(data.curskilldcr);
         _setNextSkillTip(data.nextskilldcr);
         _setNeedPlayerLevel(data.needlevel);
+        _needqexp = data.exepoint;
         _setNeedQEXP(data.exepoint);
         _setNeedSkiLL(data.need_skill, data.need_skill_lvl);
         _setBtn(data.skillevel);
@@ -295,7 +297,7 @@ public class skillprefabpanel : MonoBehaviour
     {
         if (this.gameObject.activeSelf == true)
         {
-            _setNeedQEXP(1);
+            _setNeedQEXP(_needqexp);
         }
     }
 }
