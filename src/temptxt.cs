@@ -7,7 +7,7 @@ public class temptxt : MonoBehaviour
     private long _limitSendClanMsgEndTm;
     void _sendClanMsg(string str)
     {
-        if (str == string.Empty || str == null || _limitSendClanMsgEndTm != 0)
+        if (str == string.Empty || str == null || NetSocket.Connection.cur_server_tm < _limitSendClanMsgEndTm)
             return;
         uint id = PlayerManager.characterInfo.clanid;
         string strLocation = string.Empty;
