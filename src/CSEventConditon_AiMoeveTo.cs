@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 public class CSEventConditon_AiMoeveTo : CSEventCondition
@@ -17,9 +18,9 @@ public class CSEventConditon_AiMoeveTo : CSEventCondition
             Debug.LogError("param is not correct!");
             return;
         }
-		float.TryParse((string)param[0], out targetPos.x);
-		float.TryParse((string)param[1], out targetPos.y);
-		float.TryParse((string)param[2], out arrivedis);
+		float.TryParse((string)param[0], NumberStyles.Float, CultureInfo.InvariantCulture, out targetPos.x);
+		float.TryParse((string)param[1], NumberStyles.Float, CultureInfo.InvariantCulture, out targetPos.y);
+		float.TryParse((string)param[2], NumberStyles.Float, CultureInfo.InvariantCulture, out arrivedis);
 	
 		PlayController.Instance.components.aiMgr.stop();
 
@@ -33,7 +34,7 @@ public class CSEventConditon_AiMoeveTo : CSEventCondition
 			if(!string.IsNullOrEmpty((string)param[3]))
 			{
 				float setangle = 0;
-				float.TryParse((string)param[3], out setangle);
+				float.TryParse((string)param[3], NumberStyles.Float, CultureInfo.InvariantCulture, out setangle);
 				data = APP.createGroup("x",targetPos.x,"y",targetPos.y,"setangleY",setangle);
 			}
 		}
@@ -47,7 +48,7 @@ public class CSEventConditon_AiMoeveTo : CSEventCondition
 			else
 			{
 				float setangle = 0;
-				float.TryParse((string)param[3], out setangle);
+				float.TryParse((string)param[3], NumberStyles.Float, CultureInfo.InvariantCulture, out setangle);
 				if(!string.IsNullOrEmpty((string)param[4]))
 				{
 					data = APP.createGroup("x",targetPos.x,"y",targetPos.y,"setangleY",setangle,"StartAuto",1);
