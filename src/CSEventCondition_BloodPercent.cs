@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -16,7 +17,7 @@ public class CSEventCondition_BloodPercent : CSEventCondition
             return;
         }
         uint.TryParse((string)param[0], out mid);
-        float.TryParse((string)param[1], out percent);
+        float.TryParse((string)param[1], NumberStyles.Float, CultureInfo.InvariantCulture, out percent);
     }
 
     public override bool OnCheck()
