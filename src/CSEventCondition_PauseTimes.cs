@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -15,7 +16,7 @@ public class CSEventCondition_PauseTimes : CSEventCondition
             Debug.LogError("CSEventCondition_PauseTimes param not correct");
             return;
         }
-        float.TryParse((string)param[0], out pauseTime);
+        float.TryParse((string)param[0], NumberStyles.Float, CultureInfo.InvariantCulture, out pauseTime);
         passTime = 0;
     }
 
