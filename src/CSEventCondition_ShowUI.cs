@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using CameraEffect;
 
@@ -83,7 +84,7 @@ public class CSEventCondition_ShowUI : CSEventCondition
 		{
 			uint mid = uint.Parse((string)param[1]);
 			int animaterid = int.Parse((string)param[2]);
-			bossAnimatorTime = float.Parse((string)param[3]);
+			bossAnimatorTime = float.Parse((string)param[3], CultureInfo.InvariantCulture);
 
 			BaseController boss = MonsterManager.Instance.GetMonsterByMid(mid);
 			if(boss == null || boss.IsLeave() || boss.isDead() || boss.CacheTrans == null)
