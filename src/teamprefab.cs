@@ -200,6 +200,12 @@ public class teamprefab : MonoBehaviour
         isEduCloth = false;
         clothing = 0;
         BaoBao_id = 0;
+        BaseAttrInfo info = new BaseAttrInfo();
+        info.carr = (int)msg.carr;
+        info.carrlvl = (int)msg.carrlvl;
+        info.sex = msg.sex;
+        info.level = msg.level;
+        info.camp = msg.camp;
 
         if (msg.equip != null)
         {
@@ -239,7 +245,7 @@ public class teamprefab : MonoBehaviour
                     }
                     else
                     {
-                        if (PlayerManager.chks.attchk(PlayerManager.characterInfo, t["attchk"]._arr[0]))
+                        if (PlayerManager.chks.attchk(info, t["attchk"]._arr[0]))
                         {
                             t_item = t;
                             break;
@@ -272,7 +278,7 @@ public class teamprefab : MonoBehaviour
                     }
                     else
                     {
-                        if (PlayerManager.chks.attchk(PlayerManager.characterInfo, t["attchk"]._arr[0]))
+                        if (PlayerManager.chks.attchk(info, t["attchk"]._arr[0]))
                         {
                             t_item = t;
                             break;
