@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -605,6 +606,16 @@ namespace Game.Tests
             condition.SetCondition(CSEventConditionManager.EventType.aiMove, new object[] { "10", "20", "0.5" });
             Assert.False(condition.Check());
             PlayController.Instance.CacheTrans.position = new Vector3(10.2f, 3f, 19.8f);
+            Assert.True(condition.Check());
+
+            var culture = CultureInfo.CurrentCulture;                      // walk to (10, 20) within 0.5 on a device
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");         // whose locale writes 0,5
+            condition = new CSEventConditionManager();
+            condition.SetCondition(CSEventConditionManager.EventType.moveto, new object[] { "10", "20", "0.5" });
+            CultureInfo.CurrentCulture = culture;
+            PlayController.Instance.CacheTrans.position = new Vector3(12f, 0f, 20f);
+            Assert.False(condition.Check());
+            PlayController.Instance.CacheTrans.position = new Vector3(10.2f, 0f, 19.8f);
             Assert.True(condition.Check());
 
             condition = new CSEventConditionManager();                   // the talk's sound to its end
