@@ -363,6 +363,13 @@ namespace Game.Tests
                 Assert.Equal(0u, sent.is_rand);
                 Assert.True(effect.CampParent.activeInHierarchy);
                 Assert.Equal("正", effect.CampSprite.spriteName);
+
+                Pad("_WuxunPanel", "UI/Pad_wuxun");                    // an advance (武勋) answered while it plays
+                Frames(0.5f);
+                var up = new s2c_ply_msg { tp = 10, nobpt = 120 };
+                Assert.Equal(1, Dispatcher.Dispatch(Dispatcher.Decode(s2c_ply_msg.t_msg_type, up.writebyte())));
+                Frames(3f);
+                Assert.False(effect.CampParent.activeInHierarchy);       // the camp effect still ends
                 NoErrors();
             }
         }
