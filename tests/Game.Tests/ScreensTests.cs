@@ -154,7 +154,9 @@ namespace Game.Tests
               ""security"": { ""type"": 1, ""key"": ""abc123"" }, ""requests"": [ " + ItemsTests.LoginAndRole.Replace(@"[""uint"", 4, 1], [""uint"", 32, 0]", @"[""uint"", 4, 0], [""uint"", 32, 0]")
                 .Replace(@"[""bool"", false], [""bool"", false]", @"[""bool"", true], [""uint"", 8, 1], [""uint"", 32, 1], [""bool"", false], [""bool"", false]") + @"   // owns look 1, unworn
               { ""type"": 10022, ""send"": [ " + ItemsTests.MapChange + ", " + ItemsTests.BagList((801, 60001, 12), (802, 60101, 3), (803, 20002, 1)) + ", " + Ply(("tp", 10), ("noblv", 3), ("nobpt", 120)) + @",
-                " + Marry + @", { ""type"": 50167, ""name"": ""s2c_marry_res"", ""fields"": [ [""uint"", 5, 9], [""bool"", true], [""uint"", 24, 20002] ] },   // married, then divorced
+                " + Marry + @", { ""type"": 50167, ""name"": ""s2c_marry_res"", ""fields"": [ [""uint"", 5, 6], [""present""], [""int"", 8, 3], [""absent""], [""uint"", 24, 100],
+                    [""present""], [""uint"", 10, 1], [""present""], [""uint"", 10, 1], [""absent""] ] },   // again, with no dialogue log at all
+                { ""type"": 50167, ""name"": ""s2c_marry_res"", ""fields"": [ [""uint"", 5, 9], [""bool"", true], [""uint"", 24, 20002] ] },   // married, then divorced
                 { ""type"": 50167, ""name"": ""s2c_marry_res"", ""fields"": [ [""uint"", 5, 9], [""bool"", false], [""uint"", 24, 20002] ] }, " + lines + @" ] },
               { ""type"": 10040, ""when"": [ [""int"", 8, 86], [""uint"", 8, 1] ], ""send"": [ " + Ply(("tp", 86), ("subtp", 1)).Replace(@"[""absent""], [""absent""] ]",
                 @"[""present""], [""uint"", 16, 1], [""present""], [""uint"", 32, 3003], [""uint"", 32, 0], [""uint"", 8, 0], [""absent""] ]") + @" ] },   // 山贼头目 alive
