@@ -473,6 +473,8 @@ namespace Game.Tests
                 Pad("_effectManager", "UI/EffectManager");
                 pad.ShowSheild();
                 Assert.Equal("", pad.shield_pt.text);                       // nothing from the server yet
+                Shield(0, 0, 0);                                            // no line yet: activating line 1 asks its line_cost
+                Assert.EndsWith("(0/1)", pad.lvlNeedType.text);
                 Shield(1, 1, 5);
                 Assert.Equal("5/[47e517]10", pad.shield_pt.text);           // svr_general pro_shield 1, level 1: 10 points
                 Assert.Equal(0.5f, pad.shield_pt_progress.value, 3);
