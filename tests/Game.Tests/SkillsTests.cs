@@ -311,8 +311,8 @@ namespace Game.Tests
         /// <summary>
         /// The server stand-in for the run: one level-60 warrior. Asked for his skills it lists them (横扫千军 and 破军斩
         /// from book 501, which go on the bar), fills his mana (a level message), brings a grey wolf 3 m away, teaches
-        /// 战意冲天 and puts on the pet look; leveling 横扫千军 answers its cost and level 2; a cast answers its mana. (Book 501
-        /// asks the manual 1001, which he lacks.)
+        /// 战意冲天 and puts on the pet look (a state's end for a monster not in sight comes before the wolf); leveling
+        /// 横扫千军 answers its cost and level 2; a cast answers its mana. (Book 501 asks the manual 1001, which he lacks.)
         /// </summary>
         static string RunScript()
         {
@@ -328,6 +328,7 @@ namespace Game.Tests
                 { ""type"": 10032, ""send"": [ " + Wire(skills) + @",
                   { ""type"": 50060, ""name"": ""s2c_lvl_up"", ""fields"": [ [""uint"", 12, 7], [""uint"", 10, 60], [""present""],
                     [""uint"", 32, 0], [""uint"", 32, 1000], [""uint"", 24, 500], [""uint"", 32, 0], [""uint"", 16, 0], [""int"", 32, 0], [""absent"", 1] ] },
+                  " + Wire(new s2c_rmv_state { iid = 52, ids = new List<uint> { 301 } }) + @",
                   { ""type"": 50055, ""name"": ""s2c_monster_enter_zone"", ""fields"": [ [""uint"", 7, 1],
                     [""uint"", 16, 3001], [""uint"", 10, 3], [""uint"", 12, 51], [""uint"", 15, 5300], [""uint"", 15, 4000],
                     [""uint"", 10, 300], [""uint"", 3, 0], [""uint"", 2, 0], [""uint"", 4, 0], [""bool"", false],
