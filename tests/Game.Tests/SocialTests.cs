@@ -527,7 +527,7 @@ namespace Game.Tests
         /// <summary>
         /// The server of the card/friend/rank run: the same login and map as RunScript, with a nobility rank (爵位 1) coming with
         /// the map change, and a chat line of 路人丁's; creating a team brings 路人甲 (hp 500/1000) and 路人丙 into it and 路人丁 and
-        /// 隊長戊 (team 9) into sight, whose info is answered; kicking answers 路人丙 leaving, promoting makes 路人甲 leader, adding a
+        /// 隊長戊 (team 9), whose info is answered, and 路人甲 into sight; kicking answers 路人丙 leaving, promoting makes 路人甲 leader, adding a
         /// friend adds 路人甲, blacklisting 路人丁 adds him and pushes 路人丙 as an enemy; the friend list asked for holds 好友乙 (online)
         /// the first time, then 好友乙 and 路人甲 (offline), the enemy list and blacklist are empty; published teams: 隊長戊's
         /// team 9, whose join request he refuses, as 路人丁 refuses the invitation; rank type 1 answers three rows (me third, self_idx 3), type 2 two (me first).
@@ -553,13 +553,16 @@ namespace Game.Tests
               { ""type"": 50138, ""name"": ""s2c_member_att_change"", ""fields"": [
                 [""present""], [""uint"", 24, 20002], [""present""], [""uint"", 32, 500], [""absent"", 1], [""present""], [""uint"", 32, 1000], [""absent"", 1],
                 [""present""], [""uint"", 10, 25], [""absent"", 1] ] },
-              { ""type"": 50901, ""name"": ""s2c_player_enter_zone"", ""fields"": [ [""present""], [""uint"", 16, 2],
+              { ""type"": 50901, ""name"": ""s2c_player_enter_zone"", ""fields"": [ [""present""], [""uint"", 16, 3],
                 [""uint"", 32, 9004], [""uint"", 32, 20004], [""str"", ""路人丁""], [""uint"", 16, 22], [""uint"", 4, 1], [""uint"", 2, 1], [""uint"", 4, 1],
                 [""uint"", 8, 0], [""uint"", 32, 5100], [""uint"", 32, 4000], [""uint"", 16, 300], [""int"", 32, 800], [""int"", 32, 800],
                 [""uint"", 32, 0], [""uint"", 8, 0], [""uint"", 8, 0], [""bool"", false], [""absent"", 2],
                 [""uint"", 32, 9005], [""uint"", 32, 20005], [""str"", ""隊長戊""], [""uint"", 16, 35], [""uint"", 4, 1], [""uint"", 2, 1], [""uint"", 4, 1],
                 [""uint"", 8, 0], [""uint"", 32, 5200], [""uint"", 32, 4000], [""uint"", 16, 300], [""int"", 32, 800], [""int"", 32, 800],
-                [""uint"", 32, 9], [""uint"", 8, 0], [""uint"", 8, 0], [""bool"", false], [""absent"", 2] ] } ] },
+                [""uint"", 32, 9], [""uint"", 8, 0], [""uint"", 8, 0], [""bool"", false], [""absent"", 2],
+                [""uint"", 32, 9002], [""uint"", 32, 20002], [""str"", ""路人甲""], [""uint"", 16, 25], [""uint"", 4, 2], [""uint"", 2, 1], [""uint"", 4, 1],
+                [""uint"", 8, 0], [""uint"", 32, 5000], [""uint"", 32, 4100], [""uint"", 16, 300], [""int"", 32, 500], [""int"", 32, 1000],
+                [""uint"", 32, 42], [""uint"", 8, 0], [""uint"", 8, 0], [""bool"", false], [""absent"", 2] ] } ] },
             { ""type"": 10036, ""name"": ""c2s_kick_team_member"", ""send"": [
               { ""type"": 50124, ""name"": ""s2c_leave_team"", ""fields"": [ [""uint"", 24, 20003], [""bool"", true] ] } ] },
             { ""type"": 10012, ""name"": ""c2s_change_team_leader"", ""send"": [
