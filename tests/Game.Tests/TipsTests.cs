@@ -123,6 +123,10 @@ namespace Game.Tests
             Assert.DoesNotContain("背包已滿", pop.labInfo.text);        // a message-box message is a dialog, not a floating line
             Assert.True(tips.ToolDialogTip.gameObject.activeSelf);
             Assert.Equal("背包已滿", tips.ToolDialogTip.labTitle.text);
+            tips.ShowPopTipMessage("{甲}", PopTipMsgType.SYSMSG_TYPE_MIDMSG);         // braces in a message are shown as they are
+            tips.ShowPopTipMessage("五", PopTipMsgType.SYSMSG_TYPE_MIDMSG);
+            Frames(1);
+            Assert.Equal("四\n{甲}\n五", pop.labInfo.text);
             Assert.Empty(_errors);
         }
 
