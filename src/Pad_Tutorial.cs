@@ -375,11 +375,11 @@ public class Pad_Tutorial : PadBase
                             if (boss == null || boss.IsLeave() || boss.isDead())
                             {
                                 //这样做是为了以后继续能够走全局怪物管理器的状态机，而不是像摄像机一样 ，重启吧
-                                MonsterManager.Instance.AddBossshowcamAction(uint.Parse(param[0]), float.Parse(param[1]));
+                                MonsterManager.Instance.AddBossshowcamAction(uint.Parse(param[0]), float.Parse(param[1], System.Globalization.CultureInfo.InvariantCulture));
                             }
                             else
                             {
-                                CameraEffectManager.Instance.SubCamera.BossShowCamera(uint.Parse(param[0]), float.Parse(param[1]), null, true);
+                                CameraEffectManager.Instance.SubCamera.BossShowCamera(uint.Parse(param[0]), float.Parse(param[1], System.Globalization.CultureInfo.InvariantCulture), null, true);
                             }
                         }
                     }
