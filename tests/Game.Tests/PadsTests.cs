@@ -13,7 +13,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The game's screens (issue 11): the pads opening and closing through PadBase, camp choice, the quiz, the shield,
+    /// The game's screens: the pads opening and closing through PadBase, camp choice, the quiz, the shield,
     /// the class transfer, the tutorial and its event conditions, VIP and recharge. The screens are the game's layouts
     /// (assets/Resources/UI) set on GUIManager as the map scene does; server messages are decoded from their wire form
     /// and dispatched as the network layer does; requests are read back from a loopback socket.

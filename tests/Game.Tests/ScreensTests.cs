@@ -10,7 +10,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The screens of issue 18 (bound into GUIManager by the map scene, stubs/Player MapScreens) reached from their callers:
+    /// The screens bound into GUIManager by the map scene (stubs/Player MapScreens), reached from their callers:
     /// the money bar, pushed messages and chat links (UrlTrigger "openui_…") in the running client; the branches those runs
     /// do not take through GUIManager.OpenWindow on the map scene the Player builds.
     /// </summary>
