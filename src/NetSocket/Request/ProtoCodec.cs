@@ -39,10 +39,10 @@ namespace NetSocket.Request
             if (v.can_get_lst != null)
             {
                 buff.write_uint((uint)v.can_get_lst.Count, 16);
-                foreach (msg_can_get_lst e12 in v.can_get_lst)
+                foreach (msg_can_get_lst item in v.can_get_lst)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_msg_can_get_lst(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_msg_can_get_lst(buff, item);
                 }
             }
         }
@@ -52,16 +52,16 @@ namespace NetSocket.Request
             msg_data_lst v = new msg_data_lst();
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                v.can_get_lst = new List<msg_can_get_lst>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                v.can_get_lst = new List<msg_can_get_lst>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    msg_can_get_lst e12 = null;
+                    msg_can_get_lst item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_msg_can_get_lst(buff);
+                        item = ProtoCodec.read_msg_can_get_lst(buff);
                     }
-                    v.can_get_lst.Add(e12);
+                    v.can_get_lst.Add(item);
                 }
             }
             return v;
@@ -142,10 +142,10 @@ namespace NetSocket.Request
             if (v.pkgs != null)
             {
                 buff.write_uint((uint)v.pkgs.Count, 16);
-                foreach (Pkgs e12 in v.pkgs)
+                foreach (Pkgs item in v.pkgs)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_Pkgs(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_Pkgs(buff, item);
                 }
             }
         }
@@ -156,16 +156,16 @@ namespace NetSocket.Request
             v.cnt = buff.read_uint(16);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                v.pkgs = new List<Pkgs>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                v.pkgs = new List<Pkgs>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    Pkgs e12 = null;
+                    Pkgs item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_Pkgs(buff);
+                        item = ProtoCodec.read_Pkgs(buff);
                     }
-                    v.pkgs.Add(e12);
+                    v.pkgs.Add(item);
                 }
             }
             return v;
@@ -251,10 +251,10 @@ namespace NetSocket.Request
             if (v.fbvip_awd != null)
             {
                 buff.write_uint((uint)v.fbvip_awd.Count, 16);
-                foreach (fbvip_awd e12 in v.fbvip_awd)
+                foreach (fbvip_awd item in v.fbvip_awd)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_fbvip_awd(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_fbvip_awd(buff, item);
                 }
             }
             buff.write_uint(v.expire, 32);
@@ -262,10 +262,10 @@ namespace NetSocket.Request
             if (v.lvlcnt != null)
             {
                 buff.write_uint((uint)v.lvlcnt.Count, 16);
-                foreach (level_data e12 in v.lvlcnt)
+                foreach (level_data item in v.lvlcnt)
                 {
-                    buff.write_int(e12.ltpid, 32);
-                    buff.write_int(e12.cnt, 32);
+                    buff.write_int(item.ltpid, 32);
+                    buff.write_int(item.cnt, 32);
                 }
             }
         }
@@ -277,16 +277,16 @@ namespace NetSocket.Request
             v.respawn = buff.read_uint(16);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                v.fbvip_awd = new List<fbvip_awd>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                v.fbvip_awd = new List<fbvip_awd>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    fbvip_awd e12 = null;
+                    fbvip_awd item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_fbvip_awd(buff);
+                        item = ProtoCodec.read_fbvip_awd(buff);
                     }
-                    v.fbvip_awd.Add(e12);
+                    v.fbvip_awd.Add(item);
                 }
             }
             if (buff.read_bits_available() >= 32)
@@ -295,14 +295,14 @@ namespace NetSocket.Request
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                v.lvlcnt = new List<level_data>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                v.lvlcnt = new List<level_data>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    level_data e12 = new level_data();
-                    e12.ltpid = buff.read_int(32);
-                    e12.cnt = buff.read_int(32);
-                    v.lvlcnt.Add(e12);
+                    level_data item = new level_data();
+                    item.ltpid = buff.read_int(32);
+                    item.cnt = buff.read_int(32);
+                    v.lvlcnt.Add(item);
                 }
             }
             return v;
@@ -428,17 +428,17 @@ namespace NetSocket.Request
             festact v = new festact();
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
+                uint count = buff.read_uint(16);
                 v.tar = new Dictionary<uint, tar>();
-                for (uint i12 = 0; i12 < n12; i12++)
+                for (uint i = 0; i < count; i++)
                 {
-                    uint k12 = buff.read_uint(32);
-                    tar e12 = null;
+                    uint key = buff.read_uint(32);
+                    tar item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_tar(buff);
+                        item = ProtoCodec.read_tar(buff);
                     }
-                    v.tar[k12] = e12;
+                    v.tar[key] = item;
                 }
             }
             return v;
@@ -549,10 +549,10 @@ namespace NetSocket.Request
             if (v.stn != null)
             {
                 buff.write_uint((uint)v.stn.Count, 16);
-                foreach (StoneInfo e12 in v.stn)
+                foreach (StoneInfo item in v.stn)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_StoneInfo(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_StoneInfo(buff, item);
                 }
             }
             buff.write_uint(v.veriex_cnt, 3);
@@ -590,16 +590,16 @@ namespace NetSocket.Request
             v.flag = buff.read_uint(24);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                v.stn = new List<StoneInfo>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                v.stn = new List<StoneInfo>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    StoneInfo e12 = null;
+                    StoneInfo item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_StoneInfo(buff);
+                        item = ProtoCodec.read_StoneInfo(buff);
                     }
-                    v.stn.Add(e12);
+                    v.stn.Add(item);
                 }
             }
             v.veriex_cnt = buff.read_uint(3);
@@ -772,10 +772,10 @@ namespace NetSocket.Request
             if (v.state_par != null)
             {
                 buff.write_uint((uint)v.state_par.Count, 16);
-                foreach (msg_state_par e12 in v.state_par)
+                foreach (msg_state_par item in v.state_par)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_msg_state_par(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_msg_state_par(buff, item);
                 }
             }
         }
@@ -785,16 +785,16 @@ namespace NetSocket.Request
             msg_states v = new msg_states();
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                v.state_par = new List<msg_state_par>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                v.state_par = new List<msg_state_par>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    msg_state_par e12 = null;
+                    msg_state_par item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_msg_state_par(buff);
+                        item = ProtoCodec.read_msg_state_par(buff);
                     }
-                    v.state_par.Add(e12);
+                    v.state_par.Add(item);
                 }
             }
             return v;
@@ -847,9 +847,9 @@ namespace NetSocket.Request
             if (v.eqp != null)
             {
                 buff.write_uint((uint)v.eqp.Count, 16);
-                foreach (uint e12 in v.eqp)
+                foreach (uint item in v.eqp)
                 {
-                    buff.write_uint(e12, 32);
+                    buff.write_uint(item, 32);
                 }
             }
             buff.write_bool(v.edu_equip != null);
@@ -872,12 +872,12 @@ namespace NetSocket.Request
             v.carrlvl = buff.read_uint(32);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                v.eqp = new List<uint>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                v.eqp = new List<uint>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    uint e12 = buff.read_uint(32);
-                    v.eqp.Add(e12);
+                    uint item = buff.read_uint(32);
+                    v.eqp.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
@@ -957,30 +957,30 @@ namespace NetSocket.Request
             if (v.ci != null)
             {
                 buff.write_uint((uint)v.ci.Count, 16);
-                foreach (BaseItemInfo e12 in v.ci)
+                foreach (BaseItemInfo item in v.ci)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_BaseItemInfo(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_BaseItemInfo(buff, item);
                 }
             }
             buff.write_bool(v.nci != null);
             if (v.nci != null)
             {
                 buff.write_uint((uint)v.nci.Count, 16);
-                foreach (BaseItemInfo e12 in v.nci)
+                foreach (BaseItemInfo item in v.nci)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_BaseItemInfo(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_BaseItemInfo(buff, item);
                 }
             }
             buff.write_bool(v.eqp != null);
             if (v.eqp != null)
             {
                 buff.write_uint((uint)v.eqp.Count, 16);
-                foreach (EquipInfo e12 in v.eqp)
+                foreach (EquipInfo item in v.eqp)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_EquipInfo(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_EquipInfo(buff, item);
                 }
             }
             buff.write_uint(v.total_cnt, 16);
@@ -989,10 +989,10 @@ namespace NetSocket.Request
             if (v.itm != null)
             {
                 buff.write_uint((uint)v.itm.Count, 16);
-                foreach (ItemInfo e12 in v.itm)
+                foreach (ItemInfo item in v.itm)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_ItemInfo(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_ItemInfo(buff, item);
                 }
             }
         }
@@ -1003,60 +1003,60 @@ namespace NetSocket.Request
             v.maxi = buff.read_uint(16);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                v.ci = new List<BaseItemInfo>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                v.ci = new List<BaseItemInfo>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    BaseItemInfo e12 = null;
+                    BaseItemInfo item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_BaseItemInfo(buff);
+                        item = ProtoCodec.read_BaseItemInfo(buff);
                     }
-                    v.ci.Add(e12);
+                    v.ci.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                v.nci = new List<BaseItemInfo>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                v.nci = new List<BaseItemInfo>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    BaseItemInfo e12 = null;
+                    BaseItemInfo item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_BaseItemInfo(buff);
+                        item = ProtoCodec.read_BaseItemInfo(buff);
                     }
-                    v.nci.Add(e12);
+                    v.nci.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                v.eqp = new List<EquipInfo>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                v.eqp = new List<EquipInfo>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    EquipInfo e12 = null;
+                    EquipInfo item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_EquipInfo(buff);
+                        item = ProtoCodec.read_EquipInfo(buff);
                     }
-                    v.eqp.Add(e12);
+                    v.eqp.Add(item);
                 }
             }
             v.total_cnt = buff.read_uint(16);
             v.begin_idx = buff.read_uint(16);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                v.itm = new List<ItemInfo>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                v.itm = new List<ItemInfo>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    ItemInfo e12 = null;
+                    ItemInfo item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_ItemInfo(buff);
+                        item = ProtoCodec.read_ItemInfo(buff);
                     }
-                    v.itm.Add(e12);
+                    v.itm.Add(item);
                 }
             }
             return v;
@@ -1138,20 +1138,20 @@ namespace NetSocket.Request
             if (v.km != null)
             {
                 buff.write_uint((uint)v.km.Count, 16);
-                foreach (km e12 in v.km)
+                foreach (km item in v.km)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_km(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_km(buff, item);
                 }
             }
             buff.write_bool(v.colm != null);
             if (v.colm != null)
             {
                 buff.write_uint((uint)v.colm.Count, 16);
-                foreach (colm e12 in v.colm)
+                foreach (colm item in v.colm)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_colm(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_colm(buff, item);
                 }
             }
             buff.write_uint(v.cnt, 32);
@@ -1171,30 +1171,30 @@ namespace NetSocket.Request
             v.cntleft = buff.read_uint(32);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                v.km = new List<km>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                v.km = new List<km>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    km e12 = null;
+                    km item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_km(buff);
+                        item = ProtoCodec.read_km(buff);
                     }
-                    v.km.Add(e12);
+                    v.km.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                v.colm = new List<colm>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                v.colm = new List<colm>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    colm e12 = null;
+                    colm item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_colm(buff);
+                        item = ProtoCodec.read_colm(buff);
                     }
-                    v.colm.Add(e12);
+                    v.colm.Add(item);
                 }
             }
             v.cnt = buff.read_uint(32);
@@ -1249,10 +1249,10 @@ namespace NetSocket.Request
             if (v.tar != null)
             {
                 buff.write_uint((uint)v.tar.Count, 16);
-                foreach (tar e12 in v.tar)
+                foreach (tar item in v.tar)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_tar(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_tar(buff, item);
                 }
             }
         }
@@ -1263,16 +1263,16 @@ namespace NetSocket.Request
             v.id = buff.read_uint(32);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                v.tar = new List<tar>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                v.tar = new List<tar>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    tar e12 = null;
+                    tar item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_tar(buff);
+                        item = ProtoCodec.read_tar(buff);
                     }
-                    v.tar.Add(e12);
+                    v.tar.Add(item);
                 }
             }
             return v;
@@ -1287,10 +1287,10 @@ namespace NetSocket.Request
             if (v._rnkary != null)
             {
                 buff.write_uint((uint)v._rnkary.Count, 16);
-                foreach (rnkary e12 in v._rnkary)
+                foreach (rnkary item in v._rnkary)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_rnkary(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_rnkary(buff, item);
                 }
             }
             buff.write_uint(v.self_idx, 32);
@@ -1299,29 +1299,29 @@ namespace NetSocket.Request
             if (v.gotawdValue != null)
             {
                 buff.write_uint((uint)v.gotawdValue.Count, 16);
-                foreach (uint e12 in v.gotawdValue)
+                foreach (uint item in v.gotawdValue)
                 {
-                    buff.write_uint(e12, 32);
+                    buff.write_uint(item, 32);
                 }
             }
             buff.write_bool(v.finAwdState != null);
             if (v.finAwdState != null)
             {
                 buff.write_uint((uint)v.finAwdState.Count, 16);
-                foreach (first_mode e12 in v.finAwdState)
+                foreach (first_mode item in v.finAwdState)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_first_mode(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_first_mode(buff, item);
                 }
             }
             buff.write_bool(v.encAwdState != null);
             if (v.encAwdState != null)
             {
                 buff.write_uint((uint)v.encAwdState.Count, 16);
-                foreach (first_mode e12 in v.encAwdState)
+                foreach (first_mode item in v.encAwdState)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_first_mode(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_first_mode(buff, item);
                 }
             }
             buff.write_int(v.self_ybs, 32);
@@ -1335,56 +1335,56 @@ namespace NetSocket.Request
             v.gotawd = buff.read_bool();
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                v._rnkary = new List<rnkary>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                v._rnkary = new List<rnkary>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    rnkary e12 = null;
+                    rnkary item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_rnkary(buff);
+                        item = ProtoCodec.read_rnkary(buff);
                     }
-                    v._rnkary.Add(e12);
+                    v._rnkary.Add(item);
                 }
             }
             v.self_idx = buff.read_uint(32);
             v.ractid = buff.read_uint(32);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                v.gotawdValue = new List<uint>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                v.gotawdValue = new List<uint>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    uint e12 = buff.read_uint(32);
-                    v.gotawdValue.Add(e12);
+                    uint item = buff.read_uint(32);
+                    v.gotawdValue.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                v.finAwdState = new List<first_mode>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                v.finAwdState = new List<first_mode>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    first_mode e12 = null;
+                    first_mode item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_first_mode(buff);
+                        item = ProtoCodec.read_first_mode(buff);
                     }
-                    v.finAwdState.Add(e12);
+                    v.finAwdState.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                v.encAwdState = new List<first_mode>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                v.encAwdState = new List<first_mode>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    first_mode e12 = null;
+                    first_mode item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_first_mode(buff);
+                        item = ProtoCodec.read_first_mode(buff);
                     }
-                    v.encAwdState.Add(e12);
+                    v.encAwdState.Add(item);
                 }
             }
             v.self_ybs = buff.read_int(32);
@@ -1436,19 +1436,19 @@ namespace NetSocket.Request
             if (v.gotawd_arr != null)
             {
                 buff.write_uint((uint)v.gotawd_arr.Count, 16);
-                foreach (uint e12 in v.gotawd_arr)
+                foreach (uint item in v.gotawd_arr)
                 {
-                    buff.write_uint(e12, 32);
+                    buff.write_uint(item, 32);
                 }
             }
             buff.write_bool(v.rnkary != null);
             if (v.rnkary != null)
             {
                 buff.write_uint((uint)v.rnkary.Count, 16);
-                foreach (rnkary e12 in v.rnkary)
+                foreach (rnkary item in v.rnkary)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_rnkary(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_rnkary(buff, item);
                 }
             }
             buff.write_uint(v.self_idx, 32);
@@ -1463,26 +1463,26 @@ namespace NetSocket.Request
             v.gotawd = buff.read_bool();
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                v.gotawd_arr = new List<uint>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                v.gotawd_arr = new List<uint>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    uint e12 = buff.read_uint(32);
-                    v.gotawd_arr.Add(e12);
+                    uint item = buff.read_uint(32);
+                    v.gotawd_arr.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                v.rnkary = new List<rnkary>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                v.rnkary = new List<rnkary>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    rnkary e12 = null;
+                    rnkary item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_rnkary(buff);
+                        item = ProtoCodec.read_rnkary(buff);
                     }
-                    v.rnkary.Add(e12);
+                    v.rnkary.Add(item);
                 }
             }
             v.self_idx = buff.read_uint(32);
@@ -1657,9 +1657,9 @@ namespace NetSocket.Request
             if (v.criatk != null)
             {
                 buff.write_uint((uint)v.criatk.Count, 16);
-                foreach (uint e12 in v.criatk)
+                foreach (uint item in v.criatk)
                 {
-                    buff.write_uint(e12, 32);
+                    buff.write_uint(item, 32);
                 }
             }
             buff.write_bool(v.dobdmg);
@@ -1677,12 +1677,12 @@ namespace NetSocket.Request
             v.sid = buff.read_uint(32);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                v.criatk = new List<uint>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                v.criatk = new List<uint>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    uint e12 = buff.read_uint(32);
-                    v.criatk.Add(e12);
+                    uint item = buff.read_uint(32);
+                    v.criatk.Add(item);
                 }
             }
             v.dobdmg = buff.read_bool();

@@ -65,10 +65,10 @@ namespace NetSocket.Request
             if (this.pkgs != null)
             {
                 buff.write_uint((uint)this.pkgs.Count, 16);
-                foreach (Pkgs e12 in this.pkgs)
+                foreach (Pkgs item in this.pkgs)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_Pkgs(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_Pkgs(buff, item);
                 }
             }
             buff.write_uint(this.ltpid, 32);
@@ -86,9 +86,9 @@ namespace NetSocket.Request
             if (this.offline_robot_pick_qual != null)
             {
                 buff.write_uint((uint)this.offline_robot_pick_qual.Count, 16);
-                foreach (uint e12 in this.offline_robot_pick_qual)
+                foreach (uint item in this.offline_robot_pick_qual)
                 {
-                    buff.write_uint(e12, 8);
+                    buff.write_uint(item, 8);
                 }
             }
             buff.write_int(this.offline_robot_respawn, 2);
@@ -101,10 +101,10 @@ namespace NetSocket.Request
             if (this.ques != null)
             {
                 buff.write_uint((uint)this.ques.Count, 16);
-                foreach (msg_ques e12 in this.ques)
+                foreach (msg_ques item in this.ques)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_msg_ques(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_msg_ques(buff, item);
                 }
             }
             buff.write_uint(this.self_level_iid, 32);
@@ -128,16 +128,16 @@ namespace NetSocket.Request
             this.cnt = buff.read_uint(16);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.pkgs = new List<Pkgs>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.pkgs = new List<Pkgs>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    Pkgs e12 = null;
+                    Pkgs item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_Pkgs(buff);
+                        item = ProtoCodec.read_Pkgs(buff);
                     }
-                    this.pkgs.Add(e12);
+                    this.pkgs.Add(item);
                 }
             }
             this.ltpid = buff.read_uint(32);
@@ -153,12 +153,12 @@ namespace NetSocket.Request
             this.offline_robot_buyhp = buff.read_int(2);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.offline_robot_pick_qual = new List<uint>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.offline_robot_pick_qual = new List<uint>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    uint e12 = buff.read_uint(8);
-                    this.offline_robot_pick_qual.Add(e12);
+                    uint item = buff.read_uint(8);
+                    this.offline_robot_pick_qual.Add(item);
                 }
             }
             this.offline_robot_respawn = buff.read_int(2);
@@ -169,16 +169,16 @@ namespace NetSocket.Request
             this.isbnd = buff.read_bool();
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.ques = new List<msg_ques>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.ques = new List<msg_ques>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    msg_ques e12 = null;
+                    msg_ques item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_msg_ques(buff);
+                        item = ProtoCodec.read_msg_ques(buff);
                     }
-                    this.ques.Add(e12);
+                    this.ques.Add(item);
                 }
             }
             this.self_level_iid = buff.read_uint(32);

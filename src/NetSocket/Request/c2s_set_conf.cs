@@ -27,10 +27,10 @@ namespace NetSocket.Request
             if (this.quickbar != null)
             {
                 buff.write_uint((uint)this.quickbar.Count, 16);
-                foreach (msg_quickbar e12 in this.quickbar)
+                foreach (msg_quickbar item in this.quickbar)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_msg_quickbar(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_msg_quickbar(buff, item);
                 }
             }
             ms.Write(buff);
@@ -42,16 +42,16 @@ namespace NetSocket.Request
             base.readbyte(buff);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.quickbar = new List<msg_quickbar>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.quickbar = new List<msg_quickbar>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    msg_quickbar e12 = null;
+                    msg_quickbar item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_msg_quickbar(buff);
+                        item = ProtoCodec.read_msg_quickbar(buff);
                     }
-                    this.quickbar.Add(e12);
+                    this.quickbar.Add(item);
                 }
             }
             return this;

@@ -30,10 +30,10 @@ namespace NetSocket.Request
             if (this.states != null)
             {
                 buff.write_uint((uint)this.states.Count, 16);
-                foreach (msg_state_par e12 in this.states)
+                foreach (msg_state_par item in this.states)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_msg_state_par(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_msg_state_par(buff, item);
                 }
             }
             ms.Write(buff);
@@ -46,16 +46,16 @@ namespace NetSocket.Request
             this.iid = buff.read_uint(32);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.states = new List<msg_state_par>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.states = new List<msg_state_par>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    msg_state_par e12 = null;
+                    msg_state_par item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_msg_state_par(buff);
+                        item = ProtoCodec.read_msg_state_par(buff);
                     }
-                    this.states.Add(e12);
+                    this.states.Add(item);
                 }
             }
             return this;

@@ -36,10 +36,10 @@ namespace NetSocket.Request
             if (this.w_hexp_rnks != null)
             {
                 buff.write_uint((uint)this.w_hexp_rnks.Count, 16);
-                foreach (msg_w_hexp_rnk e12 in this.w_hexp_rnks)
+                foreach (msg_w_hexp_rnk item in this.w_hexp_rnks)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_msg_w_hexp_rnk(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_msg_w_hexp_rnk(buff, item);
                 }
             }
             ms.Write(buff);
@@ -55,16 +55,16 @@ namespace NetSocket.Request
             this.selfidx = buff.read_int(16);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.w_hexp_rnks = new List<msg_w_hexp_rnk>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.w_hexp_rnks = new List<msg_w_hexp_rnk>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    msg_w_hexp_rnk e12 = null;
+                    msg_w_hexp_rnk item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_msg_w_hexp_rnk(buff);
+                        item = ProtoCodec.read_msg_w_hexp_rnk(buff);
                     }
-                    this.w_hexp_rnks.Add(e12);
+                    this.w_hexp_rnks.Add(item);
                 }
             }
             return this;

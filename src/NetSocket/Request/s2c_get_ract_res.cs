@@ -70,20 +70,20 @@ namespace NetSocket.Request
             if (this.awdacts != null)
             {
                 buff.write_uint((uint)this.awdacts.Count, 16);
-                foreach (awdacts e12 in this.awdacts)
+                foreach (awdacts item in this.awdacts)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_awdacts(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_awdacts(buff, item);
                 }
             }
             buff.write_bool(this.target_acts != null);
             if (this.target_acts != null)
             {
                 buff.write_uint((uint)this.target_acts.Count, 16);
-                foreach (awdacts e12 in this.target_acts)
+                foreach (awdacts item in this.target_acts)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_awdacts(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_awdacts(buff, item);
                 }
             }
             buff.write_bool(this.ybract != null);
@@ -96,78 +96,78 @@ namespace NetSocket.Request
             if (this.gotawd != null)
             {
                 buff.write_uint((uint)this.gotawd.Count, 16);
-                foreach (uint e12 in this.gotawd)
+                foreach (uint item in this.gotawd)
                 {
-                    buff.write_uint(e12, 32);
+                    buff.write_uint(item, 32);
                 }
             }
             buff.write_bool(this.encAwdState != null);
             if (this.encAwdState != null)
             {
                 buff.write_uint((uint)this.encAwdState.Count, 16);
-                foreach (first_mode e12 in this.encAwdState)
+                foreach (first_mode item in this.encAwdState)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_first_mode(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_first_mode(buff, item);
                 }
             }
             buff.write_bool(this.finAwdState != null);
             if (this.finAwdState != null)
             {
                 buff.write_uint((uint)this.finAwdState.Count, 16);
-                foreach (first_mode e12 in this.finAwdState)
+                foreach (first_mode item in this.finAwdState)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_first_mode(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_first_mode(buff, item);
                 }
             }
             buff.write_bool(this.maxply != null);
             if (this.maxply != null)
             {
                 buff.write_uint((uint)this.maxply.Count, 16);
-                foreach (maxply e12 in this.maxply)
+                foreach (maxply item in this.maxply)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_maxply(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_maxply(buff, item);
                 }
             }
             buff.write_bool(this.shoppingact != null);
             if (this.shoppingact != null)
             {
                 buff.write_uint((uint)this.shoppingact.Count, 16);
-                foreach (shoppingact e12 in this.shoppingact)
+                foreach (shoppingact item in this.shoppingact)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_shoppingact(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_shoppingact(buff, item);
                 }
             }
             buff.write_bool(this.pls != null);
             if (this.pls != null)
             {
                 buff.write_uint((uint)this.pls.Count, 16);
-                foreach (pls e12 in this.pls)
+                foreach (pls item in this.pls)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_pls(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_pls(buff, item);
                 }
             }
             buff.write_bool(this.rnk_pls != null);
             if (this.rnk_pls != null)
             {
                 buff.write_uint((uint)this.rnk_pls.Count, 16);
-                foreach (pls e12 in this.rnk_pls)
+                foreach (pls item in this.rnk_pls)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_pls(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_pls(buff, item);
                 }
             }
             buff.write_bool(this.top != null);
             if (this.top != null)
             {
                 buff.write_uint((uint)this.top.Count, 16);
-                foreach (top e12 in this.top)
+                foreach (top item in this.top)
                 {
-                    ProtoCodec.write_top(buff, e12);
+                    ProtoCodec.write_top(buff, item);
                 }
             }
             ms.Write(buff);
@@ -194,30 +194,30 @@ namespace NetSocket.Request
             this.type = buff.read_str();
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.awdacts = new List<awdacts>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.awdacts = new List<awdacts>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    awdacts e12 = null;
+                    awdacts item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_awdacts(buff);
+                        item = ProtoCodec.read_awdacts(buff);
                     }
-                    this.awdacts.Add(e12);
+                    this.awdacts.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.target_acts = new List<awdacts>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.target_acts = new List<awdacts>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    awdacts e12 = null;
+                    awdacts item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_awdacts(buff);
+                        item = ProtoCodec.read_awdacts(buff);
                     }
-                    this.target_acts.Add(e12);
+                    this.target_acts.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
@@ -234,106 +234,106 @@ namespace NetSocket.Request
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.gotawd = new List<uint>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.gotawd = new List<uint>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    uint e12 = buff.read_uint(32);
-                    this.gotawd.Add(e12);
+                    uint item = buff.read_uint(32);
+                    this.gotawd.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.encAwdState = new List<first_mode>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.encAwdState = new List<first_mode>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    first_mode e12 = null;
+                    first_mode item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_first_mode(buff);
+                        item = ProtoCodec.read_first_mode(buff);
                     }
-                    this.encAwdState.Add(e12);
+                    this.encAwdState.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.finAwdState = new List<first_mode>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.finAwdState = new List<first_mode>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    first_mode e12 = null;
+                    first_mode item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_first_mode(buff);
+                        item = ProtoCodec.read_first_mode(buff);
                     }
-                    this.finAwdState.Add(e12);
+                    this.finAwdState.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.maxply = new List<maxply>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.maxply = new List<maxply>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    maxply e12 = null;
+                    maxply item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_maxply(buff);
+                        item = ProtoCodec.read_maxply(buff);
                     }
-                    this.maxply.Add(e12);
+                    this.maxply.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.shoppingact = new List<shoppingact>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.shoppingact = new List<shoppingact>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    shoppingact e12 = null;
+                    shoppingact item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_shoppingact(buff);
+                        item = ProtoCodec.read_shoppingact(buff);
                     }
-                    this.shoppingact.Add(e12);
+                    this.shoppingact.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.pls = new List<pls>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.pls = new List<pls>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    pls e12 = null;
+                    pls item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_pls(buff);
+                        item = ProtoCodec.read_pls(buff);
                     }
-                    this.pls.Add(e12);
+                    this.pls.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.rnk_pls = new List<pls>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.rnk_pls = new List<pls>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    pls e12 = null;
+                    pls item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_pls(buff);
+                        item = ProtoCodec.read_pls(buff);
                     }
-                    this.rnk_pls.Add(e12);
+                    this.rnk_pls.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.top = new List<top>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.top = new List<top>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    top e12 = ProtoCodec.read_top(buff);
-                    this.top.Add(e12);
+                    top item = ProtoCodec.read_top(buff);
+                    this.top.Add(item);
                 }
             }
             return this;

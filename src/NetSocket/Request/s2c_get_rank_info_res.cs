@@ -42,10 +42,10 @@ namespace NetSocket.Request
             if (this.infos != null)
             {
                 buff.write_uint((uint)this.infos.Count, 16);
-                foreach (msg_rank_info e12 in this.infos)
+                foreach (msg_rank_info item in this.infos)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_msg_rank_info(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_msg_rank_info(buff, item);
                 }
             }
             ms.Write(buff);
@@ -64,16 +64,16 @@ namespace NetSocket.Request
             this.arenaid = buff.read_uint(32);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.infos = new List<msg_rank_info>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.infos = new List<msg_rank_info>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    msg_rank_info e12 = null;
+                    msg_rank_info item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_msg_rank_info(buff);
+                        item = ProtoCodec.read_msg_rank_info(buff);
                     }
-                    this.infos.Add(e12);
+                    this.infos.Add(item);
                 }
             }
             return this;

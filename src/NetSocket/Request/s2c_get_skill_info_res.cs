@@ -31,40 +31,40 @@ namespace NetSocket.Request
             if (this.skills != null)
             {
                 buff.write_uint((uint)this.skills.Count, 16);
-                foreach (skillsInfo e12 in this.skills)
+                foreach (skillsInfo item in this.skills)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_skillsInfo(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_skillsInfo(buff, item);
                 }
             }
             buff.write_bool(this.books != null);
             if (this.books != null)
             {
                 buff.write_uint((uint)this.books.Count, 16);
-                foreach (skillbooks e12 in this.books)
+                foreach (skillbooks item in this.books)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_skillbooks(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_skillbooks(buff, item);
                 }
             }
             buff.write_bool(this.eqp_add_skill_lvl != null);
             if (this.eqp_add_skill_lvl != null)
             {
                 buff.write_uint((uint)this.eqp_add_skill_lvl.Count, 16);
-                foreach (eqp_add_skill_lvl e12 in this.eqp_add_skill_lvl)
+                foreach (eqp_add_skill_lvl item in this.eqp_add_skill_lvl)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_eqp_add_skill_lvl(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_eqp_add_skill_lvl(buff, item);
                 }
             }
             buff.write_bool(this.stone_add_skill_lvl != null);
             if (this.stone_add_skill_lvl != null)
             {
                 buff.write_uint((uint)this.stone_add_skill_lvl.Count, 16);
-                foreach (stone_add_skill_lvl e12 in this.stone_add_skill_lvl)
+                foreach (stone_add_skill_lvl item in this.stone_add_skill_lvl)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_stone_add_skill_lvl(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_stone_add_skill_lvl(buff, item);
                 }
             }
             ms.Write(buff);
@@ -76,58 +76,58 @@ namespace NetSocket.Request
             base.readbyte(buff);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.skills = new List<skillsInfo>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.skills = new List<skillsInfo>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    skillsInfo e12 = null;
+                    skillsInfo item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_skillsInfo(buff);
+                        item = ProtoCodec.read_skillsInfo(buff);
                     }
-                    this.skills.Add(e12);
+                    this.skills.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.books = new List<skillbooks>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.books = new List<skillbooks>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    skillbooks e12 = null;
+                    skillbooks item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_skillbooks(buff);
+                        item = ProtoCodec.read_skillbooks(buff);
                     }
-                    this.books.Add(e12);
+                    this.books.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.eqp_add_skill_lvl = new List<eqp_add_skill_lvl>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.eqp_add_skill_lvl = new List<eqp_add_skill_lvl>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    eqp_add_skill_lvl e12 = null;
+                    eqp_add_skill_lvl item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_eqp_add_skill_lvl(buff);
+                        item = ProtoCodec.read_eqp_add_skill_lvl(buff);
                     }
-                    this.eqp_add_skill_lvl.Add(e12);
+                    this.eqp_add_skill_lvl.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.stone_add_skill_lvl = new List<stone_add_skill_lvl>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.stone_add_skill_lvl = new List<stone_add_skill_lvl>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    stone_add_skill_lvl e12 = null;
+                    stone_add_skill_lvl item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_stone_add_skill_lvl(buff);
+                        item = ProtoCodec.read_stone_add_skill_lvl(buff);
                     }
-                    this.stone_add_skill_lvl.Add(e12);
+                    this.stone_add_skill_lvl.Add(item);
                 }
             }
             return this;

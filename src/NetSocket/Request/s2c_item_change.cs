@@ -28,10 +28,10 @@ namespace NetSocket.Request
             if (this.temprepoitmidx != null)
             {
                 buff.write_uint((uint)this.temprepoitmidx.Count, 16);
-                foreach (itmidx e12 in this.temprepoitmidx)
+                foreach (itmidx item in this.temprepoitmidx)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_itmidx(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_itmidx(buff, item);
                 }
             }
             ms.Write(buff);
@@ -43,16 +43,16 @@ namespace NetSocket.Request
             base.readbyte(buff);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.temprepoitmidx = new List<itmidx>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.temprepoitmidx = new List<itmidx>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    itmidx e12 = null;
+                    itmidx item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_itmidx(buff);
+                        item = ProtoCodec.read_itmidx(buff);
                     }
-                    this.temprepoitmidx.Add(e12);
+                    this.temprepoitmidx.Add(item);
                 }
             }
             return this;

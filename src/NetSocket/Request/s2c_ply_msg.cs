@@ -160,10 +160,10 @@ namespace NetSocket.Request
             if (this.misacept != null)
             {
                 buff.write_uint((uint)this.misacept.Count, 16);
-                foreach (misacept e12 in this.misacept)
+                foreach (misacept item in this.misacept)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_misacept(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_misacept(buff, item);
                 }
             }
             buff.write_bool(this.is_reset_signday);
@@ -172,10 +172,10 @@ namespace NetSocket.Request
             if (this.lvlshare != null)
             {
                 buff.write_uint((uint)this.lvlshare.Count, 16);
-                foreach (msg_lvlshare e12 in this.lvlshare)
+                foreach (msg_lvlshare item in this.lvlshare)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_msg_lvlshare(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_msg_lvlshare(buff, item);
                 }
             }
             buff.write_bool(this.is_reset_level);
@@ -190,10 +190,10 @@ namespace NetSocket.Request
             if (this.logs != null)
             {
                 buff.write_uint((uint)this.logs.Count, 16);
-                foreach (msg_invest_logs e12 in this.logs)
+                foreach (msg_invest_logs item in this.logs)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_msg_invest_logs(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_msg_invest_logs(buff, item);
                 }
             }
             buff.write_uint(this.start_time, 32);
@@ -201,9 +201,9 @@ namespace NetSocket.Request
             if (this.retget != null)
             {
                 buff.write_uint((uint)this.retget.Count, 16);
-                foreach (uint e12 in this.retget)
+                foreach (uint item in this.retget)
                 {
-                    buff.write_uint(e12, 16);
+                    buff.write_uint(item, 16);
                 }
             }
             buff.write_uint(this.retday, 16);
@@ -211,10 +211,10 @@ namespace NetSocket.Request
             if (this.noretbndyb != null)
             {
                 buff.write_uint((uint)this.noretbndyb.Count, 16);
-                foreach (msg_noretbndyb e12 in this.noretbndyb)
+                foreach (msg_noretbndyb item in this.noretbndyb)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_msg_noretbndyb(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_msg_noretbndyb(buff, item);
                 }
             }
             buff.write_int(this.offline_time, 32);
@@ -223,18 +223,18 @@ namespace NetSocket.Request
             if (this.chessawd != null)
             {
                 buff.write_uint((uint)this.chessawd.Count, 16);
-                foreach (uint e12 in this.chessawd)
+                foreach (uint item in this.chessawd)
                 {
-                    buff.write_uint(e12, 32);
+                    buff.write_uint(item, 32);
                 }
             }
             buff.write_bool(this.chess_awds != null);
             if (this.chess_awds != null)
             {
                 buff.write_uint((uint)this.chess_awds.Count, 16);
-                foreach (uint e12 in this.chess_awds)
+                foreach (uint item in this.chess_awds)
                 {
-                    buff.write_uint(e12, 32);
+                    buff.write_uint(item, 32);
                 }
             }
             buff.write_uint(this.step, 8);
@@ -245,20 +245,20 @@ namespace NetSocket.Request
             if (this.answer_list != null)
             {
                 buff.write_uint((uint)this.answer_list.Count, 16);
-                foreach (msg_answer_list e12 in this.answer_list)
+                foreach (msg_answer_list item in this.answer_list)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_msg_answer_list(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_msg_answer_list(buff, item);
                 }
             }
             buff.write_bool(this.sec_answer_list != null);
             if (this.sec_answer_list != null)
             {
                 buff.write_uint((uint)this.sec_answer_list.Count, 16);
-                foreach (msg_answer_list e12 in this.sec_answer_list)
+                foreach (msg_answer_list item in this.sec_answer_list)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_msg_answer_list(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_msg_answer_list(buff, item);
                 }
             }
             buff.write_uint(this.start_tm, 32);
@@ -277,10 +277,10 @@ namespace NetSocket.Request
             if (this.richmanlog != null)
             {
                 buff.write_uint((uint)this.richmanlog.Count, 16);
-                foreach (msg_richmanlog e12 in this.richmanlog)
+                foreach (msg_richmanlog item in this.richmanlog)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_msg_richmanlog(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_msg_richmanlog(buff, item);
                 }
             }
             buff.write_bool(this.isgot);
@@ -288,20 +288,20 @@ namespace NetSocket.Request
             if (this.ques != null)
             {
                 buff.write_uint((uint)this.ques.Count, 16);
-                foreach (msg_ques e12 in this.ques)
+                foreach (msg_ques item in this.ques)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_msg_ques(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_msg_ques(buff, item);
                 }
             }
             buff.write_bool(this.ques_itm != null);
             if (this.ques_itm != null)
             {
                 buff.write_uint((uint)this.ques_itm.Count, 16);
-                foreach (msg_itm e12 in this.ques_itm)
+                foreach (msg_itm item in this.ques_itm)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_msg_itm(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_msg_itm(buff, item);
                 }
             }
             buff.write_bool(this.need_marry_trans);
@@ -309,50 +309,50 @@ namespace NetSocket.Request
             if (this.app_act_data != null)
             {
                 buff.write_uint((uint)this.app_act_data.Count, 16);
-                foreach (msg_app_act e12 in this.app_act_data)
+                foreach (msg_app_act item in this.app_act_data)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_msg_app_act(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_msg_app_act(buff, item);
                 }
             }
             buff.write_bool(this.hf_act_data != null);
             if (this.hf_act_data != null)
             {
                 buff.write_uint((uint)this.hf_act_data.Count, 16);
-                foreach (msg_app_act e12 in this.hf_act_data)
+                foreach (msg_app_act item in this.hf_act_data)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_msg_app_act(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_msg_app_act(buff, item);
                 }
             }
             buff.write_bool(this.doubleexp != null);
             if (this.doubleexp != null)
             {
                 buff.write_uint((uint)this.doubleexp.Count, 16);
-                foreach (msg_app_act e12 in this.doubleexp)
+                foreach (msg_app_act item in this.doubleexp)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_msg_app_act(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_msg_app_act(buff, item);
                 }
             }
             buff.write_bool(this.dropitm != null);
             if (this.dropitm != null)
             {
                 buff.write_uint((uint)this.dropitm.Count, 16);
-                foreach (msg_app_act e12 in this.dropitm)
+                foreach (msg_app_act item in this.dropitm)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_msg_app_act(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_msg_app_act(buff, item);
                 }
             }
             buff.write_bool(this.add_probability != null);
             if (this.add_probability != null)
             {
                 buff.write_uint((uint)this.add_probability.Count, 16);
-                foreach (msg_app_act e12 in this.add_probability)
+                foreach (msg_app_act item in this.add_probability)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_msg_app_act(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_msg_app_act(buff, item);
                 }
             }
             buff.write_uint(this.line, 8);
@@ -362,10 +362,10 @@ namespace NetSocket.Request
             if (this.data_lst != null)
             {
                 buff.write_uint((uint)this.data_lst.Count, 16);
-                foreach (msg_data_lst e12 in this.data_lst)
+                foreach (msg_data_lst item in this.data_lst)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_msg_data_lst(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_msg_data_lst(buff, item);
                 }
             }
             buff.write_uint(this.exp_tp, 8);
@@ -376,20 +376,20 @@ namespace NetSocket.Request
             if (this.boss_spawn != null)
             {
                 buff.write_uint((uint)this.boss_spawn.Count, 16);
-                foreach (boss_spawn e12 in this.boss_spawn)
+                foreach (boss_spawn item in this.boss_spawn)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_boss_spawn(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_boss_spawn(buff, item);
                 }
             }
             buff.write_bool(this.k_boss != null);
             if (this.k_boss != null)
             {
                 buff.write_uint((uint)this.k_boss.Count, 16);
-                foreach (msg_k_boss e12 in this.k_boss)
+                foreach (msg_k_boss item in this.k_boss)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_msg_k_boss(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_msg_k_boss(buff, item);
                 }
             }
             buff.write_bool(this.pro_shield != null);
@@ -410,62 +410,62 @@ namespace NetSocket.Request
             this.nobshow = buff.read_bool();
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
+                uint count = buff.read_uint(16);
                 this.sell = new Dictionary<uint, sell>();
-                for (uint i12 = 0; i12 < n12; i12++)
+                for (uint i = 0; i < count; i++)
                 {
-                    uint k12 = buff.read_uint(32);
-                    sell e12 = null;
+                    uint key = buff.read_uint(32);
+                    sell item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_sell(buff);
+                        item = ProtoCodec.read_sell(buff);
                     }
-                    this.sell[k12] = e12;
+                    this.sell[key] = item;
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
+                uint count = buff.read_uint(16);
                 this.bndsell = new Dictionary<uint, sell>();
-                for (uint i12 = 0; i12 < n12; i12++)
+                for (uint i = 0; i < count; i++)
                 {
-                    uint k12 = buff.read_uint(32);
-                    sell e12 = null;
+                    uint key = buff.read_uint(32);
+                    sell item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_sell(buff);
+                        item = ProtoCodec.read_sell(buff);
                     }
-                    this.bndsell[k12] = e12;
+                    this.bndsell[key] = item;
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
+                uint count = buff.read_uint(16);
                 this.clan = new Dictionary<uint, sell>();
-                for (uint i12 = 0; i12 < n12; i12++)
+                for (uint i = 0; i < count; i++)
                 {
-                    uint k12 = buff.read_uint(32);
-                    sell e12 = null;
+                    uint key = buff.read_uint(32);
+                    sell item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_sell(buff);
+                        item = ProtoCodec.read_sell(buff);
                     }
-                    this.clan[k12] = e12;
+                    this.clan[key] = item;
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
+                uint count = buff.read_uint(16);
                 this.hsell = new Dictionary<uint, sell>();
-                for (uint i12 = 0; i12 < n12; i12++)
+                for (uint i = 0; i < count; i++)
                 {
-                    uint k12 = buff.read_uint(32);
-                    sell e12 = null;
+                    uint key = buff.read_uint(32);
+                    sell item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_sell(buff);
+                        item = ProtoCodec.read_sell(buff);
                     }
-                    this.hsell[k12] = e12;
+                    this.hsell[key] = item;
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
@@ -483,32 +483,32 @@ namespace NetSocket.Request
             this.frm_iid = buff.read_uint(32);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.misacept = new List<misacept>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.misacept = new List<misacept>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    misacept e12 = null;
+                    misacept item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_misacept(buff);
+                        item = ProtoCodec.read_misacept(buff);
                     }
-                    this.misacept.Add(e12);
+                    this.misacept.Add(item);
                 }
             }
             this.is_reset_signday = buff.read_bool();
             this.is_reset_dmis = buff.read_bool();
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.lvlshare = new List<msg_lvlshare>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.lvlshare = new List<msg_lvlshare>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    msg_lvlshare e12 = null;
+                    msg_lvlshare item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_msg_lvlshare(buff);
+                        item = ProtoCodec.read_msg_lvlshare(buff);
                     }
-                    this.lvlshare.Add(e12);
+                    this.lvlshare.Add(item);
                 }
             }
             this.is_reset_level = buff.read_bool();
@@ -521,64 +521,64 @@ namespace NetSocket.Request
             this.uplvl_invest_yb = buff.read_uint(32);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.logs = new List<msg_invest_logs>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.logs = new List<msg_invest_logs>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    msg_invest_logs e12 = null;
+                    msg_invest_logs item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_msg_invest_logs(buff);
+                        item = ProtoCodec.read_msg_invest_logs(buff);
                     }
-                    this.logs.Add(e12);
+                    this.logs.Add(item);
                 }
             }
             this.start_time = buff.read_uint(32);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.retget = new List<uint>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.retget = new List<uint>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    uint e12 = buff.read_uint(16);
-                    this.retget.Add(e12);
+                    uint item = buff.read_uint(16);
+                    this.retget.Add(item);
                 }
             }
             this.retday = buff.read_uint(16);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.noretbndyb = new List<msg_noretbndyb>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.noretbndyb = new List<msg_noretbndyb>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    msg_noretbndyb e12 = null;
+                    msg_noretbndyb item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_msg_noretbndyb(buff);
+                        item = ProtoCodec.read_msg_noretbndyb(buff);
                     }
-                    this.noretbndyb.Add(e12);
+                    this.noretbndyb.Add(item);
                 }
             }
             this.offline_time = buff.read_int(32);
             this.lvl = buff.read_int(16);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.chessawd = new List<uint>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.chessawd = new List<uint>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    uint e12 = buff.read_uint(32);
-                    this.chessawd.Add(e12);
+                    uint item = buff.read_uint(32);
+                    this.chessawd.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.chess_awds = new List<uint>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.chess_awds = new List<uint>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    uint e12 = buff.read_uint(32);
-                    this.chess_awds.Add(e12);
+                    uint item = buff.read_uint(32);
+                    this.chess_awds.Add(item);
                 }
             }
             this.step = buff.read_uint(8);
@@ -587,30 +587,30 @@ namespace NetSocket.Request
             this.pos = buff.read_uint(8);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.answer_list = new List<msg_answer_list>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.answer_list = new List<msg_answer_list>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    msg_answer_list e12 = null;
+                    msg_answer_list item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_msg_answer_list(buff);
+                        item = ProtoCodec.read_msg_answer_list(buff);
                     }
-                    this.answer_list.Add(e12);
+                    this.answer_list.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.sec_answer_list = new List<msg_answer_list>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.sec_answer_list = new List<msg_answer_list>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    msg_answer_list e12 = null;
+                    msg_answer_list item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_msg_answer_list(buff);
+                        item = ProtoCodec.read_msg_answer_list(buff);
                     }
-                    this.sec_answer_list.Add(e12);
+                    this.sec_answer_list.Add(item);
                 }
             }
             this.start_tm = buff.read_uint(32);
@@ -627,116 +627,116 @@ namespace NetSocket.Request
             this.richman_leftcnt = buff.read_uint(16);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.richmanlog = new List<msg_richmanlog>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.richmanlog = new List<msg_richmanlog>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    msg_richmanlog e12 = null;
+                    msg_richmanlog item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_msg_richmanlog(buff);
+                        item = ProtoCodec.read_msg_richmanlog(buff);
                     }
-                    this.richmanlog.Add(e12);
+                    this.richmanlog.Add(item);
                 }
             }
             this.isgot = buff.read_bool();
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.ques = new List<msg_ques>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.ques = new List<msg_ques>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    msg_ques e12 = null;
+                    msg_ques item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_msg_ques(buff);
+                        item = ProtoCodec.read_msg_ques(buff);
                     }
-                    this.ques.Add(e12);
+                    this.ques.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.ques_itm = new List<msg_itm>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.ques_itm = new List<msg_itm>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    msg_itm e12 = null;
+                    msg_itm item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_msg_itm(buff);
+                        item = ProtoCodec.read_msg_itm(buff);
                     }
-                    this.ques_itm.Add(e12);
+                    this.ques_itm.Add(item);
                 }
             }
             this.need_marry_trans = buff.read_bool();
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.app_act_data = new List<msg_app_act>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.app_act_data = new List<msg_app_act>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    msg_app_act e12 = null;
+                    msg_app_act item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_msg_app_act(buff);
+                        item = ProtoCodec.read_msg_app_act(buff);
                     }
-                    this.app_act_data.Add(e12);
+                    this.app_act_data.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.hf_act_data = new List<msg_app_act>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.hf_act_data = new List<msg_app_act>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    msg_app_act e12 = null;
+                    msg_app_act item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_msg_app_act(buff);
+                        item = ProtoCodec.read_msg_app_act(buff);
                     }
-                    this.hf_act_data.Add(e12);
+                    this.hf_act_data.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.doubleexp = new List<msg_app_act>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.doubleexp = new List<msg_app_act>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    msg_app_act e12 = null;
+                    msg_app_act item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_msg_app_act(buff);
+                        item = ProtoCodec.read_msg_app_act(buff);
                     }
-                    this.doubleexp.Add(e12);
+                    this.doubleexp.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.dropitm = new List<msg_app_act>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.dropitm = new List<msg_app_act>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    msg_app_act e12 = null;
+                    msg_app_act item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_msg_app_act(buff);
+                        item = ProtoCodec.read_msg_app_act(buff);
                     }
-                    this.dropitm.Add(e12);
+                    this.dropitm.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.add_probability = new List<msg_app_act>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.add_probability = new List<msg_app_act>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    msg_app_act e12 = null;
+                    msg_app_act item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_msg_app_act(buff);
+                        item = ProtoCodec.read_msg_app_act(buff);
                     }
-                    this.add_probability.Add(e12);
+                    this.add_probability.Add(item);
                 }
             }
             this.line = buff.read_uint(8);
@@ -744,16 +744,16 @@ namespace NetSocket.Request
             this.is_active = buff.read_bool();
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.data_lst = new List<msg_data_lst>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.data_lst = new List<msg_data_lst>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    msg_data_lst e12 = null;
+                    msg_data_lst item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_msg_data_lst(buff);
+                        item = ProtoCodec.read_msg_data_lst(buff);
                     }
-                    this.data_lst.Add(e12);
+                    this.data_lst.Add(item);
                 }
             }
             this.exp_tp = buff.read_uint(8);
@@ -764,30 +764,30 @@ namespace NetSocket.Request
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.boss_spawn = new List<boss_spawn>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.boss_spawn = new List<boss_spawn>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    boss_spawn e12 = null;
+                    boss_spawn item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_boss_spawn(buff);
+                        item = ProtoCodec.read_boss_spawn(buff);
                     }
-                    this.boss_spawn.Add(e12);
+                    this.boss_spawn.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.k_boss = new List<msg_k_boss>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.k_boss = new List<msg_k_boss>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    msg_k_boss e12 = null;
+                    msg_k_boss item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_msg_k_boss(buff);
+                        item = ProtoCodec.read_msg_k_boss(buff);
                     }
-                    this.k_boss.Add(e12);
+                    this.k_boss.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())

@@ -47,20 +47,20 @@ namespace NetSocket.Request
             if (this.equip != null)
             {
                 buff.write_uint((uint)this.equip.Count, 16);
-                foreach (EquipInfo e12 in this.equip)
+                foreach (EquipInfo item in this.equip)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_EquipInfo(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_EquipInfo(buff, item);
                 }
             }
             buff.write_bool(this.education != null);
             if (this.education != null)
             {
                 buff.write_uint((uint)this.education.Count, 16);
-                foreach (education e12 in this.education)
+                foreach (education item in this.education)
                 {
-                    buff.write_bool(e12 != null);
-                    if (e12 != null) ProtoCodec.write_education(buff, e12);
+                    buff.write_bool(item != null);
+                    if (item != null) ProtoCodec.write_education(buff, item);
                 }
             }
             buff.write_bool(this.edu_equip != null);
@@ -84,30 +84,30 @@ namespace NetSocket.Request
             this.combpt = buff.read_uint(32);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.equip = new List<EquipInfo>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.equip = new List<EquipInfo>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    EquipInfo e12 = null;
+                    EquipInfo item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_EquipInfo(buff);
+                        item = ProtoCodec.read_EquipInfo(buff);
                     }
-                    this.equip.Add(e12);
+                    this.equip.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.education = new List<education>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.education = new List<education>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    education e12 = null;
+                    education item = null;
                     if (buff.read_bits_available() > 1 && buff.read_bool())
                     {
-                        e12 = ProtoCodec.read_education(buff);
+                        item = ProtoCodec.read_education(buff);
                     }
-                    this.education.Add(e12);
+                    this.education.Add(item);
                 }
             }
             if (buff.read_bits_available() > 1 && buff.read_bool())

@@ -30,9 +30,9 @@ namespace NetSocket.Request
             if (this.ids != null)
             {
                 buff.write_uint((uint)this.ids.Count, 16);
-                foreach (uint e12 in this.ids)
+                foreach (uint item in this.ids)
                 {
-                    buff.write_uint(e12, 32);
+                    buff.write_uint(item, 32);
                 }
             }
             ms.Write(buff);
@@ -45,12 +45,12 @@ namespace NetSocket.Request
             this.iid = buff.read_uint(32);
             if (buff.read_bits_available() > 1 && buff.read_bool())
             {
-                uint n12 = buff.read_uint(16);
-                this.ids = new List<uint>((int)n12);
-                for (uint i12 = 0; i12 < n12; i12++)
+                uint count = buff.read_uint(16);
+                this.ids = new List<uint>((int)count);
+                for (uint i = 0; i < count; i++)
                 {
-                    uint e12 = buff.read_uint(32);
-                    this.ids.Add(e12);
+                    uint item = buff.read_uint(32);
+                    this.ids.Add(item);
                 }
             }
             return this;
