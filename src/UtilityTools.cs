@@ -29,13 +29,13 @@ public static class UtilityTools
     public static void WriteTextToDisk(string path, string content)
     {
         CheckDirectory(Path.GetDirectoryName(path));
-        string tmp = path + ".tmp";
-        File.WriteAllText(tmp, content ?? string.Empty, new UTF8Encoding(false));
+        string tempPath = path + ".tmp";
+        File.WriteAllText(tempPath, content ?? string.Empty, new UTF8Encoding(false));
         if (File.Exists(path))
         {
             File.Delete(path);
         }
-        File.Move(tmp, path);
+        File.Move(tempPath, path);
     }
 
     /// <summary>
