@@ -266,7 +266,7 @@ namespace Game.Tests
         public void Pet_AWornPetLookFollowsThePlayerAndLeavesWhenTakenOff()
         {
             World();
-            PlayController me = (PlayController)PlayerManager.Instance.PlayerController;
+            PlayController me = PlayerManager.Instance.PlayerController;
             Enter();
             Look(5, true);                                            // the pet look (养成 5): follower model 801
             ElfController pet = me.components.petMgr.elfcontroller;
@@ -285,7 +285,7 @@ namespace Game.Tests
         public void Mount_ARideLookPutsThePlayerOnItsMountAndTakingItOffGetsHimDown()
         {
             World();
-            PlayController me = (PlayController)PlayerManager.Instance.PlayerController;
+            PlayController me = PlayerManager.Instance.PlayerController;
             Enter();
             Look(4, true);                                            // the ride look (养成 4): mount 701
             Assert.True(me.components.mount.HasMunt());
