@@ -20,9 +20,7 @@ namespace Audio
         private readonly Dictionary<string, AudioSource> persistSources = new Dictionary<string, AudioSource>();
         /// <summary>正在播放的一次性音效</summary>
         private readonly List<AudioSource> playingSounds = new List<AudioSource>();
-        /// <summary>正在加载声音的音源</summary>
-        private readonly HashSet<AudioSource> loadingSources = new HashSet<AudioSource>();
-        /// <summary>音源 → 最近一次加载请求的序号</summary>
+        /// <summary>正在加载声音的音源 → 最近一次加载请求的序号</summary>
         private readonly Dictionary<AudioSource, int> loadVersions = new Dictionary<AudioSource, int>();
         private int loadSerial;
 
@@ -117,7 +115,6 @@ namespace Audio
         {
             int version = ++loadSerial;
             loadVersions[src] = version;
-            loadingSources.Add(src);
             AudioClip clip = null;
             AssetBundleManagerNew ab = GameManager.assetBundleNew;
             if (ab != null)
@@ -135,7 +132,6 @@ namespace Audio
                 yield break;
             }
             loadVersions.Remove(src);
-            loadingSources.Remove(src);
             if (src == null)
             {
                 yield break;
@@ -154,7 +150,7 @@ namespace Audio
             foreach (KeyValuePair<string, AudioSource> kv in persistSources)
             {
                 AudioSource src = kv.Value;
-                if (src != null && !src.loop && (loadingSources.Contains(src) || src.isPlaying))
+                if (src != null && !src.loop && (loadVersions.ContainsKey(src) || src.isPlaying))
                 {
                     return true;
                 }
@@ -168,7 +164,6 @@ namespace Audio
             if (persistSources.TryGetValue(key, out src) && src != null)
             {
                 loadVersions.Remove(src);
-                loadingSources.Remove(src);
                 src.Stop();
             }
         }
