@@ -73,7 +73,6 @@ namespace CameraEffect
         private float endTime = -1f;
         private Action onDone;
         private bool lockedWhileTutorial;
-        private bool hasPendingLock;
         private uint pendingLockMid;
         private Action pendingLockDone;
         private bool pendingLockTutorial;
@@ -93,18 +92,17 @@ namespace CameraEffect
                 {
                     MonsterManager.Instance.AddLockBossAction(mid, animId);
                 }
-                hasPendingLock = done != null || forTutorial;
                 pendingLockMid = mid;
                 pendingLockDone = done;
                 pendingLockTutorial = forTutorial;
                 return;
             }
-            if (hasPendingLock && pendingLockMid == mid && done == null)
+            if ((pendingLockDone != null || pendingLockTutorial) && pendingLockMid == mid && done == null)
             {
                 done = pendingLockDone;
                 forTutorial = pendingLockTutorial;
-                hasPendingLock = false;
                 pendingLockDone = null;
+                pendingLockTutorial = false;
             }
             if (boss.AnimState != null)
             {
