@@ -871,7 +871,7 @@ public partial class NewActivityData
                 tar r = d.tar[i];
                 if (r.tid == msgData.tid)
                 {
-                    if (r.leftcnt > 0 && msgData.leftcnt >= 0) r.leftcnt = msgData.leftcnt;
+                    if (r.leftcnt > 0) r.leftcnt = msgData.leftcnt;
                     if (msgData.selfgot == true) r.selfgot = msgData.selfgot;
                     break;
                 }
