@@ -494,13 +494,12 @@ public class SkillData
                 {
                     var start_tm = icd["start_tm"]._int;
                     _skill.Value.cd = start_tm+ icd["cd_tm"]._int * 100;
-                    if (_all_skill_list != null && _all_skill_list.ContainsKey(_skill.Key)) _all_skill_list[_skill.Key].cd = _skill.Value.cd;
                 }
                 else//all skill used one cdtm
                 {
                     _skill.Value.cd = (int)skillCD_end_tm;
-                    if (_all_skill_list != null && _all_skill_list.ContainsKey(_skill.Key)) _all_skill_list[_skill.Key].cd = _skill.Value.cd;
                 } 
+                if (_all_skill_list != null && _all_skill_list.ContainsKey(_skill.Key)) _all_skill_list[_skill.Key].cd = _skill.Value.cd;
             }
         }
     }
