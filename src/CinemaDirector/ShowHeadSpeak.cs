@@ -50,11 +50,11 @@ namespace CinemaDirector
                 if (ifShowMainUiEnd)
                 {
                     GUIManager.MainGUIPanel.ChangeAlpha(true);
+                }
     				if (talker.ObType == ObjectType.Npc)
     				{
     					talker.cacheModelInfo.bodyCollider.enabled = true;
     				}
-                }
             });
 
             if(!string.IsNullOrEmpty(AudioName))
