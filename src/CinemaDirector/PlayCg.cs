@@ -26,6 +26,8 @@ namespace CinemaDirector
                     }
                 });
             }
+            else if (cutscene != null)
+            cutscene.Play();
             
         }
     }
