@@ -960,10 +960,10 @@ public class TeamData
     {
         long dwTime = NetSocket.Connection.cur_server_tm;
 
-        if (_plyInfo[(uint)cid] == null || _plyInfo[(uint)cid].tm < dwTime)
+        if (!_plyInfo.ContainsKey((uint)cid) || _plyInfo[(uint)cid] == null || _plyInfo[(uint)cid].tm < dwTime)
         {
 
-            _plyInfo[(uint)cid] = null;
+            _plyInfo[(uint)cid] = new PlayerInfoC();
             _plyInfo[(uint)cid].tm = dwTime + playerInfo;
             return null;
         }
