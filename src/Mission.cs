@@ -3838,6 +3838,7 @@ public class Mission
         {
             return small["step"]._int - big["step"]._int;
         });
+        string text = string.Empty;
         for (int i = 0; i < steps_arr.Count; i++)
         {
             var step_strs = steps_arr[i]["step_str_array"]._arr;
@@ -3845,7 +3846,6 @@ public class Mission
 
             while (comp_i < step_strs.Count)
             {
-                string text = string.Empty;
                 comp_i = 0;
 
                 while (comp_i < step_strs.Count)
@@ -3853,10 +3853,9 @@ public class Mission
                     text += step_strs[comp_i]["str"]._str;
                     comp_i++;
                 }
-                return text;
             }
         }
-        return string.Empty;
+        return text;
     }
 
     private string getMultiTowerStr(Variant lvlconf)
