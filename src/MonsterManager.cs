@@ -735,10 +735,9 @@ public class MonsterManager : MonoBehaviour
                 GUIManager.MainGUIPanel.OpenCollectAPP(act, true, monster.CacheTrans.position);
                 break;
             }
-
-            if (!bReset)
-                GUIManager.MainGUIPanel.OpenCollectAPP(null, false, Vector3.zero);
         }
+        if (!bReset)
+            GUIManager.MainGUIPanel.OpenCollectAPP(null, false, Vector3.zero);
         it.Dispose();
     }
 
