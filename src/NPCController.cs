@@ -89,6 +89,17 @@ public class NPCController : BaseController
         }
         isModelSpawnedOver = true;
 
+        if (CoreModel == null)
+        {
+            Debug.Log("generate npc model " + modelId + " error");
+            yield break;
+        }
+        CacheTrans = MainObject.transform;
+        CoreModel.transform.SetParent(this.transform);
+        CoreModel.transform.localPosition = Vector3.zero;
+        CoreModel.transform.localEulerAngles = Vector3.zero;
+        CoreModel.transform.localScale = npcTemplate.modelscale * Vector3.one;
+
         Collider[] colliders = MainObject.GetComponentsInChildren<Collider>();
         foreach (Collider c in colliders)
         {
@@ -101,17 +112,6 @@ public class NPCController : BaseController
         {
             CheckEnvironment.SetLayer(o.gameObject, SceneLayer.Npc);
         }
-
-        if (CoreModel == null)
-        {
-            Debug.Log("generate npc model " + modelId + " error");
-            yield break;
-        }
-        CacheTrans = MainObject.transform;
-        CoreModel.transform.SetParent(this.transform);
-        CoreModel.transform.localPosition = Vector3.zero;
-        CoreModel.transform.localEulerAngles = Vector3.zero;
-        CoreModel.transform.localScale = npcTemplate.modelscale * Vector3.one;
 
         MainObject.transform.position = TerrainWorldManager.RaycastPos(info.pos);
         MainObject.transform.localRotation = Quaternion.Euler(0, info.nr * 45, 0);
