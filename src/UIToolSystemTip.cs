@@ -21,14 +21,14 @@ public class UIToolSystemTip : MonoBehaviour
         labTitle.text = title;
         SureBtnLab.text = surelabel;
         CanelBtnLab.text = cancellabel;
+		ActionOnSure = null;
+		ActionOnCancel = null;
         if (sure != null)
 		{
-			ActionOnSure = null;
 			ActionOnSure += sure;
 		}
 		if (cancel != null)
 		{
-			ActionOnCancel = null;
             ActionOnCancel += cancel;
         }
     }

@@ -179,6 +179,11 @@ namespace Game.Tests
             Click(system, "btnCancel");
             Assert.Equal("sys-cancel", ran[ran.Count - 1]);
             Assert.False(system.gameObject.activeSelf);
+
+            int count = ran.Count;
+            tips.ShowSystemTip("切換到低設置？", () => ran.Add("sys-sure2"), null);   // no cancel action: the last one's is not run
+            Click(system, "btnCancel");
+            Assert.Equal(count, ran.Count);
             Assert.Empty(_errors);
         }
     }
