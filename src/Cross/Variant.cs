@@ -130,7 +130,7 @@ namespace Cross
             {
                 if (src.Count == 0) return this;
                 if (!isArr) setToArray();
-                pushBack((src)[0].clone());
+                for (int i = 0; i < src.Count; i++) pushBack((src)[i].clone());
             }
             else
             {   // 基础类型直接替换 

@@ -49,6 +49,11 @@ namespace Game.Tests
             Assert.Equal(1, (int)dst["pos"]["x"]);
             Assert.Equal(2, (int)dst["pos"]["y"]);
             Assert.Equal(1, dst["items"].Count);
+
+            src["items"].pushBack(6);
+            dst.mergeFrom(src);                                 // an array merged into an array: each element appended
+            Assert.Equal(3, dst["items"].Count);
+            Assert.Equal(6, (int)dst["items"][2]);
         }
     }
 }
