@@ -998,7 +998,7 @@ public class LuaPanelManager : MonoBehaviour
     public static void InitPanel(string panelName)
     {
         LuaPanelData luaPanelData = null;
-        if (Instance.cachedPanel.TryGetValue(panelName.ToLower(), out luaPanelData))
+        if (Instance.cachedPanel.TryGetValue(panelName, out luaPanelData))
         {
             if (luaPanelData == null)
             {
@@ -1014,7 +1014,7 @@ public class LuaPanelManager : MonoBehaviour
 
             luaPanelData.onlyInstantiate = true;
             Instance.StartCoroutine(luaPanelData.LoadPanel());
-            Instance.cachedPanel.Add(panelName.ToLower(), luaPanelData);
+            Instance.cachedPanel.Add(panelName, luaPanelData);
         }
     }
 

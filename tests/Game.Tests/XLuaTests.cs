@@ -126,6 +126,12 @@ namespace Game.Tests
                 Assert.True(pad.activeSelf);                       // the cached screen again, not a second copy
                 Assert.Single(game.Camera.GetComponentsInChildren<PadBase>(true));
                 Assert.NotNull(atlas.replacement);
+
+                LuaPanelManager.InitPanel("Pad_Notice");           // made ready under the same name: no second copy,
+                game.Frames(5);                                    // and closed by that name
+                Assert.Single(game.Camera.GetComponentsInChildren<PadBase>(true));
+                LuaPanelManager.Close("Pad_Notice");
+                Assert.False(pad.activeSelf);
             }
         }
 
