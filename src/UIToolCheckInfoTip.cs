@@ -313,7 +313,7 @@ public class UIToolCheckInfoTip : MonoBehaviour
             }
             UIToolTipManager.Instance.SetToolTipsHide();
 
-            GUIManager.PadRank.ToolCloakInfoTip.InitCloakInfos(info.name, educationJingList, educationZhenList, educationXuanList, educationSuiList);
+            GUIManager.PadRank.ToolCloakInfoTip.InitCloakInfos(info.name, educationJingList, educationZhenList, educationXuanList, educationSuiList, educationYingList);
         }
     }
 

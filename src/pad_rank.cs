@@ -166,22 +166,22 @@ public class pad_rank : TabPad
 }
 
 /// <summary>
-/// 排行榜里查看玩家的境界、真元、玄功、碎片（教育）信息
+/// 排行榜里查看玩家的境界、阵法、悬赏、遂石术、隐身术（教育）信息
 /// </summary>
 public class RankCloakInfoTip : MonoBehaviour
 {
     public UILabel nameLabel;
-    /// <summary>四列：境界、真元、玄功、碎片</summary>
-    public UILabel[] columns = new UILabel[4];
+    /// <summary>五列：境界、阵法、悬赏、遂石术、隐身术</summary>
+    public UILabel[] columns = new UILabel[5];
 
-    public void InitCloakInfos(string name, List<education> jing, List<education> zhen, List<education> xuan, List<education> sui)
+    public void InitCloakInfos(string name, List<education> jing, List<education> zhen, List<education> xuan, List<education> sui, List<education> ying)
     {
         gameObject.SetActive(true);
         if (nameLabel != null)
         {
             nameLabel.text = name;
         }
-        List<education>[] lists = new List<education>[] { jing, zhen, xuan, sui };
+        List<education>[] lists = new List<education>[] { jing, zhen, xuan, sui, ying };
         for (int i = 0; i < columns.Length && i < lists.Length; i++)
         {
             if (columns[i] == null)

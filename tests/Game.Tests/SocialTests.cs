@@ -530,7 +530,8 @@ namespace Game.Tests
         /// 隊長戊 (team 9), whose info is answered, and 路人甲 into sight; kicking answers 路人丙 leaving, promoting makes 路人甲 leader, adding a
         /// friend adds 路人甲, blacklisting 路人丁 adds him and pushes 路人丙 as an enemy; the friend list asked for holds 好友乙 (online)
         /// the first time, then 好友乙 and 路人甲 (offline), the enemy list and blacklist are empty; published teams: 隊長戊's
-        /// team 9, whose join request he refuses, as 路人丁 refuses the invitation; rank type 1 answers three rows (me third, self_idx 3), type 2 two (me first).
+        /// team 9, whose join request he refuses, as 路人丁 refuses the invitation; rank type 1 answers three rows (me third, self_idx 3), type 2 two (me first);
+        /// the first row's 甲 (30001) is answered with education 1 (境界) and 5 (隐身术, the cloak).
         /// </summary>
         static readonly string CardsScript = @"
         {
@@ -593,6 +594,11 @@ namespace Game.Tests
             { ""type"": 10905, ""name"": ""c2s_query_ply_info"", ""when"": [[""uint"", 32, 20005]], ""send"": [
               { ""type"": 50072, ""name"": ""s2c_query_ply_info_res"", ""fields"": [ [""uint"", 32, 20005], [""str"", ""隊長戊""], [""uint"", 16, 35], [""uint"", 4, 1],
                 [""uint"", 4, 1], [""uint"", 8, 0], [""uint"", 2, 1], [""uint"", 32, 1500], [""absent"", 4] ] } ] },
+            { ""type"": 10905, ""name"": ""c2s_query_ply_info"", ""when"": [[""uint"", 32, 30001]], ""send"": [
+              { ""type"": 50072, ""name"": ""s2c_query_ply_info_res"", ""fields"": [ [""uint"", 32, 30001], [""str"", ""甲""], [""uint"", 16, 80], [""uint"", 4, 1],
+                [""uint"", 4, 1], [""uint"", 8, 0], [""uint"", 2, 1], [""uint"", 32, 8000], [""absent"", 1], [""present""], [""uint"", 16, 2],
+                [""present""], [""uint"", 32, 1], [""uint"", 32, 1], [""uint"", 32, 2], [""uint"", 32, 0],
+                [""present""], [""uint"", 32, 5], [""uint"", 32, 1], [""uint"", 32, 7], [""uint"", 32, 0], [""absent"", 2] ] } ] },
             { ""type"": 10029, ""name"": ""c2s_get_pubed_team"", ""send"": [
               { ""type"": 50131, ""name"": ""s2c_get_pubed_team_res"", ""fields"": [ [""uint"", 8, 1], [""uint"", 8, 0], [""absent"", 1], [""uint"", 8, 1],
                 [""uint"", 12, 9], [""uint"", 8, 2], [""uint"", 8, 5], [""uint"", 4, 1], [""uint"", 2, 1], [""uint"", 4, 0], [""uint"", 10, 1],
@@ -642,6 +648,7 @@ namespace Game.Tests
                 "dump UIToolTipManager/UIToolPopTip",
                 "click " + M + "/top/btn_friend", "wait 1", "dump UI Root/Camera/Pad_Friend/scroll",
                 "click " + M + "/top/btn_rank", "wait 1", "dump UI Root/Camera/Pad_Rank",
+                "click UI Root/Camera/Pad_Rank/scroll/list/001/operate", "wait 0.3", "click " + Tip + "0", "wait 1", "dump UI Root/Camera/Pad_Rank/cloakInfo",  // 甲's 境界信息
                 "click UI Root/Camera/Pad_Rank/tab_2", "wait 1", "dump UI Root/Camera/Pad_Rank",
                 "click " + M + "/bottom/btn_chat", "click UI Root/Camera/Pad_ChatRoom/scroll/grid/line0/text", "wait 0.5",
                 "dump UIToolTipManager/UIToolCheckInfoTip", "click " + Tip + "3", "wait 0.5");     // 路人丁's name link: blacklisted
@@ -669,12 +676,13 @@ namespace Game.Tests
                 "item1", "name  [UILabel \"路人甲\"]", "state  [UILabel \"[959595]離線[-]\"]",
                 "001", "medal  [UISprite sprite=第一名]", "name  [UILabel \"甲\"]", "value  [UILabel \"80\"]", "時裝詳情",
                 "003", "name  [UILabel \"英雄\"]", "myRank  [UILabel \"3\"]",
+                "cloakInfo", "name  [UILabel \"甲\"]", "c0  [UILabel \" Lv.2\"]", "c4  [UILabel \" Lv.7\"]",     // 甲's 境界 and 隐身术
                 "001", "name  [UILabel \"英雄\"]", "value  [UILabel \"9000\"]", "操作", "002", "name  [UILabel \"乙\"]",
                 "myRank  [UILabel \"1\"]", "Name  [UILabel \"路人丁\"]", "加入黑名单");
             InOrder(run.Server, "<- 10023 [01]", "<- 10023 [02]", "<- 10023 [03]", "<- 10034 [", "<- 10905 [24-4E-00-00-00", "<- 10003 [",
                 "<- 10036 [", "<- 10012 [", "<- 10029 [", "<- 10035 [",
-                "<- 10034 [", "<- 10035 [", "<- 10023 [", "<- 10031 [", "<- 10031 [", "<- 10003 [24-4E-00-00-03]");  // the three lists on entering,
-                                                   // invite, 路人丁 asked again, add friend, kick, leader, teams, join, invite, friends, ranks, blacklist
+                "<- 10034 [", "<- 10035 [", "<- 10023 [", "<- 10031 [", "<- 10905 [31-75-00-00", "<- 10031 [", "<- 10003 [24-4E-00-00-03]");  // the three lists on entering,
+                                                   // invite, 路人丁 asked again, add friend, kick, leader, teams, join, invite, friends, ranks and 甲, blacklist
             Assert.DoesNotContain("error:", run.Out);
         }
 
