@@ -199,4 +199,9 @@ public class RankCloakInfoTip : MonoBehaviour
             columns[i].text = sb.ToString().TrimEnd('\n');
         }
     }
+
+    public void Close()
+    {
+        gameObject.SetActive(false);
+    }
 }
